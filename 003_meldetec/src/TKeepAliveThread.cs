@@ -1,0 +1,62 @@
+using System.Runtime.InteropServices;
+
+namespace meldetec 
+{
+	/// <summary>
+	/// Sends keep-alive messages at the configured interval and drops the
+	/// connection when no answer arrives in time.
+	/// </summary>
+	/// <remarks>
+	/// <para>This feature is for internal use only.</para>
+	/// </remarks> 
+	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+	internal class TKeepAliveThread : TThread 
+	{
+		private TSMSCclient Owner;
+		private int FLastKeepAlive;
+		private int FLastKeepAliveRsp;
+
+		public TKeepAliveThread(TSMSCclient aOwner) : base(false)
+		{
+			Owner = aOwner;
+		}
+
+		public override void Execute()
+		{
+			base.Execute();
+			bool TimeOut = false; 
+			
+			while (!Terminated) 
+			{
+				Owner.FAliveIntervalEvent.ResetEvent();
+				if (Owner.FAliveIntervalEvent.WaitFor(Owner.FKeepAliveInterval * 1000) != TWaitResult.wrSignaled)
+				{
+					int tdif = FLastKeepAliveRsp - FLastKeepAlive ;
+					TimeOut =  tdif < 0 || ( (tdif / 1000) >= Owner.FResponseTimeOut) ;  
+					if (!Terminated) 
+					{
+						if (TimeOut || (Owner.KeepAlive() != 0 )) 
+						{
+							TSMSCclient aOwner = Owner;
+							Owner.DoDisconnectedEvent(-1);
+							if (aOwner.FReceiveThread != null) 
+							{
+								aOwner.FReceiveThread.Terminate();
+								aOwner.FReceiveThread.WaitFor();
+							}
+							Terminate();
+							Owner.FTCPClient.Disconnect();
+						}
+						else
+							FLastKeepAlive = Utils.GetTickCount();
+					}
+				}
+			}
+		}
+
+		public void MarkResponse()
+		{
+			FLastKeepAliveRsp = Utils.GetTickCount();
+		}
+	}
+}

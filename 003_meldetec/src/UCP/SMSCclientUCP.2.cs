@@ -1,0 +1,428 @@
+namespace meldetec.UCP
+{
+    using System;
+    using System.Diagnostics;
+    using System.Runtime.InteropServices;
+    using System.Drawing;
+    using System.ComponentModel;
+    using System.ComponentModel.Design;
+    // ----------------------------------------------------------
+    // SMSCclientUCP Class declaration
+    // ----------------------------------------------------------
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.None)]
+    [Guid("D841254D-263B-4843-ACD1-2A5BC30C097D")]
+    [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
+    [ComSourceInterfaces(typeof(ISMSCclientUCPEventsDisp), typeof(ISMSCclientUCPEvents))]
+    [ToolboxItem(true)]
+    [ToolboxBitmap(typeof(SMSCclientUCP), "SMSCclientUCP")]
+    [DesignTimeVisible(true)]
+    [Description("UCP protocol component of SMSC client .NET library.")]
+    public class SMSCclientUCP : System.ComponentModel.Component, ISMSCclientUCP
+    {
+        private TSMSCclientUCP FControl;
+        private tcpDisconnectedEvent FOnTcpDisconnected;
+        private ucpMessageReceivedEvent FOnUcpMessageReceived;
+        private ucpSubmitResponseAsyncReceivedEvent FOnUcpSubmitResponseAsyncReceived;
+        private ucpStatusReportReceivedEvent FOnUcpStatusReportReceived;
+        private ucpQueryResponseReceivedEvent FOnUcpQueryResponseReceived;
+        private ucpDeleteResponseReceivedEvent FOnUcpDeleteResponseReceived;
+        private ucpTraceProtocolCallback FOnUcpTraceProtocol;
+        private void tcpDisconnectedEvent(System.Object Sender, System.Int32 Reason)
+        {
+            if (FOnTcpDisconnected != null)
+            {
+                System.Delegate[] receiverList = FOnTcpDisconnected.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new tcpDisconnectedEventArgs(Reason) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new tcpDisconnectedEventArgs(Reason) });
+                        }
+                    }
+            }
+        }
+        private void MessageReceivedEvent(System.Object Sender, System.String Destination, System.String Originator, System.String Content, TEncodingEnum Encoding, System.String UserDataHeader, System.DateTime TimeStamp)
+        {
+            if (FOnUcpMessageReceived != null)
+            {
+                System.Delegate[] receiverList = FOnUcpMessageReceived.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)(int)Encoding, UserDataHeader, TimeStamp) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)(int)Encoding, UserDataHeader, TimeStamp) });
+                        }
+                    }
+            }
+        }
+        private void StatusReportReceivedEvent(System.Object Sender, System.DateTime DeliveryTimeStamp, System.String Destination, System.String Originator, System.Int32 DeliveryStatus, System.Int32 ReasonCode, System.String Content, System.DateTime TimeStamp)
+        {
+            if (FOnUcpStatusReportReceived != null)
+            {
+                System.Delegate[] receiverList = FOnUcpStatusReportReceived.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpStatusReportReceivedEventArgs(DeliveryTimeStamp, Destination, Originator, DeliveryStatus, ReasonCode, Content, TimeStamp) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new ucpStatusReportReceivedEventArgs(DeliveryTimeStamp, Destination, Originator, DeliveryStatus, ReasonCode, Content, TimeStamp) });
+                        }
+                    }
+            }
+        }
+        private void SubmitResponseAsyncReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 Status, System.String SystemMessage, System.DateTime TimeStamp)
+        {
+            if (FOnUcpSubmitResponseAsyncReceived != null)
+            {
+                System.Delegate[] receiverList = FOnUcpSubmitResponseAsyncReceived.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpSubmitResponseAsyncReceivedEventArgs(TransactionNumber, Status, SystemMessage, TimeStamp) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new ucpSubmitResponseAsyncReceivedEventArgs(TransactionNumber, Status, SystemMessage, TimeStamp) });
+                        }
+                    }
+            }
+        }
+        private void QueryResponseReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 ErrorCode, System.String SystemMessage)
+        {
+            if (FOnUcpQueryResponseReceived != null)
+            {
+                System.Delegate[] receiverList = FOnUcpQueryResponseReceived.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpQueryResponseReceivedEventArgs(TransactionNumber, ErrorCode, SystemMessage) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new ucpQueryResponseReceivedEventArgs(TransactionNumber, ErrorCode, SystemMessage) });
+                        }
+                    }
+            }
+        }
+        private void DeleteResponseReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 ErrorCode, System.String SystemMessage)
+        {
+            if (FOnUcpDeleteResponseReceived != null)
+            {
+                System.Delegate[] receiverList = FOnUcpDeleteResponseReceived.GetInvocationList();
+                if (receiverList != null)
+                    foreach (System.Delegate receiver in receiverList)
+                    {
+                        try
+                        {
+                            System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpDeleteResponseReceivedEventArgs(TransactionNumber, ErrorCode, SystemMessage) });
+                        }
+                        catch (Exception)
+                        {
+                            receiver.DynamicInvoke(new Object[] { this, new ucpDeleteResponseReceivedEventArgs(TransactionNumber, ErrorCode, SystemMessage) });
+                        }
+                    }
+            }
+        }
+        private void TraceProtocolCallback(System.Object Sender, System.String aFromAddress, System.String aToAddress, ref System.Int32 TransactionNumber, ref System.Int32 Operation, ref System.Int32 OperationType, ref System.String PDU)
+        {
+            if (FOnUcpTraceProtocol != null)
+            {
+                ucpTraceProtocolCallbackArgs a = new ucpTraceProtocolCallbackArgs(aFromAddress, aToAddress, TransactionNumber, Operation, OperationType, PDU);
+                FOnUcpTraceProtocol((Object)this, a);
+                TransactionNumber = a.TransactionNumber;
+                Operation = a.Operation;
+                OperationType = a.OperationType;
+                PDU = a.PDU;
+            }
+        }
+        /// <summary>
+        /// TRUE if the client is connected with the server
+        /// </summary>
+        protected bool GetConnected()
+        {
+            return FControl.Connected;
+        }
+        /// <summary>
+        /// The time in seconds between keep alive PDUs sent to the SMSC
+        /// </summary>
+        protected int GetKeepAliveInterval()
+        {
+            return (int)FControl.KeepAliveInterval;
+        }
+        /// <summary>
+        /// The time in seconds between keep alive PDUs sent to the SMSC
+        /// </summary>
+        protected void SetKeepAliveInterval(int Value)
+        {
+            FControl.KeepAliveInterval = (int)Value;
+        }
+        /// <summary>
+        /// The TCP client response time out
+        /// </summary>
+        protected int GetResponseTimeOut()
+        {
+            return (int)FControl.ResponseTimeOut;
+        }
+        /// <summary>
+        /// The TCP client response time out
+        /// </summary>
+        protected void SetResponseTimeOut(int Value)
+        {
+            FControl.ResponseTimeOut = (int)Value;
+        }
+        /// <summary>
+        /// Maximum transactions per second which may happen simultaneously
+        /// </summary>
+        protected int GetThrottleRate()
+        {
+            return (int)FControl.ThrottleRate;
+        }
+        /// <summary>
+        /// Maximum transactions per second which may happen simultaneously
+        /// </summary>
+        protected void SetThrottleRate(int Value)
+        {
+            FControl.ThrottleRate = (int)Value;
+        }
+        /// <summary>
+        /// TRUE to inbound response messages are send immediately after receive events
+        /// </summary>
+        protected bool GetImmediateResponse()
+        {
+            return FControl.ImmediateResponse;
+        }
+        /// <summary>
+        /// TRUE to inbound response messages are send immediately after receive events
+        /// </summary>
+        protected void SetImmediateResponse(bool Value)
+        {
+            FControl.ImmediateResponse = (bool)Value;
+        }
+        /// <summary>
+        /// keep alive PDU type: session management, error report, or routing
+        /// </summary>
+        protected ucpKeepAliveOperationEnum GetKeepAliveOperation()
+        {
+            return (ucpKeepAliveOperationEnum)(int)FControl.KeepAliveOperation;
+        }
+        /// <summary>
+        /// keep alive PDU type: session management, error report, or routing
+        /// </summary>
+        protected void SetKeepAliveOperation(ucpKeepAliveOperationEnum Value)
+        {
+            FControl.KeepAliveOperation = (TKeepAliveOperationUCPEnum)(int)Value;
+        }
+        /// <summary>
+        /// TCP disconnection event handler
+        /// </summary>
+        public event tcpDisconnectedEvent OnTcpDisconnected
+        {
+            add { FOnTcpDisconnected += value; }
+            remove { FOnTcpDisconnected -= value; }
+        }
+        /// <summary>
+        /// UCP MessageReceived event handler
+        /// </summary>
+        public event ucpMessageReceivedEvent OnUcpMessageReceived
+        {
+            add { FOnUcpMessageReceived += value; }
+            remove { FOnUcpMessageReceived -= value; }
+        }
+        /// <summary>
+        /// UCP SubmitResponseAsyncReceived event handler
+        /// </summary>
+        public event ucpSubmitResponseAsyncReceivedEvent OnUcpSubmitResponseAsyncReceived
+        {
+            add { FOnUcpSubmitResponseAsyncReceived += value; }
+            remove { FOnUcpSubmitResponseAsyncReceived -= value; }
+        }
+        /// <summary>
+        /// UCP StatusReportReceived event handler
+        /// </summary>
+        public event ucpStatusReportReceivedEvent OnUcpStatusReportReceived
+        {
+            add { FOnUcpStatusReportReceived += value; }
+            remove { FOnUcpStatusReportReceived -= value; }
+        }
+        /// <summary>
+        /// UCP QueryResponseReceived event handler
+        /// </summary>
+        public event ucpQueryResponseReceivedEvent OnUcpQueryResponseReceived
+        {
+            add { FOnUcpQueryResponseReceived += value; }
+            remove { FOnUcpQueryResponseReceived -= value; }
+        }
+        /// <summary>
+        /// UCP DeleteResponseReceived event handler
+        /// </summary>
+        public event ucpDeleteResponseReceivedEvent OnUcpDeleteResponseReceived
+        {
+            add { FOnUcpDeleteResponseReceived += value; }
+            remove { FOnUcpDeleteResponseReceived -= value; }
+        }
+        /// <summary>
+        /// Trace PDU sent to the SMSC or received from the SMSC
+        /// </summary>
+        public event ucpTraceProtocolCallback OnUcpTraceProtocol
+        {
+            add { FOnUcpTraceProtocol += value; }
+            remove { FOnUcpTraceProtocol -= value; }
+        }
+        /// <summary>
+        /// SMSCclientUCP constructor
+        /// </summary>
+        public SMSCclientUCP()
+        {
+            FControl = new TSMSCclientUCP();
+            FControl.OnTcpDisconnected += new meldetec.TTcpDisconnectedEvent(this.tcpDisconnectedEvent);
+            FControl.OnSubmitResponseAsyncReceived += new meldetec.TSubmitResponseAsyncReceivedEvent(SubmitResponseAsyncReceivedEvent);
+            FControl.OnMessageReceived += new meldetec.TMessageReceivedEvent(MessageReceivedEvent);
+            FControl.OnStatusReportReceived += new meldetec.TStatusReportReceivedEvent(StatusReportReceivedEvent);
+            FControl.OnQueryResponseReceived += new meldetec.TQueryResponseReceivedEvent(QueryResponseReceivedEvent);
+            FControl.OnDeleteResponseReceived += new meldetec.TDeleteResponseReceivedEvent(DeleteResponseReceivedEvent);
+            FControl.OnTraceProtocol += new meldetec.TTraceProtocolCallback(TraceProtocolCallback);
+        }
+        /// <summary>
+        /// UCP function tcpConnect
+        /// </summary>
+        public int tcpConnect(string RemoteHost, int RemotePort, string ExtendedParameters)
+        {
+            return FControl.tcpConnect(Utils.CheckForNull(RemoteHost), RemotePort, Utils.CheckForNull(ExtendedParameters));
+        }
+        /// <summary>
+        /// UCP function tcpDisconnect
+        /// </summary>
+        public void tcpDisconnect()
+        {
+            FControl.tcpDisconnect();
+        }
+        /// <summary>
+        /// UCP function ucpInitializeSession
+        /// </summary>
+        public int ucpInitializeSession(string Originator, int TON, int NPI, string Password, bool UseAuthentication, string ExtendedParameters)
+        {
+            return FControl.InitializeSession(Utils.CheckForNull(Originator), TON, NPI, Utils.CheckForNull(Password), UseAuthentication, Utils.CheckForNull(ExtendedParameters));
+        }
+        /// <summary>
+        /// UCP function ucpInitializeInbound
+        /// </summary>
+        public int ucpInitializeInbound(string LocalHost, int LocalPort)
+        {
+            return FControl.InitializeInbound(Utils.CheckForNull(LocalHost), (int)LocalPort);
+        }
+        /// <summary>
+        /// UCP function ucpFinalizeInbound
+        /// </summary>
+        public void ucpFinalizeInbound()
+        {
+            FControl.FinalizeInbound();
+        }
+        /// <summary>
+        /// UCP function ucpSubmitMessage
+        /// </summary>
+        public int ucpSubmitMessage(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, out string SystemMessage, out System.DateTime TimeStamp)
+        {
+            return FControl.SubmitMessage(Utils.CheckForNull(Destination), Utils.CheckForNull(Originator), Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), (int)Options, out SystemMessage, out TimeStamp);
+        }
+        /// <summary>
+        /// UCP function ucpSubmitMessageEx
+        /// </summary>
+        public int ucpSubmitMessageEx(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, System.DateTime DeliveryTime, System.DateTime ValidityPeriod, string ExtendedParameters, out string SystemMessage, out System.DateTime TimeStamp)
+        {
+            return FControl.SubmitMessageEx(Utils.CheckForNull(Destination), Utils.CheckForNull(Originator), Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), (int)Options, DeliveryTime, ValidityPeriod, Utils.CheckForNull(ExtendedParameters), out SystemMessage, out TimeStamp);
+        }
+        /// <summary>
+        /// UCP function ucpSubmitMessageAsync
+        /// </summary>
+        public int ucpSubmitMessageAsync(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, System.DateTime DeliveryTime, System.DateTime ValidityPeriod, string ExtendedParameters, out int TransactionNumber)
+        {
+            return FControl.SubmitMessageAsync(Utils.CheckForNull(Destination), Utils.CheckForNull(Originator), Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), (int)Options, DeliveryTime, ValidityPeriod, ExtendedParameters, out TransactionNumber);
+        }
+        /// <summary>
+        /// UCP function ucpQueryMessage
+        /// </summary>
+        public int ucpQueryMessage(string Destination, string Originator, out uint TransactionNumber)
+        {
+            return FControl.QueryMessage(Utils.CheckForNull(Destination), Utils.CheckForNull(Originator), out TransactionNumber);
+        }
+        /// <summary>
+        /// UCP function ucpDeleteMessage
+        /// </summary>
+        public int ucpDeleteMessage(string Destination, string Originator, System.DateTime TimeStamp, out uint TransactionNumber)
+        {
+            return FControl.DeleteMessage(Utils.CheckForNull(Destination), Utils.CheckForNull(Originator), TimeStamp, out TransactionNumber);
+        }
+        /// <summary>
+        /// TRUE if the client is connected with the server
+        /// </summary>
+        public bool Connected
+        {
+            get { return GetConnected(); }
+        }
+        /// <summary>
+        /// The time in seconds between keep alive PDUs sent to the SMSC
+        /// </summary>
+        public int KeepAliveInterval
+        {
+            get { return GetKeepAliveInterval(); }
+            set { SetKeepAliveInterval(value); }
+        }
+        /// <summary>
+        /// keep alive PDU type: session management, error report, or routing
+        /// </summary>
+        public ucpKeepAliveOperationEnum KeepAliveOperation
+        {
+            get { return GetKeepAliveOperation(); }
+            set { SetKeepAliveOperation(value); }
+        }
+        /// <summary>
+        /// The TCP client response time out
+        /// </summary>
+        public int ResponseTimeOut
+        {
+            get { return GetResponseTimeOut(); }
+            set { SetResponseTimeOut(value); }
+        }
+        /// <summary>
+        /// TRUE to inbound response messages are send immediately after receive events
+        /// </summary>
+        public bool ImmediateResponse
+        {
+            get { return GetImmediateResponse(); }
+            set { SetImmediateResponse(value); }
+        }
+        /// <summary>
+        /// Maximum transactions per second which may happen simultaneously
+        /// </summary>
+        public int ThrottleRate
+        {
+            get { return GetThrottleRate(); }
+            set { SetThrottleRate(value); }
+        }
+    }
+}
