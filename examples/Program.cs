@@ -12,8 +12,9 @@ namespace Examples
             {
                 case "failover": return FailoverExample.Run(rest);
                 case "trace": return TraceExample.Run(rest);
+                case "auth": return AuthServiceExample.Run(rest);
                 default:
-                    Console.WriteLine("usage: Examples.exe failover|trace [arguments]");
+                    Console.WriteLine("usage: Examples.exe failover|auth|trace [arguments]");
                     return 2;
             }
         }
