@@ -15,6 +15,14 @@ namespace meldetec
         etISO88591 = 3,
         etISO88595 = 4,
         etISO88598 = 5,
-        etWAPPushOrMMS = 6
+        etWAPPushOrMMS = 6,
+        /// <summary>
+        /// The encoder's names: WAP client bookmarks travel as hex like etWAPPushOrMMS, and the
+        /// three text forms are split and encoded as GSM 7-bit text.
+        /// </summary>
+        etWAPClientBookmarks = etWAPPushOrMMS,
+        et8BitText = 7,
+        etASCIIText = 8,
+        etEMSText = 9
     }
 }

@@ -53,43 +53,36 @@ namespace meldetec
         /// <summary>
         /// OnTcpDisconnected
         /// </summary>
-        [ComVisible(true)]
         [Description("TCP disconnection event handler")]
         event tcpDisconnectedEvent OnTcpDisconnected;
         /// <summary>
         /// OnUcpMessageReceived
         /// </summary>
-        [ComVisible(true)]
         [Description("UCP MessageReceived event handler")]
         event ucpMessageReceivedEvent OnUcpMessageReceived;
         /// <summary>
         /// OnUcpStatusReportReceived
         /// </summary>
-        [ComVisible(true)]
         [Description("UCP StatusReportReceived event handler")]
         event ucpStatusReportReceivedEvent OnUcpStatusReportReceived;
         /// <summary>
         /// OnUcpSubmitResponseAsyncReceived
         /// </summary>
-        [ComVisible(true)]
         [Description("UCP SubmitResponseAsyncReceived event handler")]
         event ucpSubmitResponseAsyncReceivedEvent OnUcpSubmitResponseAsyncReceived;
         /// <summary>
         /// OnUcpQueryResponseReceived
         /// </summary>
-        [ComVisible(true)]
         [Description("UCP QueryResponseReceived event handler")]
         event ucpQueryResponseReceivedEvent OnUcpQueryResponseReceived;
         /// <summary>
         /// OnUcpDeleteResponseReceived
         /// </summary>
-        [ComVisible(true)]
         [Description("UCP DeleteResponseReceived event handler")]
         event ucpDeleteResponseReceivedEvent OnUcpDeleteResponseReceived;
         /// <summary>
         /// OnUcpTraceProtocol
         /// </summary>
-        [ComVisible(true)]
         [Description("Trace PDU sent to the SMSC or received from the SMSC")]
         event ucpTraceProtocolCallback OnUcpTraceProtocol;
 		// ------------------------------------------------------
@@ -119,7 +112,7 @@ namespace meldetec
         /// </summary>
         [ComVisible(true)]
         [Description("keep alive PDU type: session management, error report, or routing")]
-        ucpKeepAliveOperationEnum KeepAliveOperation
+        UCP.ucpKeepAliveOperationEnum KeepAliveOperation
         {
             get;
             set;

@@ -5,43 +5,6 @@ namespace meldetec
     using System.ComponentModel.Design;
     // ----------------------------------------------------------
     /// <summary>
-    /// OnTcpDisconnected
-    /// </summary>
-    [ComVisible(true)]
-    [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class tcpDisconnectedEventArgs : System.EventArgs
-    {
-		// ------------------------------------------------------
-        /// <summary>
-        /// Member variables
-        /// </summary>
-        private int _m_Reason;
-        private System.DateTime _m_TimeStamp;
-        /// <summary>
-        /// tcpDisconnectedEventArgs constructor
-        /// </summary>
-        internal tcpDisconnectedEventArgs(int Reason)
-		{
-            _m_Reason = Reason;
-            _m_TimeStamp = System.DateTime.Now;
-            mInitialize();
-		}
-        private void mInitialize()
-        {
-        }
-        [ComVisible(true)]
-        public int Reason
-        {
-            get { return _m_Reason; }
-        }
-        [ComVisible(true)]
-        public System.DateTime TimeStamp
-        {
-            get { return _m_TimeStamp; }
-        }
-    }
-    // ----------------------------------------------------------
-    /// <summary>
     /// OnUcpMessageReceived
     /// </summary>
     [ComVisible(true)]
@@ -389,11 +352,6 @@ namespace meldetec
 	// Events
 	// ----------------------------------------------------------
     
-    /// <summary>
-    /// OnTcpDisconnected
-    /// </summary>
-    [ComVisible(true)]
-    public delegate void tcpDisconnectedEvent(System.Object sender, tcpDisconnectedEventArgs e);
     /// <summary>
     /// OnUcpMessageReceived
     /// </summary>

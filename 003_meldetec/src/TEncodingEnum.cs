@@ -12,7 +12,18 @@ namespace meldetec
         etISO88591 = 3,
         etISO88595 = 4,
         etISO88598 = 5,
-        etWAPPushOrMMS = 6
+        etWAPPushOrMMS = 6,
+        /// <summary>
+        /// Protocol-specific codings that EncodingEnum does not name; numbered past its values so
+        /// that a cast from EncodingEnum never lands on them.
+        /// </summary>
+        et8BitBinary = 10,
+        etReserved = 11,
+        etSmartMessaging = 12,
+        etReservedSM = 13,
+        etVCard = 14,
+        etVCalendar = 15,
+        etVBookmark = 16
     }
 
     /// <summary>

@@ -16,9 +16,10 @@ namespace meldetec
 		private int FLastKeepAlive;
 		private int FLastKeepAliveRsp;
 
-		public TKeepAliveThread(TSMSCclient aOwner) : base(false)
+		public TKeepAliveThread(TSMSCclient aOwner) : base(true)
 		{
 			Owner = aOwner;
+			Resume();
 		}
 
 		public override void Execute()
@@ -35,6 +36,10 @@ namespace meldetec
 					TimeOut =  tdif < 0 || ( (tdif / 1000) >= Owner.FResponseTimeOut) ;  
 					if (!Terminated) 
 					{
+						// Taken before the keep-alive goes out, so a fast answer is never older
+						// than the request it answers.
+						if (!TimeOut)
+							FLastKeepAlive = Utils.GetTickCount();
 						if (TimeOut || (Owner.KeepAlive() != 0 )) 
 						{
 							TSMSCclient aOwner = Owner;
@@ -47,8 +52,6 @@ namespace meldetec
 							Terminate();
 							Owner.FTCPClient.Disconnect();
 						}
-						else
-							FLastKeepAlive = Utils.GetTickCount();
 					}
 				}
 			}

@@ -60,39 +60,33 @@ namespace meldetec
             DoTraceCallback(TTraceDirectionEnum.tdInput, aMessage);
 			switch (aMessage.GetMessageType()) 
 			{
-				case TReceiveMessageTypeEnum.mtLoginResponse:
+				case TReceiveMessageTypeEnum.mtLoginRsp:
 				{
 					aMessage.DecodeLoginRspMsg();
 					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtLogoutResponse:
+				case TReceiveMessageTypeEnum.mtLogoutRsp:
 				{
 					aMessage.DecodeLogoutRspMsg();
 					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtSubmitResponse:
+				case TReceiveMessageTypeEnum.mtSubmitRsp:
 				{
 					aMessage.DecodeSubmitRspMsg();
 					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
 					DoReceivedEvent(aMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtBroadcastMessageResponse:
-				{
-					aMessage.DecodeSubmitRspMsg();
-					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
-					break;
-				}
-				case TReceiveMessageTypeEnum.mtAliveResponse:
+				case TReceiveMessageTypeEnum.mtAliveRsp:
 				{
 					FKeepAliveThread.MarkResponse();
 					aMessage.DecodeAliveRspMsg();
 					FAliveMsgEvent.SetEvent();
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtRequestDeliveryResponse:
+				case TReceiveMessageTypeEnum.mtRequestDeliveryRsp:
 				{
 					aMessage.DecodeRequestDeliveryRspMsg();
 					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
@@ -102,18 +96,10 @@ namespace meldetec
 				case TReceiveMessageTypeEnum.mtDeliver:
 				case TReceiveMessageTypeEnum.mtStatusReport:
 				case TReceiveMessageTypeEnum.mtAlive:
-				case TReceiveMessageTypeEnum.mtQueryResponse:
-				case TReceiveMessageTypeEnum.mtDeleteResponse:
+				case TReceiveMessageTypeEnum.mtQueryRsp:
+				case TReceiveMessageTypeEnum.mtDeleteRsp:
 				{
 					DoReceivedEvent(aMessage);
-					break;
-				}
-				case TReceiveMessageTypeEnum.mtLogoutResultsResponse:
-				case TReceiveMessageTypeEnum.mtClosedRsp:
-				{
-					aMessage.SMSCresult = -3;
-					FResponseEvents.SetAll();
-					FAliveMsgEvent.SetEvent();
 					break;
 				}
 				default:
@@ -247,17 +233,17 @@ namespace meldetec
 					Result = LogoutReceived(mMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtSubmitResponse:
+				case TReceiveMessageTypeEnum.mtSubmitRsp:
 				{
 					Result = SubmitResponseReceived(mMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtQueryResponse:
+				case TReceiveMessageTypeEnum.mtQueryRsp:
 				{
 					Result = QueryResponseReceived(mMessage);
 					break;
 				}
-				case TReceiveMessageTypeEnum.mtDeleteResponse:
+				case TReceiveMessageTypeEnum.mtDeleteRsp:
 				{
 					Result = DeleteResponseReceived(mMessage);
 					break;
@@ -592,8 +578,11 @@ namespace meldetec
 
 		protected internal virtual void Response(TSMSCmessage aMessage)
 		{
-			aMessage.EncodeResponseMsg(aMessage);
-			MessageOut(aMessage);
+			// The acknowledgement is built in a message of its own, so the received one keeps its
+			// contents for the events that read it after an immediate response.
+			TSMSCmessage rMessage = NewMessage(aMessage.Client);
+			rMessage.EncodeResponseMsg(aMessage);
+			MessageOut(rMessage);
 		}
 
 		protected internal virtual bool ReceivedRAWReport(TSMSCmessage aMessage)

@@ -13,9 +13,10 @@ namespace meldetec
 	{
 		private TSMSCclient Owner;
 
-		public TServerThread(TSMSCclient aOwner) : base(false)
+		public TServerThread(TSMSCclient aOwner) : base(true)
 		{
 			Owner = aOwner;
+			Resume();
 		}
 
 		~TServerThread()

@@ -130,7 +130,7 @@ namespace meldetec
             return text.ToUpper();
         }
         
-        internal static string CheckForNull(string text)
+        internal static string CheckForNull(this string text)
         {
             string result;
             if (string.IsNullOrEmpty(text))

@@ -165,13 +165,15 @@ namespace meldetec.CIMD2
    /// </summary>
    public int cimd2SubmitMessage(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, string ExtendedParameters, out DateTime TimeStamp) 
    {
-     return FControl.SubmitMessage(Destination.CheckForNull(), Originator.CheckForNull(), Content.CheckForNull(), (TEncodingEnum)Encoding, UserDataHeader.CheckForNull(), Options, ExtendedParameters, out TimeStamp); 
+     TimeStamp = DateTime.MinValue;
+     return FControl.SubmitMessage(Destination.CheckForNull(), Originator.CheckForNull(), Content.CheckForNull(), (TEncodingEnum)Encoding, UserDataHeader.CheckForNull(), Options, ExtendedParameters, ref TimeStamp); 
    }
 
    /// <exclude/>
    public int cimd2SubmitMessageEx(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, string TariffClass, string ServiceDescription, string ExtendedParameters, out DateTime TimeStamp) 
    {
-     return FControl.SubmitMessageEx(Destination.CheckForNull(), Originator.CheckForNull(), Content.CheckForNull(), (TEncodingEnum)Encoding, UserDataHeader.CheckForNull(), Options, TariffClass.CheckForNull(), ServiceDescription.CheckForNull(), ExtendedParameters.CheckForNull(), out TimeStamp); 
+     TimeStamp = DateTime.MinValue;
+     return FControl.SubmitMessageEx(Destination.CheckForNull(), Originator.CheckForNull(), Content.CheckForNull(), (TEncodingEnum)Encoding, UserDataHeader.CheckForNull(), Options, TariffClass.CheckForNull(), ServiceDescription.CheckForNull(), ExtendedParameters.CheckForNull(), ref TimeStamp); 
    }
 
     /// <summary>

@@ -153,7 +153,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 
 		//******************************* Client protocol specific methods ********************
 
-		protected internal TSMSCclientCIMD2(Component aOwner)
+		protected internal TSMSCclientCIMD2(Component aOwner = null)
 			: base(aOwner)
 		{
 			// MinValue means no submit has succeeded yet. The packet sequence must start odd (see
@@ -172,7 +172,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			if (FConnectionState == TConnectionStateEnum.rsInitialized)
 			{
 				lErrorCode = Login(UserID, Password);
-				if (lErrorCode == TSMSCError.NoError)
+				if (lErrorCode == ErrorCodes.NoError)
 					FConnectionState = TConnectionStateEnum.rsLoggedIn;
 			}
 
@@ -213,7 +213,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 				lMsg.EncodeSubmitMsg((uint)GetPacketNumber(), Destination, Originator, Content, Encoding, UserDataHeader, 
 					Options, "", "", ExtendedParameters);
 				errorCode = InternalSubmitMessage(lMsg, ref lRespMsg);
-                if (errorCode == TSMSCError.NoError)
+                if (errorCode == ErrorCodes.NoError)
                 {
                     // Only a successful response is cast and read. On failure lRespMsg may not
                     // hold a valid response.
@@ -267,7 +267,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
                 lMsg.EncodeSubmitMsg((uint)GetPacketNumber(), Destination, Originator, Content, Encoding, UserDataHeader,
 					Options, TariffClass, ServiceDescription, ExtendedParameters);
 				errorCode = InternalSubmitMessage(lMsg, ref lRespMsg);
-				if (errorCode == TSMSCError.NoError)
+				if (errorCode == ErrorCodes.NoError)
 				{
 					FTimeStamp = ((TSMSCmessageCIMD2) lRespMsg).FTimeStamp;
 					TimeStamp = FTimeStamp;

@@ -219,7 +219,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 
 		//******************************* Client protocol specific methods ********************
 
-		protected internal TSMSCclientSEMA(Component aOwner)
+		protected internal TSMSCclientSEMA(Component aOwner = null)
 			: base(aOwner)
 		{
 		}
@@ -238,7 +238,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			if (FConnectionState == TConnectionStateEnum.rsInitialized)
 			{
 				lErrorCode = KeepAlive();
-				if (lErrorCode == TSMSCError.NoError)
+				if (lErrorCode == ErrorCodes.NoError)
 					FConnectionState = TConnectionStateEnum.rsLoggedIn;
 			}
 
@@ -255,8 +255,8 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			TEncodingEnum Encoding, 
 			string UserDataHeader,
 			int Options, 
-			ref string MessageID, 
-			ref System.DateTime TimeStamp )
+			out string MessageID, 
+			out System.DateTime TimeStamp )
 		{
             // The subtraction is always 0, so this tests for FakeMsgOutCount reaching zero.
             // Synchronous and asynchronous submits share this counter.
@@ -279,7 +279,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			lMsg.EncodeSubmitMsg(1, Destination, Originator, OTON, ONPI, Content, Encoding, UserDataHeader, Options);
 			TSMSCmessage lRespMsg = null;
 			int errorCode = InternalSubmitMessage(lMsg, ref lRespMsg);
-			if (errorCode == TSMSCError.NoError)
+			if (errorCode == ErrorCodes.NoError)
 			{
 				// The message ID and timestamp are read only on success. On failure they are reset
 				// to "" and MinValue.
@@ -304,7 +304,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			TEncodingEnum Encoding, 
 			string UserDataHeader,
 			int Options, 
-			ref uint OperationReference)
+			out uint OperationReference)
 		{
             if (this.FakeMsgOutCount == this.FakeMsgInCount - this.FakeMsgInCount)
             {

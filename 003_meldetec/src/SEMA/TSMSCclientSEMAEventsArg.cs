@@ -135,4 +135,39 @@ namespace meldetec.SEMA
 
   }
   #endregion
+
+  #region semaSubmitResponseAsyncReceivedEventArgs /// <exclude/>
+  /// <summary>
+  /// The answer to an asynchronous submit; OperationReference is the value the submit returned.
+  /// </summary>
+  [ClassInterface(ClassInterfaceType.None)]
+  [ComVisible(true)]
+  [Guid("15a6851b-d88f-4378-a444-c19b32315170")]
+  public class semaSubmitResponseAsyncReceivedEventArgs : EventArgs, ISemaSubmitResponseAsyncReceivedEventArgs
+  {
+    private UInt32 FOperationReference;
+    private int FStatus;
+    private string FMessageID;
+    private DateTime FTimeStamp;
+
+    /// <exclude/>
+    public semaSubmitResponseAsyncReceivedEventArgs(UInt32 aOperationReference, int aStatus, string aMessageID, DateTime aTimeStamp)
+    {
+      FOperationReference = aOperationReference;
+      FStatus = aStatus;
+      FMessageID = aMessageID;
+      FTimeStamp = aTimeStamp;
+    }
+
+    /// <exclude/>
+    public UInt32 OperationReference { get { return FOperationReference; } }
+    /// <exclude/>
+    public int Status { get { return FStatus; } }
+    /// <exclude/>
+    public string MessageID { get { return FMessageID; } }
+    /// <exclude/>
+    public DateTime TimeStamp { get { return FTimeStamp; } }
+  }
+
+  #endregion
 }

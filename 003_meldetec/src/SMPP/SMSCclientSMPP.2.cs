@@ -202,13 +202,13 @@ namespace meldetec.SMPP
 							// ISynchronizeInvoke. Either case makes this throw, and the catch
 							// below then calls the handler directly.
 							var invoker = (ISynchronizeInvoke) sd.Target;
-							invoker.BeginInvoke(sd, new object[]{this, new meldetec.SMPP.tcpDisconnectedEventArgs(Reason)});
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.tcpDisconnectedEventArgs(Reason)});
 							}
 						catch
 							{
 							// Fallback: the handler runs synchronously on the thread that raised
 							// the inner event.
-							sd.DynamicInvoke(new object[]{this, new meldetec.SMPP.tcpDisconnectedEventArgs(Reason)});
+							sd.DynamicInvoke(new object[]{this, new meldetec.tcpDisconnectedEventArgs(Reason)});
 							}
 						}
 				}

@@ -353,7 +353,7 @@ namespace meldetec.SMPP
 
         // endof abstract methods
 
-        protected internal TSMSCclientSMPP(System.ComponentModel.Component aOwner) : base(aOwner)
+        protected internal TSMSCclientSMPP(System.ComponentModel.Component aOwner = null) : base(aOwner)
         {
             // Numbering starts at 1. GetSequenceNumber never goes back to 0 after a wrap.
             FSendSequenceNumber = 1;

@@ -175,7 +175,7 @@ namespace smsce.SMS
 				int messageID;
 				int realContentLength;
 				switch (FMethod) {
-					case SplitMethodEnum.etConcatenatedWith8BitReferences :
+					case SplitMethodEnum.smUDH :
 						if (Reference8Bit) {
 							// GSM 03.40, 8 bit reference
 							messageID = FOwner.Get8BitMessageID ();
@@ -259,7 +259,7 @@ namespace smsce.SMS
 							FParts.Add (new MessagePart(fullUDH, Segment, EMIParams));
 						}
 						break;
-					case SplitMethodEnum.etEMIWith16BitReferences :
+					case SplitMethodEnum.smSMPPsar :
 						// We will take segments as we will pass them to SMSC.
 						messageID = FOwner.Get16BitMessageID ();
 
@@ -323,7 +323,7 @@ namespace smsce.SMS
 							FParts.Add (new MessagePart(fullUDH, Segment, EMIParams));
 						}
 						break;
-					case SplitMethodEnum.etEMIWithoutReferences :
+					case SplitMethodEnum.smSMPPpayload :
 						// Segment payload limitations according to the specs.
 						switch (Encoding) {
 							case EncodingEnum.et8BitHexadecimal :

@@ -9,9 +9,9 @@ namespace smsce.WAP
 	[Guid("B246B127-C217-48f4-8388-5F72950F40B0")]
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public class ServiceIndicationMessage : meldetec.EncodedMessage, IServiceIndicationMessage
+	public class ServiceIndicationMessage : smsce.EncodedMessage, IServiceIndicationMessage
 	{
-		public meldetec.MessagePart[] Parts 
+		public smsce.MessagePart[] Parts 
 		{
 			get
 			{
@@ -101,7 +101,7 @@ namespace smsce.WAP
 			return WBXML.ToString();
 		}
 
-		protected internal ServiceIndicationMessage(meldetec.SMSCencoder Owner, string aHREF, string aTitle, string aSIID):base(Owner)
+		protected internal ServiceIndicationMessage(smsce.SMSCencoder Owner, string aHREF, string aTitle, string aSIID):base(Owner)
 		{
 			this.FHREF=aHREF;
 			this.FTitle=aTitle;
@@ -152,13 +152,13 @@ namespace smsce.WAP
 							pCountHex,
 							(j+1).ToString("x2"));
 						string pMessageData=WBXMLParts[j].ToString();
-						this.FParts.Add(new meldetec.MessagePart(pMessageUDH,pMessageData));
+						this.FParts.Add(new smsce.MessagePart(pMessageUDH,pMessageData));
 						j+=1;
 					}
 				}
 			}
 			else
-				this.FParts.Add(new meldetec.MessagePart("06"+UDH,Data.ToString()));
+				this.FParts.Add(new smsce.MessagePart("06"+UDH,Data.ToString()));
 		}
 
 		protected internal override void FromParts()
