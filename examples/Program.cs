@@ -13,8 +13,9 @@ namespace Examples
                 case "failover": return FailoverExample.Run(rest);
                 case "trace": return TraceExample.Run(rest);
                 case "auth": return AuthServiceExample.Run(rest);
+                case "smsc": return SmscExample.Run(rest);
                 default:
-                    Console.WriteLine("usage: Examples.exe failover|auth|trace [arguments]");
+                    Console.WriteLine("usage: Examples.exe failover|auth|trace|smsc [arguments]");
                     return 2;
             }
         }

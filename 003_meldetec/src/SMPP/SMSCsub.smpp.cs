@@ -442,7 +442,7 @@ namespace meldetec.SMPP
         }
         /// <summary>
         /// Responses are the request id with the top bit set. submit_multi counts as a submit and
-        /// data_sm as a deliver. Ids not listed map to mtUnknown.
+        /// data_sm as a deliver, whose response answers a submit. Ids not listed map to mtUnknown.
         /// </summary>
         protected internal override TReceiveMessageTypeEnum GetMessageType()
         {
@@ -493,7 +493,7 @@ namespace meldetec.SMPP
                     ret = TReceiveMessageTypeEnum.mtDeliver;
                     break;
                 case 0x80000103:
-                    ret = TReceiveMessageTypeEnum.mtDeliverRsp;
+                    ret = TReceiveMessageTypeEnum.mtSubmitRsp;
                     break;
                 case 0x80000003:
                     ret = TReceiveMessageTypeEnum.mtQueryRsp;
@@ -1856,9 +1856,22 @@ namespace meldetec.SMPP
             }
             l = _self.GetByte(ref pos);
             bool dcs_not_standard = false;
-            // The same first-match order as in DecodeSubmitMsg applies. Values that are not an
-            // exact mask are kept raw in smpp.dcs.
-            if ((l & 0x02) == 0x02)
+            // The ISO-8859 values are matched exactly and first, since their bits overlap the
+            // 8-bit and hex masks; the rest go by first match. Values that are not an exact mask
+            // are kept raw in smpp.dcs.
+            if (l == 0x03)
+            {
+                Encoding = TEncodingEnum.etISO88591;
+            }
+            else if (l == 0x06)
+            {
+                Encoding = TEncodingEnum.etISO88595;
+            }
+            else if (l == 0x07)
+            {
+                Encoding = TEncodingEnum.etISO88598;
+            }
+            else if ((l & 0x02) == 0x02)
             {
                 Encoding = TEncodingEnum.et8BitHexadecimal;
                 if ((l & 0x02) != l) { dcs_not_standard = true; }
@@ -1872,21 +1885,6 @@ namespace meldetec.SMPP
             {
                 Encoding = TEncodingEnum.etUCS2Text;
                 if ((l & 0x08) != l) { dcs_not_standard = true; }
-            }
-            else if ((l & 0x03) == 0x03)
-            {
-                Encoding = TEncodingEnum.etISO88591;
-                if ((l & 0x03) != l) { dcs_not_standard = true; }
-            }
-            else if ((l & 0x06) == 0x06)
-            {
-                Encoding = TEncodingEnum.etISO88595;
-                if ((l & 0x06) != l) { dcs_not_standard = true; }
-            }
-            else if ((l & 0x07) == 0x07)
-            {
-                Encoding = TEncodingEnum.etISO88598;
-                if ((l & 0x07) != l) { dcs_not_standard = true; }
             }
             else
             {

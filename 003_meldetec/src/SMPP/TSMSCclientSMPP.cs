@@ -522,10 +522,10 @@ namespace meldetec.SMPP
 
             try
             {
-                // A ';' anywhere in the destination, or an '@' where Utils.Position returns 1,
+                // A ';' anywhere in the destination, or a leading '@' (a distribution list),
                 // selects the multi-destination submit. Every other destination goes out as a
                 // single submit.
-                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 1))
+                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 0))
                 {
                     // No delivery or validity time, no service type, protocol id 0 and no extended
                     // parameters are passed. These defaults are what separate this call from
@@ -586,7 +586,7 @@ namespace meldetec.SMPP
 
             try
             {
-                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 1))
+                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 0))
                 {
                     tosend.EncodeSubmitMultiMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                 Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
@@ -641,7 +641,7 @@ namespace meldetec.SMPP
 
             try
             {
-                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 1))
+                if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 0))
                 {
                     tosend.EncodeSubmitMultiMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                  Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
