@@ -247,9 +247,9 @@ namespace meldetec
         {
             CharNo = (s == null) ? 0 : s.Length;
             byte[] gs = default(byte[]);
-            // Buffer size is ceil(length * 7 / 8) bytes. This is computed before the null or empty
-            // check, so PackedLength must accept null.
-            Utils.SetLength(ref gs, PackedLength(s));
+            // Buffer size is ceil((Offset + length * 7) / 8) bytes: the septets start Offset bits
+            // into byte 0.
+            Utils.SetLength(ref gs, (Offset + CharNo * 7 + 7) / 8);
             int i = 0;
             int ix = 1;
             // Offset is the starting bit position of the first septet in byte 0. The shift cycle

@@ -26,6 +26,9 @@ namespace meldetec
 		{
 			base.Execute();
 			bool TimeOut = false; 
+			// Both start now, so a response marked before the first keep-alive (a session's own
+			// delivery request) is not read as a late one.
+			FLastKeepAlive = FLastKeepAliveRsp = Utils.GetTickCount();
 			
 			while (!Terminated) 
 			{

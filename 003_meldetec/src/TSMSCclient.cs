@@ -88,6 +88,10 @@ namespace meldetec
 				}
 				case TReceiveMessageTypeEnum.mtRequestDeliveryRsp:
 				{
+					// A delivery request is also the keep-alive of protocols that have no alive
+					// message of their own.
+					if (FKeepAliveThread != null)
+						FKeepAliveThread.MarkResponse();
 					aMessage.DecodeRequestDeliveryRspMsg();
 					FResponseEvents.SetEvent(aMessage.GetMessageID(), aMessage);
 					break;
@@ -772,6 +776,9 @@ namespace meldetec
 		{
 			InternalFinalizeSession();
 			InternalDisconnect();
+			// The state drops here rather than when the receive thread notices the closed
+			// socket, so Connected is false and tcpConnect works as soon as this returns.
+			DoDisconnectedEvent(0);
 		}
 
 		public event TTcpDisconnectedEvent OnTcpDisconnected

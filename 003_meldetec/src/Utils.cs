@@ -45,7 +45,7 @@ namespace meldetec
         
         internal static void SetLength(ref string s, int l)
         {
-            s = new System.Text.StringBuilder(s, l).ToString();
+            s = (s ?? "").PadRight(l, '\0').Substring(0, l);
         }
         
         internal static void SetLength(ref byte[] s, int l)

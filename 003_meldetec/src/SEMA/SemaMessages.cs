@@ -245,8 +245,8 @@ namespace meldetec.SEMA
 			TSMSCmessageSEMA thiss=this;
 			int OpRef;
 			int Operation;
-			OpRef=thiss.GetHeader().OpRef;
-			Operation=thiss.GetHeader().Operation;
+			OpRef=((TSMSCmessageSEMA)SMSCMsg).GetHeader().OpRef;
+			Operation=((TSMSCmessageSEMA)SMSCMsg).GetHeader().Operation;
 			Utils.SetLength(ref base.Contents,0);
 			thiss.AddHeader(OpRef,0,(byte)Operation,1);
 			thiss.AddByte(0);
@@ -259,13 +259,13 @@ namespace meldetec.SEMA
 			byte[] UserData,SMUDH=null;
 			NextOffSet=HEADERSIZE;
 			DestinationAddressSize=thiss.GetByte(ref NextOffSet);
-			DTON=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			DNPI=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
+			DTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
+			DNPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
 			Destination=thiss.GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
 			NextOffSet=NextOffSet+4;//Protocol Id. and User data settings.
 			OriginatorAddressSize=thiss.GetByte(ref NextOffSet);
-			OTON=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			ONPI=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
+			OTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
+			ONPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
 			Originator=thiss.GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
 			DataCodingScheme=thiss.GetByte(ref NextOffSet);
 			switch((DataCodingScheme >> 2)&3)
@@ -294,7 +294,7 @@ namespace meldetec.SEMA
 			switch(Encoding)
 			{
 				case TEncodingEnum.et7BitText:
-					Content=ExtractSM.BinToStr(UserData);
+					Content=EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(UserData),16,meldetec.TGSMAlphabet.gsmaExtended);
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 					Content=ExtractSM.BinToHexStr(UserData);
@@ -311,8 +311,8 @@ namespace meldetec.SEMA
 			int NextOffSet=default(int);
 			NextOffSet=HEADERSIZE;
 			DestinationAddressSize=thiss.GetByte(ref NextOffSet);
-			DTON=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			DNPI=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
+			DTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
+			DNPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
 			Destination=thiss.GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
 			NextOffSet++;//Status
 			NextOffSet+=4;//Message Reference
@@ -325,8 +325,8 @@ namespace meldetec.SEMA
 			else
 				DeliveryFailureReason=-1;
 			OriginatorAddressSize=thiss.GetByte(ref NextOffSet);
-			OTON=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			ONPI=(int)Utils.StrToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
+			OTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
+			ONPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
 			Originator=thiss.GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
 		}
 		protected internal override void  DecodeRequestDeliveryRspMsg()

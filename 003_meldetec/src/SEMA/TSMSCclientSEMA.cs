@@ -163,7 +163,7 @@ private TStatusReportReceivedEvent FOnStatusReportReceived;
 			{
 				// The operation reference lets the handler match this response to the value
 				// returned by SubmitMessageAsync.
-				FOnSubmitResponseAsyncReceived(this, (uint)lMsgSEMA.SMSCresult, (int)lMsgSEMA.GetMessageOperationReference(), lMsgSEMA.FMessageID, lMsgSEMA.FTimeStamp);
+				FOnSubmitResponseAsyncReceived(this, lMsgSEMA.GetMessageOperationReference(), lMsgSEMA.SMSCresult, lMsgSEMA.FMessageID, lMsgSEMA.FTimeStamp);
 				res = true;
 			}
 
