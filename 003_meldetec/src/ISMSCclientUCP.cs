@@ -59,32 +59,32 @@ namespace meldetec
         /// OnUcpMessageReceived
         /// </summary>
         [Description("UCP MessageReceived event handler")]
-        event ucpMessageReceivedEvent OnUcpMessageReceived;
+        event UCP.ucpMessageReceivedEvent OnUcpMessageReceived;
         /// <summary>
         /// OnUcpStatusReportReceived
         /// </summary>
         [Description("UCP StatusReportReceived event handler")]
-        event ucpStatusReportReceivedEvent OnUcpStatusReportReceived;
+        event UCP.ucpStatusReportReceivedEvent OnUcpStatusReportReceived;
         /// <summary>
         /// OnUcpSubmitResponseAsyncReceived
         /// </summary>
         [Description("UCP SubmitResponseAsyncReceived event handler")]
-        event ucpSubmitResponseAsyncReceivedEvent OnUcpSubmitResponseAsyncReceived;
+        event UCP.ucpSubmitResponseAsyncReceivedEvent OnUcpSubmitResponseAsyncReceived;
         /// <summary>
         /// OnUcpQueryResponseReceived
         /// </summary>
         [Description("UCP QueryResponseReceived event handler")]
-        event ucpQueryResponseReceivedEvent OnUcpQueryResponseReceived;
+        event UCP.ucpQueryResponseReceivedEvent OnUcpQueryResponseReceived;
         /// <summary>
         /// OnUcpDeleteResponseReceived
         /// </summary>
         [Description("UCP DeleteResponseReceived event handler")]
-        event ucpDeleteResponseReceivedEvent OnUcpDeleteResponseReceived;
+        event UCP.ucpDeleteResponseReceivedEvent OnUcpDeleteResponseReceived;
         /// <summary>
         /// OnUcpTraceProtocol
         /// </summary>
         [Description("Trace PDU sent to the SMSC or received from the SMSC")]
-        event ucpTraceProtocolCallback OnUcpTraceProtocol;
+        event UCP.ucpTraceProtocolCallback OnUcpTraceProtocol;
 		// ------------------------------------------------------
         // Properties
         // ------------------------------------------------------

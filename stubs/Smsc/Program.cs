@@ -20,6 +20,7 @@ namespace Smsc
             {
                 case "cimd2": server = new Cimd2Smsc(port, password, ownNumber); break;
                 case "sema": server = new SemaSmsc(port, password, ownNumber); break;
+                case "ucp": server = new UcpSmsc(port, password, ownNumber); break;
                 default: Console.WriteLine("unknown protocol " + args[0]); return 2;
             }
             Console.WriteLine(args[0].ToUpper() + " stand-in listening on 127.0.0.1:" + server.Port);

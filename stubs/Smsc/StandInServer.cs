@@ -36,22 +36,26 @@ namespace Smsc
         }
 
         /// <summary>
-        /// Serves a connection this stand-in opened itself (a client's inbound port).
+        /// Opens a connection to a client's inbound port, sends what first writes, then serves it.
         /// </summary>
-        public void ConnectTo(int port)
+        public void ConnectTo(int port, Action<Stream> first)
         {
             var client = new TcpClient();
             client.Connect(IPAddress.Loopback, port);
-            Start(client);
+            Start(client, first);
         }
 
-        void Start(TcpClient client)
+        void Start(TcpClient client, Action<Stream> first = null)
         {
             new Thread(() =>
             {
                 using (client)
                 {
-                    try { Serve(client.GetStream()); }
+                    try
+                    {
+                        if (first != null) first(client.GetStream());
+                        Serve(client.GetStream());
+                    }
                     catch (IOException) { }
                     catch (ObjectDisposedException) { }
                 }

@@ -18,7 +18,7 @@ namespace meldetec.UCP
     [ToolboxBitmap(typeof(SMSCclientUCP), "SMSCclientUCP")]
     [DesignTimeVisible(true)]
     [Description("UCP protocol component of SMSC client .NET library.")]
-    public class SMSCclientUCP : System.ComponentModel.Component, ISMSCclientUCP
+    public class SMSCclientUCP : System.ComponentModel.Component, meldetec.ISMSCclientUCP
     {
         private TSMSCclientUCP FControl;
         private tcpDisconnectedEvent FOnTcpDisconnected;
@@ -300,12 +300,12 @@ namespace meldetec.UCP
         {
             FControl = new TSMSCclientUCP();
             FControl.OnTcpDisconnected += new meldetec.TTcpDisconnectedEvent(this.tcpDisconnectedEvent);
-            FControl.OnSubmitResponseAsyncReceived += new meldetec.TSubmitResponseAsyncReceivedEvent(SubmitResponseAsyncReceivedEvent);
-            FControl.OnMessageReceived += new meldetec.TMessageReceivedEvent(MessageReceivedEvent);
-            FControl.OnStatusReportReceived += new meldetec.TStatusReportReceivedEvent(StatusReportReceivedEvent);
-            FControl.OnQueryResponseReceived += new meldetec.TQueryResponseReceivedEvent(QueryResponseReceivedEvent);
-            FControl.OnDeleteResponseReceived += new meldetec.TDeleteResponseReceivedEvent(DeleteResponseReceivedEvent);
-            FControl.OnTraceProtocol += new meldetec.TTraceProtocolCallback(TraceProtocolCallback);
+            FControl.OnSubmitResponseAsyncReceived += new TSubmitResponseAsyncReceivedEvent(SubmitResponseAsyncReceivedEvent);
+            FControl.OnMessageReceived += new TMessageReceivedEvent(MessageReceivedEvent);
+            FControl.OnStatusReportReceived += new TStatusReportReceivedEvent(StatusReportReceivedEvent);
+            FControl.OnQueryResponseReceived += new TQueryResponseReceivedEvent(QueryResponseReceivedEvent);
+            FControl.OnDeleteResponseReceived += new TDeleteResponseReceivedEvent(DeleteResponseReceivedEvent);
+            FControl.OnTraceProtocol += new TTraceProtocolCallback(TraceProtocolCallback);
         }
         /// <summary>
         /// UCP function tcpConnect

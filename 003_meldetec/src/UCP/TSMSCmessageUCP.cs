@@ -604,6 +604,14 @@ namespace meldetec.UCP
 					msg_ = ExtractSM.WideStringToHexStr(Content);
 					bits_ = Utils.IntToStr(((msg_ != null)?msg_.Length:0) / 2 * 8);
                     break;
+				// The ISO-8859 texts go out as 8-bit data, converted as the SMPP encoder does.
+				case TEncodingEnum.etISO88591:
+				case TEncodingEnum.etISO88595:
+				case TEncodingEnum.etISO88598:
+				    dcs = 0x04;
+					msg_ = ExtractSM.StrToHexStr(Encoding == TEncodingEnum.etISO88591 ? EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended) : Content);
+					bits_ = Utils.IntToStr(((msg_ != null)?msg_.Length:0) / 2 * 8);
+                    break;
 			}
 
 			__this.AddIntegerParam(dcs);
@@ -1192,6 +1200,9 @@ namespace meldetec.UCP
 				__this.GetParam(ref pos_, ref param_);
 				__this.GetParam(ref pos_, ref param_);
 				__this.GetParam(ref pos_, ref param_);
+				// OTOA 5039 marks an alphanumeric originator, which arrives packed.
+				if ( param_ == "5039" )
+					Originator = __this.DecodeAlphaNumericOriginator(Originator);
 				__this.GetParam(ref pos_, ref param_);
 				__this.GetParam(ref pos_, ref contents);
 				pos_ = 1;
@@ -1521,7 +1532,6 @@ namespace meldetec.UCP
 			__this.AddHeader((int)TransactionNumber, 'O', 56);
 			__this.AddParam(Destination);
 			__this.AddParam(Originator);
-			__this.AddStringParam("");
 			__this.AddStringParam("");
 			__this.AddStringParam("");
 			__this.AddStringParam("");
