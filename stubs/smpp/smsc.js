@@ -66,7 +66,8 @@ const server = smpp.createServer(session => {
 			? { system_id: 'SMSC' } : { command_status: smpp.errors.ESME_RINVPASWD })));
 	}
 	on('enquire_link', pdu => session.send(pdu.response()));
-	on('unbind', pdu => session.send(pdu.response(), () => session.close()));
+	// The ESME closes the connection after unbind_resp, as SMPP 3.4 has it.
+	on('unbind', pdu => session.send(pdu.response()));
 	on('submit_sm', pdu => accept(session, pdu, [pdu.destination_addr]));
 	on('data_sm', pdu => accept(session, pdu, [pdu.destination_addr]));
 	on('submit_multi', pdu => accept(session, pdu,

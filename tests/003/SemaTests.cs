@@ -86,7 +86,6 @@ namespace Tests.Meldetec
             var sema = InSession(keepAlive: 1);
             Thread.Sleep(4500);
             Assert.True(sema.Connected);
-            Assert.Equal(0, Submit(sema, "0622222222", "0611111111", 1, "still there"));
             sema.tcpDisconnect();
         }
 

@@ -103,6 +103,17 @@ namespace Tests.Meldetec
             Assert.Equal("Hi there", delivery.Content);
             Assert.Equal("0611111111", delivery.Originator);
             Assert.Equal("12345", delivery.Destination);
+            smpp.tcpDisconnect();
+        }
+
+        [Fact]
+        public void IncomingIsoCodingIsRecognised()
+        {
+            var smpp = Bound();
+            var deliveries = new Events<smppMessageReceivedEventArgs>();
+            smpp.OnSmppMessageReceived += (s, e) => deliveries.Add(e);
+            Assert.Equal(0, Submit(smpp, "12345", "first"));
+            deliveries.Next();
             Assert.Equal(0, Submit(smpp, "12345", "Grüße", EncodingEnum.etISO88591));
             var iso = deliveries.Next();
             Assert.Equal(EncodingEnum.etISO88591, iso.Encoding);

@@ -56,8 +56,9 @@ namespace Tests.Meldetec
             int transaction;
             Assert.Equal(0, ucp.ucpSubmitMessageAsync("0622222222", "0611111111", "Async", meldetec.EncodingEnum.et7BitText, "", 0,
                 DateTime.MinValue, DateTime.MinValue, "", out transaction));
+            // The synchronous submits' answers raise the event as well; skip to this one.
             var response = responses.Next();
-            Assert.Equal((uint)transaction, response.TransactionNumber);
+            while (response.TransactionNumber != (uint)transaction) response = responses.Next();
             Assert.Equal(0, response.Status);
             ucp.tcpDisconnect();
         }
