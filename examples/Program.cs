@@ -14,8 +14,9 @@ namespace Examples
                 case "trace": return TraceExample.Run(rest);
                 case "auth": return AuthServiceExample.Run(rest);
                 case "smsc": return SmscExample.Run(rest);
+                case "encoder": return EncoderExample.Run(rest);
                 default:
-                    Console.WriteLine("usage: Examples.exe failover|auth|trace|smsc [arguments]");
+                    Console.WriteLine("usage: Examples.exe failover|auth|trace|smsc|encoder [arguments]");
                     return 2;
             }
         }

@@ -69,7 +69,7 @@ namespace smsce
 		/// <summary>
 		/// Refines a raw stored message queue to process it for output.
 		/// </summary>
-		private EncodedMessage ClassifyAndComplete(CacheEntry ce)
+		private EncodedMessage ClassifyAndComplete(CacheEntry ce, EncodingEnum Encoding)
 		{
 			// A queue with exactly one part is passed through without assembly. Any other count is
 			// concatenated in part order.
@@ -78,7 +78,7 @@ namespace smsce
 			// Is it a simple message, or a multipart concatenation payload?
 			if (Enumerable.Count(ce.Parts) != 1) {
 				// Multipart message
-				MultipartMessage mpm = new MultipartMessage(this, Enumerable.Count(ce.Parts));
+				MultipartMessage mpm = new MultipartMessage(this, Enumerable.Count(ce.Parts), Encoding);
 				for (int i = 0, to_ = Enumerable.Count(ce.Parts) - 1; i <= to_; i++) {
 					// The UDH and content are copied index for index, so the part numbers received
 					// decide the concatenation order.
@@ -217,7 +217,8 @@ namespace smsce
 			// correction pattern 1 (SMPP 3specification)
 			if (!m_complete) {
 				// The first UDH octet is the header length. The loop walks information elements as
-				// id, length, data, all in hex pairs, and stops at the header end.
+				// id, length, data, all in hex pairs, up to the header end; the elements other than
+				// the concatenation element are kept.
 				int len = Utils.HexToIntDef (Utils.Copy (UDH, 0, 2), -1);
 				int ofs = 2;
 				while (ofs < len * 2) {
@@ -233,7 +234,8 @@ namespace smsce
 						m_partcount = Utils.HexToIntDef (Utils.Copy (UDH, ofs + 6, 2), 0);
 						m_partnumber = Utils.HexToIntDef (Utils.Copy (UDH, ofs + 8, 2), 0);
 						m_complete = true;
-						break;
+						ofs += (size + 2) * 2;
+						continue;
 					}
 
 					// Element id 08 has a two-byte reference, so count and number sit two hex
@@ -244,7 +246,8 @@ namespace smsce
 						m_partcount = Utils.HexToIntDef (Utils.Copy (UDH, ofs + 8, 2), 0);
 						m_partnumber = Utils.HexToIntDef (Utils.Copy (UDH, ofs + 10, 2), 0);
 						m_complete = true;
-						break;
+						ofs += (size + 2) * 2;
+						continue;
 					}
 
 					// Elements that are not concatenation elements are collected so the UDH can be
@@ -309,7 +312,7 @@ namespace smsce
 			// concatenation data was found, so that case never waits for more parts.
 			if ((m_allparts) || (!m_allparts && !m_complete)) {
 				// refine segments
-				m_result = ClassifyAndComplete (m_queue);
+				m_result = ClassifyAndComplete (m_queue, Encoding);
 
 				// queue processed - remove it
 				if (m_result != null) insplitted.Remove (m_key);

@@ -118,24 +118,8 @@ namespace smsce.SMS
 				FEncodingOptions |= 0x10;
 			}
 
-			if (aContent != null) {
-				switch (aEncoding) {
-					case EncodingEnum.et7BitText:
-					case EncodingEnum.et8BitText:
-					case EncodingEnum.etASCIIText:
-					case EncodingEnum.etEMSText:
-						// smsc specific encoding needed..
-						FContent = EncodeGSM.UnicodeToSMSCEncoding(aContent, FEncodingOptions, TGSMAlphabet.gsmaExtended);
-						break;
-					case EncodingEnum.et8BitHexadecimal:
-					case EncodingEnum.etUCS2Text:
-					case EncodingEnum.etWAPClientBookmarks:
-						FContent = aContent;
-						break;
-				}
-			} else {
-				FContent = "";
-			}
+			// Content keeps the caller's text; ToParts splits its SMSC-encoded form.
+			FContent = aContent ?? "";
 
 			if (aUDH != null) FUDH = aUDH;
 			else FUDH = "";
@@ -154,8 +138,9 @@ namespace smsce.SMS
 		/// <summary>
 		/// Creates a message with the given number of empty parts, to be filled and assembled.
 		/// </summary>
-		protected internal MultipartMessage (SMSCencoder Owner, int aPartsNO) : base(Owner)
+		protected internal MultipartMessage (SMSCencoder Owner, int aPartsNO, EncodingEnum aEncoding) : base(Owner)
 		{
+			FEncoding = aEncoding;
 			FParts.Clear();
 			int FORLIMIT = aPartsNO - 1;
 			for (int i = 0; i <= FORLIMIT; i++) {
@@ -170,8 +155,18 @@ namespace smsce.SMS
 		protected internal override void ToParts()
 		{
 			FParts.Clear ();
+			string Content = FContent;
+			switch (FEncoding) {
+				case EncodingEnum.et7BitText:
+				case EncodingEnum.et8BitText:
+				case EncodingEnum.etASCIIText:
+				case EncodingEnum.etEMSText:
+					// smsc specific encoding needed..
+					Content = EncodeGSM.UnicodeToSMSCEncoding(FContent, FEncodingOptions, TGSMAlphabet.gsmaExtended);
+					break;
+			}
 			// Only the first part's UDH decides whether a split is needed.
-			if (IsSplitNeeded (GetPayloadUDH (0, FUDH), this.Content, this.Encoding)) {
+			if (IsSplitNeeded (GetPayloadUDH (0, FUDH), Content, this.Encoding)) {
 				int messageID;
 				int realContentLength;
 				switch (FMethod) {
@@ -198,6 +193,7 @@ namespace smsce.SMS
 							originalLength = (fullUDH == null ? 0 : fullUDH.Length) / 2;
 							switch (Encoding) {
 							case EncodingEnum.et8BitHexadecimal :
+							case EncodingEnum.etWAPClientBookmarks :
 								realContentLength = 280 - (originalLength * 2);
 								break;
 							case EncodingEnum.etUCS2Text :
@@ -227,6 +223,7 @@ namespace smsce.SMS
 							originalLength = (fullUDH == null ? 0 : fullUDH.Length) / 2;
 							switch (Encoding) {
 								case EncodingEnum.et8BitHexadecimal :
+								case EncodingEnum.etWAPClientBookmarks :
 									realContentLength = 280 - (originalLength * 2);
 									break;
 								case EncodingEnum.etUCS2Text :
@@ -235,9 +232,10 @@ namespace smsce.SMS
 								default :
 									realContentLength = (140 - originalLength) * 8 / 7;
 
-									// dont let split any semiescaped stream
-									if (Content[realContentLength - 1] == 0x1b) realContentLength--;
-									if (Content[realContentLength - 1] == 0x1b) realContentLength--;
+									// dont let split any semiescaped stream: the last character of this part
+									// must not be an escape
+									if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
+									if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
 
 									break;
 							}
@@ -276,6 +274,7 @@ namespace smsce.SMS
 
 							switch (Encoding) {
 								case EncodingEnum.et8BitHexadecimal :
+								case EncodingEnum.etWAPClientBookmarks :
 									currentPartLength = 280 - (udhl * 2);
 									break;
 								case EncodingEnum.etUCS2Text :
@@ -301,9 +300,8 @@ namespace smsce.SMS
 							string fullUDH = pureUDH;
 
 							udhl = (fullUDH == null ? 0 : fullUDH.Length) / 2;
-							// The starting value is the capacity from the last loop pass above,
-							// and each UDH reduces it again.
-							currentPartLength -= udhl;
+							// currentPartLength stays the capacity measured above, which already
+							// counted the concatenation header and the caller's elements.
 
 							// Part order travels in SAR TLVs, not in the UDH, so the UDH here
 							// holds only the caller's elements.
@@ -327,6 +325,7 @@ namespace smsce.SMS
 						// Segment payload limitations according to the specs.
 						switch (Encoding) {
 							case EncodingEnum.et8BitHexadecimal :
+							case EncodingEnum.etWAPClientBookmarks :
 								realContentLength = 131070;
 								break;
 							case EncodingEnum.etUCS2Text :
@@ -375,7 +374,7 @@ namespace smsce.SMS
 							}
 
 							// The content is empty because the whole segment travels in EMIParams.
-							FParts.Add (new MessagePart (FUDH, "", EMIParams));
+							FParts.Add (new MessagePart (GetPayloadUDH (i, FUDH), "", EMIParams));
 						}
 
 						break;
@@ -392,7 +391,7 @@ namespace smsce.SMS
 				    		break;
 				}
 
-				FParts.Add (new MessagePart(FUDH, Segment));
+				FParts.Add (new MessagePart(GetPayloadUDH (0, FUDH), Segment));
 			}
 		}
 

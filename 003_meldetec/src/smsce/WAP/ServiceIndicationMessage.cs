@@ -80,6 +80,8 @@ namespace smsce.WAP
 					WBXML.Append("0e");
 					Href=Href.Substring(8);
 				}
+				else
+					WBXML.Append("0b");//href with no known prefix
 				WBXML.Append("03"); //STR
 				try
 				{WBXML.Append(thisService.HexDump(System.Text.Encoding.UTF8.GetBytes(Href)));}
