@@ -176,6 +176,18 @@ namespace Tests.Meldetec
         }
 
         [Fact]
+        public void ThrottleRateSpacesTheSubmits()
+        {
+            var smpp = Bound();
+            smpp.ThrottleRate = 4;
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Assert.Equal(0, Submit(smpp, "0622222222", "one"));
+            Assert.Equal(0, Submit(smpp, "0622222222", "two"));
+            Assert.True(watch.ElapsedMilliseconds >= 500);
+            smpp.tcpDisconnect();
+        }
+
+        [Fact]
         public void IdleSessionStaysConnectedWithEnquireLinks()
         {
             var smpp = Bound(keepAlive: 1);
