@@ -41,8 +41,7 @@ namespace meldetec
 					{
 						// Taken before the keep-alive goes out, so a fast answer is never older
 						// than the request it answers.
-						if (!TimeOut)
-							FLastKeepAlive = Utils.GetTickCount();
+						FLastKeepAlive = Utils.GetTickCount();
 						if (TimeOut || (Owner.KeepAlive() != 0 )) 
 						{
 							TSMSCclient aOwner = Owner;
