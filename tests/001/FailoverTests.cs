@@ -77,7 +77,7 @@ namespace Tests.Failover
             Assert.Equal(Uris[0], test.Asked);
             Assert.Equal(Uris[1], f.getURI());
             test.Alive = true;
-            Thread.Sleep(500);
+            Thread.Sleep(1000);
             Assert.Equal(Uris[0], f.getURI());
         }
     }

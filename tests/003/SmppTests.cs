@@ -62,7 +62,10 @@ namespace Tests.Meldetec
             Assert.Equal(seq, async.SequenceNumber);
             Assert.Equal(0, async.Status);
             Assert.Equal(0, smpp.smppSubmitData("0622222222", 1, 1, "12345", 1, 1, "48656C6C6F", 0, "", "", out dataId));
-            Assert.Equal(3, new[] { id, async.MessageID, dataId }.Distinct().Count(x => x != ""));
+            string exId;
+            Assert.Equal(0, smpp.smppSubmitMessageEx("0622222222", 1, 1, "12345", 1, 1, "ex", EncodingEnum.et7BitText, "",
+                (int)SubmitOptionEnum.soValidityPeriodAbsolute, DateTime.MinValue, DateTime.Now.AddHours(1), "CMT", 0, "", out exId));
+            Assert.Equal(4, new[] { id, async.MessageID, dataId, exId }.Distinct().Count(x => x != ""));
             smpp.tcpDisconnect();
         }
 

@@ -61,7 +61,6 @@ namespace Tests.Meldetec
                 throw new TimeoutException("no event of type " + typeof(T).Name);
             return item;
         }
-        public bool None(int milliseconds) { T item; return !items.TryTake(out item, milliseconds); }
     }
 
     // A port that accepts connections and never answers.
