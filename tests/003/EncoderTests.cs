@@ -67,9 +67,11 @@ namespace Tests.Meldetec
         [Fact]
         public void AnEscapedCharacterIsNeverSplit()
         {
-            var parts = Split(SplitMethodEnum.smUDH, new string('a', 151) + "€" + new string('b', 10));
+            string text = new string('a', 151) + "€" + new string('b', 151);
+            var parts = Split(SplitMethodEnum.smUDH, text);
             Assert.Equal(new string('a', 151), parts[0].Content);
             Assert.StartsWith("€", parts[1].Content);
+            Assert.Equal(text, string.Concat(parts.Select(p => p.Content)));
         }
 
         [Fact]

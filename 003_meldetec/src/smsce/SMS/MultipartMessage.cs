@@ -203,6 +203,9 @@ namespace smsce.SMS
 								// 7-bit packing fits 8/7 as many characters as octets, for example
 								// (140 - 6) * 8 / 7 = 153.
 								realContentLength = (140 - originalLength) * 8 / 7;
+								// measured as the parts are cut below, escapes kept whole
+								if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
+								if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
 								break;
 							}
 
