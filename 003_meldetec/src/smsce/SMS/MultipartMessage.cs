@@ -87,6 +87,17 @@ namespace smsce.SMS
 		    return (result.Length/2).ToString("x2") + result;
 		}
 
+		/// <summary>
+		/// Shortens a part of the encoded text that starts at start so that it does not end in an
+		/// escape (at most two are dropped): an escaped character always stays in one part.
+		/// </summary>
+		private static int KeepEscapesWhole(string content, int start, int length)
+		{
+			for (int i = 0; i < 2 && start + length <= content.Length && content[start + length - 1] == 0x1b; i++)
+				length--;
+			return length;
+		}
+
 		private String GetMultipartSAR(int aID, int aCount, int aPartNO)
 		{
 			// example: 020C0002 5F6F 020E0001 02 020F0001 01
@@ -204,8 +215,7 @@ namespace smsce.SMS
 								// (140 - 6) * 8 / 7 = 153.
 								realContentLength = (140 - originalLength) * 8 / 7;
 								// measured as the parts are cut below, escapes kept whole
-								if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
-								if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
+								realContentLength = KeepEscapesWhole(Content, actualLength, realContentLength);
 								break;
 							}
 
@@ -235,10 +245,8 @@ namespace smsce.SMS
 								default :
 									realContentLength = (140 - originalLength) * 8 / 7;
 
-									// dont let split any semiescaped stream: the last character of this part
-									// must not be an escape
-									if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
-									if (actualLength + realContentLength <= Content.Length && Content[actualLength + realContentLength - 1] == 0x1b) realContentLength--;
+									// dont let split any semiescaped stream
+									realContentLength = KeepEscapesWhole(Content, actualLength, realContentLength);
 
 									break;
 							}
@@ -301,8 +309,6 @@ namespace smsce.SMS
 						for (int i = 0; i <= partCount; i++) {
 							string pureUDH = GetPayloadUDH(i, FUDH);
 							string fullUDH = pureUDH;
-
-							udhl = (fullUDH == null ? 0 : fullUDH.Length) / 2;
 							// currentPartLength stays the capacity measured above, which already
 							// counted the concatenation header and the caller's elements.
 
