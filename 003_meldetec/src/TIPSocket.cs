@@ -126,9 +126,19 @@ namespace meldetec
 			return true;
 		}
 
+		/// <summary>
+		/// A failed send, on a socket that is closed or broken, sets LastError as a failed receive does.
+		/// </summary>
 		public void SendBuf(byte[] buffer, int count, SocketFlags flags)
 		{
-			FStream.Write(buffer, 0, count);
+			try
+			{
+				FStream.Write(buffer, 0, count);
+			}
+			catch (Exception)
+			{
+				FLastError = EC_NETWORKERROR;
+			}
 		}
 
 		/// <summary>

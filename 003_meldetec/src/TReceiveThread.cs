@@ -65,11 +65,9 @@ namespace meldetec
 							Owner.FAliveMsgEvent.SetEvent();
 							Owner.FResponseEvents.SetAll();
 							Client.Disconnect();
+							Owner.DoDisconnectedEvent(Client.LastError);
 						}
-
 					}
-					if (!ServerThread)
-						Owner.DoDisconnectedEvent(Client.LastError);
 				}
 			}
 		}

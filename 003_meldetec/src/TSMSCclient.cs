@@ -81,7 +81,9 @@ namespace meldetec
 				}
 				case TReceiveMessageTypeEnum.mtAliveRsp:
 				{
-					FKeepAliveThread.MarkResponse();
+					// The keep-alive may have been stopped while its answer was on the way.
+					if (FKeepAliveThread != null)
+						FKeepAliveThread.MarkResponse();
 					aMessage.DecodeAliveRspMsg();
 					FAliveMsgEvent.SetEvent();
 					break;
@@ -285,22 +287,25 @@ namespace meldetec
 		{
 			if (aKeepAliveInterval >= 0 && FKeepAliveInterval != aKeepAliveInterval) 
 			{
-				if (FConnectionState == TConnectionStateEnum.rsInitialized) 
+				int oldKeepAliveInterval = FKeepAliveInterval;
+				if (aKeepAliveInterval > 600) 
+					FKeepAliveInterval = 600;
+				else
+					FKeepAliveInterval = aKeepAliveInterval;
+
+				// A live session (initialized or logged in) stops its keep-alive at 0 and starts
+				// it when the interval leaves 0; other changes are read by the running thread.
+				if (FConnectionState >= TConnectionStateEnum.rsInitialized) 
 				{
-					if (FKeepAliveInterval != 0) 
+					if (aKeepAliveInterval == 0) 
 					{
 						FKeepAliveThread.Terminate();
 						FAliveIntervalEvent.SetEvent();
 						FKeepAliveThread = null;
 					}
-					else
+					else if (oldKeepAliveInterval == 0)
 						FKeepAliveThread = new TKeepAliveThread(this);
 				}
-
-				if (aKeepAliveInterval > 600) 
-					FKeepAliveInterval = 600;
-				else
-					FKeepAliveInterval = aKeepAliveInterval;
 			}
 		}
 
@@ -322,7 +327,8 @@ namespace meldetec
 			FTCPClient = null;
 			FTcpServer = null;
 			FServerThread = null;
-			FInboundThreads = new ArrayList();
+			// The server thread adds to it while the inbound receive threads remove themselves.
+			FInboundThreads = ArrayList.Synchronized(new ArrayList());
 
 			FAliveMsgEvent = new TEvent(null, true, false, null);
 			FAliveIntervalEvent = new TEvent(null, true, false, null);

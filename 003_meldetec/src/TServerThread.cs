@@ -37,8 +37,8 @@ namespace meldetec
 						Owner.FTcpServer.Accept(aClient);
 						aClient.FTimeout = Owner.ResponseTimeOut;
 						TReceiveThread tmpThread = new TReceiveThread(Owner, aClient);
-						tmpThread.Resume () ;
 						Owner.FInboundThreads.Add(tmpThread);
+						tmpThread.Resume () ;
 					}
 					finally 
 					{

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -6,6 +8,8 @@ using meldetec;
 using meldetec.CIMD2;
 using meldetec.SEMA;
 using meldetec.SMPP;
+using meldetec.UCP;
+using Smsc;
 using Xunit;
 
 namespace Tests.Meldetec
@@ -65,6 +69,93 @@ namespace Tests.Meldetec
             Assert.True(fired.WaitOne(5000));
             Assert.NotEqual(0, reason);
             Assert.False(smpp.Connected);
+        }
+
+        [Fact]
+        public void CallersDisconnectIsReportedWithReasonZeroAndSparesTheNextLink()
+        {
+            using (var smsc = new Cimd2Smsc(0, "secret", "12345"))
+            {
+                var cimd2 = new SMSCclientCIMD2 { ResponseTimeOut = 2, KeepAliveInterval = 0 };
+                var reasons = new List<int>();
+                cimd2.OnTcpDisconnected += (s, e) => { lock (reasons) reasons.Add(e.Reason); };
+                for (int i = 0; i < 30; i++)
+                {
+                    Assert.Equal(0, cimd2.tcpConnect("127.0.0.1", smsc.Port));
+                    Assert.Equal(0, cimd2.cimd2InitializeSession("user", "secret"));
+                    cimd2.tcpDisconnect();
+                }
+                Thread.Sleep(200);
+                lock (reasons) Assert.Equal(Enumerable.Repeat(0, 30), reasons);
+            }
+        }
+
+        [Fact]
+        public void DisconnectFromADeliveryHandlerLeavesTheProcessRunning()
+        {
+            using (var smsc = new SemaSmsc(0, "", "12345"))
+            {
+                var sema = new SMSCclientSEMA { ResponseTimeOut = 2, KeepAliveInterval = 0 };
+                var handled = new ManualResetEvent(false);
+                object escaped = null;
+                // The test host keeps running past an exception on another thread; this sees it.
+                UnhandledExceptionEventHandler record = (s, e) => escaped = e.ExceptionObject;
+                AppDomain.CurrentDomain.UnhandledException += record;
+                // The delivery's acknowledgement goes out after the handler, on the closed socket.
+                sema.OnSemaMessageReceived += (s, e) => { sema.tcpDisconnect(); handled.Set(); };
+                Assert.Equal(0, sema.tcpConnect("127.0.0.1", smsc.Port));
+                Assert.Equal(0, sema.semaInitializeSession("0611111111", 1, 1));
+                string id;
+                DateTime time;
+                Assert.Equal(0, sema.semaSubmitMessage("12345", "0611111111", 1, 1, "back", EncodingEnum.et7BitText, "", 0, out id, out time));
+                Assert.True(handled.WaitOne(5000));
+                Thread.Sleep(300);
+                AppDomain.CurrentDomain.UnhandledException -= record;
+                Assert.Null(escaped);
+                Assert.False(sema.Connected);
+            }
+        }
+
+        [Fact]
+        public void KeepAliveIntervalStopsAndStartsTheKeepAliveOfALiveSession()
+        {
+            using (var smsc = new UcpSmsc(0, "secret", "12345"))
+            {
+                var ucp = new SMSCclientUCP { ResponseTimeOut = 2, KeepAliveInterval = 1 };
+                int alives = 0;
+                // Stopped as the first keep-alive goes out, so its answer comes after the stop.
+                ucp.OnUcpTraceProtocol += (s, e) =>
+                {
+                    if (e.Operation == 'O' && e.OperationType == 31 && Interlocked.Increment(ref alives) == 1)
+                        ucp.KeepAliveInterval = 0;
+                };
+                Assert.Equal(0, ucp.tcpConnect("127.0.0.1", smsc.Port, ""));
+                Assert.Equal(0, ucp.ucpInitializeSession("0611111111", 1, 1, "", false, ""));
+                Thread.Sleep(2500);
+                Assert.True(ucp.Connected);
+                Assert.Equal(1, alives);
+                ucp.KeepAliveInterval = 1;
+                Thread.Sleep(1500);
+                Assert.True(ucp.Connected);
+                Assert.True(alives > 1);
+                ucp.tcpDisconnect();
+            }
+        }
+
+        [Fact]
+        public void InboundConnectionsClosedAtOnceLeaveTheFinalizerNothingToTrip()
+        {
+            var ucp = new TSMSCclientUCP();
+            int port = StandIn.FreePort();
+            Assert.Equal(0, ucp.InitializeInbound("", port));
+            for (int i = 0; i < 40; i++)
+                new TcpClient("127.0.0.1", port).Close();
+            Thread.Sleep(300);
+            ucp.FinalizeInbound();
+            Thread.Sleep(200);
+            // What the runtime does with the component when the program ends.
+            typeof(TSMSCclient).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ucp, null);
+            GC.SuppressFinalize(ucp);
         }
     }
 
