@@ -79,6 +79,21 @@ namespace Tests.Meldetec
         }
 
         [Fact]
+        public void SpecialCharactersAreDecodedOnce()
+        {
+            var cimd2 = LoggedIn();
+            var deliveries = new Events<cimd2MessageReceivedEventArgs>();
+            cimd2.OnCimd2MessageReceived += (s, e) => deliveries.Add(e);
+            Assert.Equal(0, Submit(cimd2, "12345", "first"));
+            deliveries.Next();
+            Assert.Equal(0, Submit(cimd2, "12345", "Set {x} | [y] ~z^ a\\b"));
+            Assert.Equal("Set {x} | [y] ~z^ a\\b", deliveries.Next().Content);
+            cimd2.tcpDisconnect();
+            // A plain brace from the SMSC is a character of the CIMD2 alphabet.
+            Assert.Equal("{a}ä", new TSMSCmessageCIMD2(null).DecodeFromCIMD2("_XX(a_XX){"));
+        }
+
+        [Fact]
         public void IdleSessionStaysConnectedWithAliveMessages()
         {
             var cimd2 = LoggedIn(keepAlive: 1);

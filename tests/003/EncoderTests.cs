@@ -33,6 +33,15 @@ namespace Tests.Meldetec
         {
             Assert.Equal(new[] { 66, 34 }, Split(SplitMethodEnum.smUDH, new string('中', 100), "", EncodingEnum.etUCS2Text).Select(p => p.Content.Length));
             Assert.Equal(new[] { 266, 34 }, Split(SplitMethodEnum.smUDH, new string('A', 300), "", EncodingEnum.etWAPPushOrMMS).Select(p => p.Content.Length));
+            foreach (var iso in new[] { EncodingEnum.etISO88591, EncodingEnum.etISO88595, EncodingEnum.etISO88598 })
+            {
+                var message = new SMSCencoder().EncodeMultipartMessage(SplitMethodEnum.smUDH, new string('a', 141), "", iso, "");
+                Assert.Equal(new[] { 133, 8 }, message.Parts.Select(p => p.Content.Length));
+                Assert.EndsWith("0201", message.Parts[0].UDH);
+                message.Reference8Bit = true;
+                Assert.Equal(new[] { 134, 7 }, message.Parts.Select(p => p.Content.Length));
+                Assert.Equal(new[] { 133, 8 }, Split(SplitMethodEnum.smSMPPsar, new string('a', 141), "", iso).Select(p => p.Content.Length));
+            }
         }
 
         [Fact]
@@ -72,6 +81,8 @@ namespace Tests.Meldetec
             Assert.Equal(new string('a', 151), parts[0].Content);
             Assert.StartsWith("€", parts[1].Content);
             Assert.Equal(text, string.Concat(parts.Select(p => p.Content)));
+            text = new string('a', 151) + "€€€€€";
+            Assert.Equal(new[] { new string('a', 151), "€€€€€" }, Split(SplitMethodEnum.smSMPPsar, text).Select(p => p.Content));
         }
 
         [Fact]

@@ -160,6 +160,39 @@ namespace Tests.Meldetec
             Assert.Equal(0, cancel.Status);
             Assert.Equal(0, smpp.smppCancelMessage(id, out seq));
             Assert.NotEqual(0, cancels.Next().Status);
+            // An unknown id gets an error response without a body.
+            Assert.Equal(0, smpp.smppQueryMessage("999999", out seq));
+            query = queries.Next();
+            Assert.Equal(seq, query.SequenceNumber);
+            Assert.Equal("", query.MessageID);
+            Assert.Equal(DateTime.MinValue, query.FinalDate);
+            Assert.Equal(0, query.MessageState);
+            Assert.Equal(-1, query.NetworkErrorCode);
+            Assert.Equal(0, Submit(smpp, "0622222222", "after"));
+            Assert.True(smpp.Connected);
+            smpp.tcpDisconnect();
+        }
+
+        [Fact]
+        public void AbsoluteTimesCarryTheZoneOffsetInQuarterHours()
+        {
+            // test.runsettings sets a zone with daylight saving time.
+            var summer = new DateTime(2031, 7, 6, 7, 8, 9, 300);
+            var winter = new DateTime(2031, 1, 15, 10, 0, 0);
+            Assert.True(TimeZoneInfo.Local.IsDaylightSavingTime(summer));
+            var smpp = Bound();
+            var trace = new Events<smppTraceProtocolCallbackArgs>();
+            smpp.OnSmppTraceProtocol += (s, e) => trace.Add(e);
+            string id;
+            Assert.Equal(0, smpp.smppSubmitMessageEx("0622222222", 1, 1, "12345", 1, 1, "later", EncodingEnum.et7BitText, "",
+                (int)(SubmitOptionEnum.soDeliveryTimeAbsolute | SubmitOptionEnum.soValidityPeriodAbsolute), summer, winter, "", 0, "", out id));
+            string pdu = trace.Next().PDU;
+            foreach (var time in new[] { summer, winter })
+            {
+                int quarters = (int)TimeZoneInfo.Local.GetUtcOffset(time).TotalHours * 4;
+                string text = time.ToString("yyMMddHHmmss") + time.Millisecond / 100 + quarters.ToString("00") + "+";
+                Assert.Contains(BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes(text)).Replace("-", ""), pdu);
+            }
             smpp.tcpDisconnect();
         }
 

@@ -191,27 +191,24 @@ namespace meldetec.CIMD2
 
             srcStr = Text;
             icCount = (ecCIMD2 != null) ? (ecCIMD2.Length) : (0);
-            ic = 0;
-            if (ic < icCount)
+            // Each sequence of the text is decoded once, from left to right, with the first table
+            // entry that starts there, so a character that one entry gives is not decoded again.
+            result = "";
+            i = 0;
+            while (i < srcStr.Length)
             {
-                while (true)
+                for (ic = 0; ic < icCount; ic++)
+                    if (string.CompareOrdinal(srcStr, i, ecCIMD2[ic], 0, ecCIMD2[ic].Length) == 0)
+                        break;
+                if (ic < icCount)
                 {
-                    if (srcStr.IndexOf(ecCIMD2[ic]) != -1)
-                    {
-                        i = srcStr.IndexOf(ecCIMD2[ic]);
-                        srcStr = srcStr.Remove(i, ecCIMD2[ic] != null ? (ecCIMD2[ic].Length) : (0));
-                        srcStr = srcStr.Insert(i, new string(ecASCII[ic], 1));
-                    }
-                    else
-                    {
-                        ic++;
-                        if (ic == icCount)
-                            break;
-                    }
+                    result = result + new string(ecASCII[ic], 1);
+                    i = i + ecCIMD2[ic].Length;
                 }
+                else
+                    result = result + new string(srcStr[i++], 1);
             }
 
-            result = srcStr;
             return result;
         }
 

@@ -255,16 +255,8 @@ namespace meldetec.SMPP
             result += (DateTime.Second).ToString("00");
             result += (DateTime.Millisecond / 100).ToString("0");
             TimeZone = TimeZone.CurrentTimeZone;
-            // During daylight saving the yearly daylight delta is added to the offset.
-            if (TimeZone.IsDaylightSavingTime(DateTime))
-            {
-                tz = (TimeZone.GetUtcOffset(DateTime).Hours
-                    + TimeZone.GetDaylightChanges(DateTime.Year).Delta.Hours) * 4;
-            }
-            else
-            {
-                tz = TimeZone.GetUtcOffset(DateTime).Hours * 4;
-            }
+            // The offset already holds the daylight delta during daylight saving.
+            tz = TimeZone.GetUtcOffset(DateTime).Hours * 4;
             if (tz >= 0)
             {
                 result += tz.ToString("00");
@@ -2278,6 +2270,9 @@ namespace meldetec.SMPP
             NetworkErrorCode = -1;
             DoneDate = DateTime.MinValue;
             SMSCresult = (int)_self.GetHeader(ref pos).command_status;
+            // An error response carries no body.
+            if (pos >= Contents.Length)
+                return;
             MessageID = _self.GetCString(ref pos);
             string DoneDateStr = _self.GetCString(ref pos);
             bool relative = false;

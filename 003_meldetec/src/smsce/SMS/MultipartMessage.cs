@@ -210,6 +210,12 @@ namespace smsce.SMS
 							case EncodingEnum.etUCS2Text :
 								realContentLength = (140 - originalLength) / 2;
 								break;
+							case EncodingEnum.etISO88591 :
+							case EncodingEnum.etISO88595 :
+							case EncodingEnum.etISO88598 :
+								// one octet a character
+								realContentLength = 140 - originalLength;
+								break;
 							default :
 								// 7-bit packing fits 8/7 as many characters as octets, for example
 								// (140 - 6) * 8 / 7 = 153.
@@ -241,6 +247,11 @@ namespace smsce.SMS
 									break;
 								case EncodingEnum.etUCS2Text :
 									realContentLength = (140 - originalLength) / 2;
+									break;
+								case EncodingEnum.etISO88591 :
+								case EncodingEnum.etISO88595 :
+								case EncodingEnum.etISO88598 :
+									realContentLength = 140 - originalLength;
 									break;
 								default :
 									realContentLength = (140 - originalLength) * 8 / 7;
@@ -291,12 +302,19 @@ namespace smsce.SMS
 								case EncodingEnum.etUCS2Text :
 									currentPartLength = (140 - udhl) / 2;
 									break;
+								case EncodingEnum.etISO88591 :
+								case EncodingEnum.etISO88595 :
+								case EncodingEnum.etISO88598 :
+									currentPartLength = 140 - udhl;
+									break;
 								default :
 									currentPartLength = (140 - udhl) * 8 / 7;
 									break;
 							}
 
-							currentMessageContentStart += currentPartLength;
+							// measured as the parts are cut below, escapes kept whole (only 7-bit
+							// text holds escape characters)
+							currentMessageContentStart += KeepEscapesWhole(Content, currentMessageContentStart, currentPartLength);
 							currentPartNumber++;
 
 							if (currentMessageContentStart >= Content.Length) break;
@@ -315,8 +333,9 @@ namespace smsce.SMS
 							// Part order travels in SAR TLVs, not in the UDH, so the UDH here
 							// holds only the caller's elements.
 							string EMIParams = "smpp.tlvs=" + GetMultipartSAR (messageID, currentPartNumber, i + 1);
-							string Segment = Utils.Copy (Content, currentMessageContentStart, currentPartLength);
-							currentMessageContentStart += currentPartLength;
+							int segmentLength = KeepEscapesWhole(Content, currentMessageContentStart, currentPartLength);
+							string Segment = Utils.Copy (Content, currentMessageContentStart, segmentLength);
+							currentMessageContentStart += segmentLength;
 
 							switch (FEncoding) {
 								case EncodingEnum.et7BitText :
