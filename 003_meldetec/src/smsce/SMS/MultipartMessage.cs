@@ -98,6 +98,30 @@ namespace smsce.SMS
 			return length;
 		}
 
+		/// <summary>
+		/// The characters of the encoded content, from start, that one part holds beside a header of
+		/// udhl octets.
+		/// </summary>
+		private int PartLength(string content, int start, int udhl)
+		{
+			switch (Encoding) {
+			case EncodingEnum.et8BitHexadecimal :
+			case EncodingEnum.etWAPClientBookmarks :
+				return 280 - (udhl * 2);
+			case EncodingEnum.etUCS2Text :
+				return (140 - udhl) / 2;
+			case EncodingEnum.etISO88591 :
+			case EncodingEnum.etISO88595 :
+			case EncodingEnum.etISO88598 :
+				// one octet a character
+				return 140 - udhl;
+			default :
+				// 7-bit packing fits 8/7 as many characters as octets, for example
+				// (140 - 6) * 8 / 7 = 153; an escaped character is never split.
+				return KeepEscapesWhole(content, start, (140 - udhl) * 8 / 7);
+			}
+		}
+
 		private String GetMultipartSAR(int aID, int aCount, int aPartNO)
 		{
 			// example: 020C0002 5F6F 020E0001 02 020F0001 01
@@ -202,28 +226,8 @@ namespace smsce.SMS
 							// is known only after this loop.
 							String fullUDH = GetMultipartUDH (messageID, 0, partNO + 1, Reference8Bit, pureUDH);
 							originalLength = (fullUDH == null ? 0 : fullUDH.Length) / 2;
-							switch (Encoding) {
-							case EncodingEnum.et8BitHexadecimal :
-							case EncodingEnum.etWAPClientBookmarks :
-								realContentLength = 280 - (originalLength * 2);
-								break;
-							case EncodingEnum.etUCS2Text :
-								realContentLength = (140 - originalLength) / 2;
-								break;
-							case EncodingEnum.etISO88591 :
-							case EncodingEnum.etISO88595 :
-							case EncodingEnum.etISO88598 :
-								// one octet a character
-								realContentLength = 140 - originalLength;
-								break;
-							default :
-								// 7-bit packing fits 8/7 as many characters as octets, for example
-								// (140 - 6) * 8 / 7 = 153.
-								realContentLength = (140 - originalLength) * 8 / 7;
-								// measured as the parts are cut below, escapes kept whole
-								realContentLength = KeepEscapesWhole(Content, actualLength, realContentLength);
-								break;
-							}
+							// measured as the parts are cut below
+							realContentLength = PartLength(Content, actualLength, originalLength);
 
 							actualLength += realContentLength;
 							partNO++;
@@ -240,27 +244,7 @@ namespace smsce.SMS
 							string fullUDH = GetMultipartUDH (messageID, partNO, i + 1, Reference8Bit, pureUDH);
 
 							originalLength = (fullUDH == null ? 0 : fullUDH.Length) / 2;
-							switch (Encoding) {
-								case EncodingEnum.et8BitHexadecimal :
-								case EncodingEnum.etWAPClientBookmarks :
-									realContentLength = 280 - (originalLength * 2);
-									break;
-								case EncodingEnum.etUCS2Text :
-									realContentLength = (140 - originalLength) / 2;
-									break;
-								case EncodingEnum.etISO88591 :
-								case EncodingEnum.etISO88595 :
-								case EncodingEnum.etISO88598 :
-									realContentLength = 140 - originalLength;
-									break;
-								default :
-									realContentLength = (140 - originalLength) * 8 / 7;
-
-									// dont let split any semiescaped stream
-									realContentLength = KeepEscapesWhole(Content, actualLength, realContentLength);
-
-									break;
-							}
+							realContentLength = PartLength(Content, actualLength, originalLength);
 
 							// refine segments
 							string EMIParams = "";
@@ -286,7 +270,6 @@ namespace smsce.SMS
 						// First calculate total payload size.
 						int currentPartNumber = 0;
 						int currentMessageContentStart = 0;
-						int currentPartLength = 0;
 						int udhl = 0;
 						while (true) {
 							string pureUDH = GetPayloadUDH (currentPartNumber, FUDH);
@@ -294,27 +277,8 @@ namespace smsce.SMS
 
 							udhl = (fullUDH == null ? 0 : fullUDH.Length) / 2;
 
-							switch (Encoding) {
-								case EncodingEnum.et8BitHexadecimal :
-								case EncodingEnum.etWAPClientBookmarks :
-									currentPartLength = 280 - (udhl * 2);
-									break;
-								case EncodingEnum.etUCS2Text :
-									currentPartLength = (140 - udhl) / 2;
-									break;
-								case EncodingEnum.etISO88591 :
-								case EncodingEnum.etISO88595 :
-								case EncodingEnum.etISO88598 :
-									currentPartLength = 140 - udhl;
-									break;
-								default :
-									currentPartLength = (140 - udhl) * 8 / 7;
-									break;
-							}
-
-							// measured as the parts are cut below, escapes kept whole (only 7-bit
-							// text holds escape characters)
-							currentMessageContentStart += KeepEscapesWhole(Content, currentMessageContentStart, currentPartLength);
+							// measured as the parts are cut below
+							currentMessageContentStart += PartLength(Content, currentMessageContentStart, udhl);
 							currentPartNumber++;
 
 							if (currentMessageContentStart >= Content.Length) break;
@@ -327,13 +291,13 @@ namespace smsce.SMS
 						for (int i = 0; i <= partCount; i++) {
 							string pureUDH = GetPayloadUDH(i, FUDH);
 							string fullUDH = pureUDH;
-							// currentPartLength stays the capacity measured above, which already
-							// counted the concatenation header and the caller's elements.
+							// udhl stays the header measured above, which already counted the
+							// concatenation header and the caller's elements.
 
 							// Part order travels in SAR TLVs, not in the UDH, so the UDH here
 							// holds only the caller's elements.
 							string EMIParams = "smpp.tlvs=" + GetMultipartSAR (messageID, currentPartNumber, i + 1);
-							int segmentLength = KeepEscapesWhole(Content, currentMessageContentStart, currentPartLength);
+							int segmentLength = PartLength(Content, currentMessageContentStart, udhl);
 							string Segment = Utils.Copy (Content, currentMessageContentStart, segmentLength);
 							currentMessageContentStart += segmentLength;
 
