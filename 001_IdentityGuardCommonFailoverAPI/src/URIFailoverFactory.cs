@@ -201,9 +201,10 @@ namespace IdentityGuardCommonFailoverAPI
                     {
                         if (m_logger.isDebugEnabled())
                             m_logger.debug("Creating revertToPrimary thread", null);
-                        // Not a background thread, so while it sleeps or loops it keeps the
+                        // A background thread, so while it sleeps or loops it does not keep the
                         // process alive.
                         m_revertToPrimary = new Thread(new ThreadStart(this.RevertToPrimaryThread)); ;
+                        m_revertToPrimary.IsBackground = true;
                         // spawn thread to check if Primary is alive after m_restoreToPrimaryTime
                         m_revertToPrimary.Start();
                     }

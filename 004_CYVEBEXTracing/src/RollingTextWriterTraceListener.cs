@@ -21,15 +21,16 @@ namespace CYVEBEX.Tracing
             {
                 string source = "RollingTextWriterTraceListener";
 
-                var log = new EventLog();
-                if (!EventLog.SourceExists(source))
-                {
-                    // Registers the source under an event log of the same name the first time.
-                    EventLog.CreateEventSource(source, source);
-                }
-
+                using (var log = new EventLog())
                 try
                 {
+                    // Looking up or registering the source needs rights the process may lack; the
+                    // fallback writer below is still made when it fails.
+                    if (!EventLog.SourceExists(source))
+                    {
+                        // Registers the source under an event log of the same name the first time.
+                        EventLog.CreateEventSource(source, source);
+                    }
                     log.Source = source;
                     log.EnableRaisingEvents = true;
                     log.WriteEntry($"Failed to create trace file: '{path}' Exception: '{e}'", EventLogEntryType.Error);

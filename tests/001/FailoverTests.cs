@@ -12,7 +12,8 @@ namespace Tests.Failover
     {
         public volatile bool Alive;
         public volatile string Asked;
-        public bool isAlive(string URI) { Asked = URI; return Alive; }
+        public volatile bool AskedInBackground;
+        public bool isAlive(string URI) { Asked = URI; AskedInBackground = Thread.CurrentThread.IsBackground; return Alive; }
     }
 
     public class FailoverTests
@@ -75,6 +76,8 @@ namespace Tests.Failover
             Assert.Equal(Uris[1], f.getNextURI(Uris[0]));
             Thread.Sleep(500);
             Assert.Equal(Uris[0], test.Asked);
+            // The revert thread must not keep the process alive while the preferred URI is down.
+            Assert.True(test.AskedInBackground);
             Assert.Equal(Uris[1], f.getURI());
             test.Alive = true;
             Thread.Sleep(1000);

@@ -63,7 +63,12 @@ namespace Tests.Tracing
         {
             string name = "fallback-" + Guid.NewGuid().ToString("N") + ".log";
             string path = Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N"), name);
-            var listener = new RollingTextWriterTraceListener(path);
+            // An event source that cannot be registered (as without administrator rights) must not
+            // keep the fallback writer from being made.
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:/proc/no-event-log");
+            RollingTextWriterTraceListener listener;
+            try { listener = new RollingTextWriterTraceListener(path); }
+            finally { Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null); }
             listener.WriteLine("kept");
             listener.Close();
             try { Assert.Equal("kept" + Environment.NewLine, File.ReadAllText(name)); }
