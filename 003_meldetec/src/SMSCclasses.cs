@@ -8,7 +8,7 @@ namespace meldetec
     [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
     internal class TEvent
     {
-        private ManualResetEvent FManualResetEvent;
+        internal ManualResetEvent FManualResetEvent;
         internal TSMSCmessage FMessage;
         
         public TEvent(object EventAttributes, bool ManualReset, bool InitialState, TSMSCmessage SMSCMessage)
@@ -63,8 +63,11 @@ namespace meldetec
         
         public void Clear()
         {
-            SetAll();
-            FEvents.Clear();
+            lock (FLock)
+            {
+                SetAll();
+                FEvents.Clear();
+            }
         }
         
         public void ResetEvent(int id)
@@ -131,7 +134,12 @@ try {
         public TWaitResult WaitFor(int id, int Milliseconds, ref TEvent e)
         {
             TWaitResult result;
-            result = FEvents[id].WaitFor(Milliseconds);
+            TEvent item;
+            // Taken under the lock; an event that a Clear has already removed is abandoned.
+            lock (FLock)
+                if (!FEvents.TryGetValue(id, out item))
+                    return TWaitResult.wrAbandoned;
+            result = item.WaitFor(Milliseconds);
             Object lockObject = FLock;
             bool lockTaken = default(bool);
             try
@@ -146,6 +154,8 @@ try {
                 {
                     result = TWaitResult.wrAbandoned;
                 }
+                // The waited event is out of the pool now, so nothing sets it again.
+                item.FManualResetEvent.Close();
             
             }
             finally
@@ -201,7 +211,7 @@ try {
             FTLSEnabled = false;
             FTLSChecks = true;
             FTLSCNName = "";
-            FTLSProtocols = System.Security.Authentication.SslProtocols.Default;
+            FTLSProtocols = System.Security.Authentication.SslProtocols.Tls12 | System.Security.Authentication.SslProtocols.Tls13;
         }
         
         internal override void Open()
@@ -297,10 +307,10 @@ try {
                 try
                 {
                     FSocket.Shutdown(System.Net.Sockets.SocketShutdown.Both);
-                    FConnected = false;
                 }
                 catch 
                 {}
+                FConnected = false;
             }
             base.Close();
         }

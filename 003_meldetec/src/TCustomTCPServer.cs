@@ -53,7 +53,7 @@ namespace meldetec
       FListening = false;
       FTLSCertFile = "";
       FTLSCertPassword = "";
-      FTLSProtocols = SslProtocols.Default;
+      FTLSProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
       return;
     }
 
@@ -81,6 +81,7 @@ namespace meldetec
 		    return Accept(ltmp_socket);
       } finally
 		  {
+        ltmp_socket.Close();
 		  }
     }
 
@@ -111,6 +112,8 @@ namespace meldetec
       }
       catch
       {
+        lstream.Close();
+        lhandle.Close();
         return false;
       }
     }

@@ -51,6 +51,7 @@ namespace meldetec
 					{
 						if (ServerThread) 
 						{
+							Client.Disconnect();
 							Client = null;
 							Terminate();
 							Owner.FInboundThreads.Remove(this);

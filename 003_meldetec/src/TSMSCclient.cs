@@ -644,7 +644,7 @@ namespace meldetec
 				return result;
 			}
 			FTcpServer = new TTCPServer() ;
-            FTcpServer.LocalHost = "";
+            FTcpServer.LocalHost = LocalHost;
 			FTcpServer.LocalPort = Utils.IntToStr(LocalPort);
 
 			try 
@@ -758,7 +758,7 @@ namespace meldetec
 					}
 				}
 				else
-					FTCPClient.TLSProtocols = SslProtocols.Default ;
+					FTCPClient.TLSProtocols = SslProtocols.Tls12 | SslProtocols.Tls13 ;
 
 				if (FTCPClient.Connect()) 
 				{

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using meldetec;
 using meldetec.CIMD2;
@@ -52,6 +56,42 @@ namespace Tests.Meldetec
             Assert.NotEqual(0, smpp.tcpConnect("127.0.0.1", port, ""));
             Assert.False(smpp.Connected);
             Assert.Equal(-5, smpp.tcpConnect("127.0.0.1", port, "no-equals-sign"));
+        }
+
+        [Fact]
+        public void TlsWithoutAProtocolListRefusesTls10AndSpeaksTls12()
+        {
+            var certificate = new X509Certificate2(Path.Combine(StandIn.Root(), "tests", "003", "localhost.pfx"), "pw");
+            foreach (var protocol in new[] { SslProtocols.Tls, SslProtocols.Tls12 })
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                var server = new Thread(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var tls = new SslStream(client.GetStream()))
+                        try { tls.AuthenticateAsServer(certificate, false, protocol, false); tls.ReadByte(); }
+                        catch (Exception) { }
+                });
+                server.Start();
+                var smpp = new SMSCclientSMPP();
+                int result = smpp.tcpConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, "tls.enabled=1;tls.checks=0");
+                smpp.tcpDisconnect();
+                server.Join();
+                listener.Stop();
+                if (protocol == SslProtocols.Tls) Assert.NotEqual(0, result);
+                else Assert.Equal(0, result);
+            }
+        }
+
+        [Fact]
+        public void AWaitForAResponseThatADisconnectClearedIsAbandoned()
+        {
+            var pool = new TEventPool();
+            pool.ResetEvent(7);
+            pool.Clear();
+            TEvent e = null;
+            Assert.Equal(TWaitResult.wrAbandoned, pool.WaitFor(7, 0, ref e));
         }
 
         [Fact]
