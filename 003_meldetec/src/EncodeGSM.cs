@@ -108,7 +108,7 @@ namespace meldetec
                     {
                         c++;
                     }
-                    else if (ch != EncodeGSM.escape || c != i)
+                    else if (ch != EncodeGSM.escape || i == 0)
                     {
                         // Codes past the end of the page become '?'. The extended GSM and ISO
                         // pages hold 128 entries, so any code of 128 or more after an escape falls

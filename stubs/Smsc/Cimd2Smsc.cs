@@ -61,8 +61,9 @@ namespace Smsc
                             "061:4", "062:0", "063:" + TimeOfDay(DateTime.Now));
                     if (destination == OwnNumber)
                     {
-                        string sender = p.TryGetValue("023", out value) ? value : p["027"];
-                        var delivery = new List<string> { "021:" + destination, "023:" + sender };
+                        // An alphanumeric sender comes back in 027, as it came in.
+                        string sender = p.TryGetValue("023", out value) ? "023:" + value : "027:" + p["027"];
+                        var delivery = new List<string> { "021:" + destination, sender };
                         delivery.AddRange(new[] { "030", "032", "033", "034" }.Where(p.ContainsKey).Select(k => k + ":" + p[k]));
                         delivery.Add("060:" + TimeOfDay(DateTime.Now));
                         Send(stream, 20, (packet += 2).ToString("D3"), delivery.ToArray());

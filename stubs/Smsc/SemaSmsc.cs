@@ -1,5 +1,6 @@
 // STAND-IN: a small SEMA SMSC for the 003 tests and example, not a real SMS centre.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -17,6 +18,8 @@ namespace Smsc
     {
         uint nextMessageId = 1000;
         uint nextOperation = 100;
+        /// <summary>The operations (9 delivery, 4 status report) the client acknowledged, in order.</summary>
+        public readonly BlockingCollection<byte> Acknowledged = new BlockingCollection<byte>();
 
         public SemaSmsc(int port, string password, string ownNumber) : base(port, password, ownNumber) { }
 
@@ -28,6 +31,7 @@ namespace Smsc
                 uint opRef = BitConverter.ToUInt32(header, 0);
                 byte type = header[4], operation = header[5];
                 byte[] body = ReadExactly(stream, BitConverter.ToUInt16(header, 8));
+                if (type == 1 && (operation == 9 || operation == 4)) Acknowledged.Add(operation);
                 if (type != 0) continue;
                 if (operation == 11)
                     Send(stream, opRef, 1, 11, new byte[] { 0 });

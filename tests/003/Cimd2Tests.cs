@@ -1,4 +1,7 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using meldetec;
 using meldetec.CIMD2;
@@ -75,6 +78,9 @@ namespace Tests.Meldetec
             Assert.Equal(EncodingEnum.et7BitText, delivery.Encoding);
             Assert.Equal("050003010201", delivery.UserDataHeader);
             Assert.Equal("0611111111", delivery.Originator);
+            // An alphanumeric originator arrives in parameter 027.
+            Assert.Equal(0, cimd2.cimd2SubmitMessage("12345", "Alpha", "from a name", EncodingEnum.et7BitText, "", 0, "", out time));
+            Assert.Equal("Alpha", deliveries.Next().Originator);
             cimd2.tcpDisconnect();
         }
 
@@ -86,11 +92,32 @@ namespace Tests.Meldetec
             cimd2.OnCimd2MessageReceived += (s, e) => deliveries.Add(e);
             Assert.Equal(0, Submit(cimd2, "12345", "first"));
             deliveries.Next();
-            Assert.Equal(0, Submit(cimd2, "12345", "Set {x} | [y] ~z^ a\\b"));
-            Assert.Equal("Set {x} | [y] ~z^ a\\b", deliveries.Next().Content);
+            Assert.Equal(0, Submit(cimd2, "12345", "Set {x} | [y] ~z^ a\\b x_Oa"));
+            Assert.Equal("Set {x} | [y] ~z^ a\\b x_Oa", deliveries.Next().Content);
             cimd2.tcpDisconnect();
             // A plain brace from the SMSC is a character of the CIMD2 alphabet.
             Assert.Equal("{a}ä", new TSMSCmessageCIMD2(null).DecodeFromCIMD2("_XX(a_XX){"));
+        }
+
+        [Fact]
+        public void AFrameCutOffBeforeItsEndIsNoDelivery()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var cimd2 = new SMSCclientCIMD2 { ResponseTimeOut = 1, KeepAliveInterval = 0 };
+            var deliveries = new Events<cimd2MessageReceivedEventArgs>();
+            var disconnected = new ManualResetEvent(false);
+            cimd2.OnCimd2MessageReceived += (s, e) => deliveries.Add(e);
+            cimd2.OnTcpDisconnected += (s, e) => disconnected.Set();
+            Assert.Equal(0, cimd2.tcpConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+            using (var peer = listener.AcceptTcpClient())
+            {
+                byte[] partial = Encoding.ASCII.GetBytes("\u000220:001\t021:12345\t023:0611111111\t033:Hel");
+                peer.GetStream().Write(partial, 0, partial.Length);
+            }
+            listener.Stop();
+            Assert.True(disconnected.WaitOne(5000));
+            Assert.Throws<TimeoutException>(() => deliveries.Next(300));
         }
 
         [Fact]

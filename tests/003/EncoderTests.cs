@@ -131,6 +131,9 @@ namespace Tests.Meldetec
             var part = Assert.Single(new SMSCencoder().EncodeServiceIndicationMessage("http://www.a.com", "T", "").Parts);
             Assert.Equal("0605040b8423f0", part.UDH);
             Assert.Equal("900601ae02056a0045c60d03612e636f6d0008010354000101", part.Content);
+            // No title is an empty one.
+            Assert.Equal("900601ae02056a0045c60d03612e636f6d00080103000101",
+                new SMSCencoder().EncodeServiceIndicationMessage("http://www.a.com", null, "").Parts[0].Content);
         }
 
         [Fact]

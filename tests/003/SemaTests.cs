@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using meldetec;
 using meldetec.SEMA;
@@ -77,6 +78,11 @@ namespace Tests.Meldetec
             Assert.Equal(5, delivery.OTON);
             Assert.Equal("12345", delivery.Destination);
             Assert.Equal(1, delivery.DTON);
+            // Each delivery and report is acknowledged with a response (type 1).
+            byte operation;
+            var acknowledged = new List<byte>();
+            while (acknowledged.Count < 3 && smsc.Acknowledged.TryTake(out operation, 5000)) acknowledged.Add(operation);
+            Assert.Equal(new byte[] { 9, 4, 9 }, acknowledged);
             sema.tcpDisconnect();
         }
 

@@ -1,6 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using meldetec;
 using meldetec.SMPP;
 using Xunit;
@@ -98,7 +100,7 @@ namespace Tests.Meldetec
             Assert.Equal(0, Submit(smpp, "12345", "first"));
             deliveries.Next();
             string id;
-            Assert.Equal(0, smpp.smppSubmitMessage("12345", 1, 1, "0611111111", 1, 1, "Hi there", EncodingEnum.et7BitText, "", Receipt, out id));
+            Assert.Equal(0, smpp.smppSubmitMessage("12345", 1, 1, "0611111111", 1, 1, "Hi there", EncodingEnum.et7BitText, "050003010201", Receipt, out id));
             var receipt = receipts.Next();
             Assert.Equal(id, receipt.MessageID);
             Assert.Equal(2, receipt.MessageState);
@@ -106,7 +108,39 @@ namespace Tests.Meldetec
             Assert.Equal("Hi there", delivery.Content);
             Assert.Equal("0611111111", delivery.Originator);
             Assert.Equal("12345", delivery.Destination);
+            Assert.Equal("050003010201", delivery.UserDataHeader);
+            // The esm_class of a delivery with a header is passed on in hex, as a submit reads it.
+            Assert.Contains("smpp.esm-class=40", delivery.ExtendedParameters);
             smpp.tcpDisconnect();
+        }
+
+        // A handler hosted as a form's is: BeginInvoke runs it, EndInvoke rethrows what it threw.
+        sealed class FormLikeTarget : ISynchronizeInvoke
+        {
+            public int Calls;
+            public void OnMessage(object sender, smppMessageReceivedEventArgs e) { Fail(); }
+            public void OnReceipt(object sender, smppStatusReportReceivedEventArgs e) { Fail(); }
+            void Fail() { Interlocked.Increment(ref Calls); throw new InvalidOperationException("handler failed"); }
+            public IAsyncResult BeginInvoke(Delegate method, object[] args) { return Task.Run(() => method.DynamicInvoke(args)); }
+            public object EndInvoke(IAsyncResult result) { return ((Task<object>)result).Result; }
+            public object Invoke(Delegate method, object[] args) { throw new NotSupportedException(); }
+            public bool InvokeRequired { get { return true; } }
+        }
+
+        [Fact]
+        public void AFormHostedHandlerThatThrowsRunsOnce()
+        {
+            foreach (bool receipt in new[] { false, true })
+            {
+                var smpp = Bound();
+                var target = new FormLikeTarget();
+                if (receipt) smpp.OnSmppStatusReportReceived += target.OnReceipt;
+                else smpp.OnSmppMessageReceived += target.OnMessage;
+                Assert.Equal(0, Submit(smpp, receipt ? "0622222222" : "12345", "x", options: receipt ? Receipt : 0));
+                Thread.Sleep(500);
+                Assert.Equal(1, target.Calls);
+                smpp.tcpDisconnect();
+            }
         }
 
         [Fact]

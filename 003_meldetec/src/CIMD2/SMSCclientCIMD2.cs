@@ -32,9 +32,11 @@ namespace meldetec.CIMD2
     /// </summary>
     private void tcpDisconnectedEvent(Object Sender, int Reason)
     {
-      if (FOnTcpDisconnected != null)
+      // Read once, so a handler removed on another thread meanwhile cannot leave it null.
+      System.Delegate handlers = FOnTcpDisconnected;
+      if (handlers != null)
       {
-        Delegate[] invkList = FOnTcpDisconnected.GetInvocationList();
+        Delegate[] invkList = handlers.GetInvocationList();
         foreach (Delegate singleCast in invkList)
         {
 
@@ -60,9 +62,10 @@ namespace meldetec.CIMD2
     /// </summary>
     private void MessageReceivedEvent(Object Sender, string Destination, string Originator, string Content, TEncodingEnum Encoding, string UserDataHeader, DateTime TimeStamp, string ExtendedParameters)
     {
-      if (FOnCimd2MessageReceived != null)
+      System.Delegate handlers = FOnCimd2MessageReceived;
+      if (handlers != null)
       {
-        Delegate[] invkList = FOnCimd2MessageReceived.GetInvocationList();
+        Delegate[] invkList = handlers.GetInvocationList();
           foreach (Delegate singleCast in invkList)
           {
 
@@ -88,9 +91,10 @@ namespace meldetec.CIMD2
     /// </summary>
     private void StatusReportReceivedEvent(Object Sender, DateTime MessageTimeStamp, string Destination, int StatusCode, int StatusErrorCode, DateTime TimeStamp)
     {
-      if (FOnCimd2StatusReportReceived != null)
+      System.Delegate handlers = FOnCimd2StatusReportReceived;
+      if (handlers != null)
       {
-        Delegate[] invkList = FOnCimd2StatusReportReceived.GetInvocationList();
+        Delegate[] invkList = handlers.GetInvocationList();
         foreach (Delegate singleCast in invkList)
         {
 
@@ -178,11 +182,11 @@ namespace meldetec.CIMD2
 
     /// <summary>
     /// These are explicit accessors over private delegate fields, so the dispatch methods can go
-    /// through the invocation list one subscriber at a time. The accessors have no locking.
+    /// through the invocation list one subscriber at a time. The accessors hold the component's lock.
     /// </summary>
-    public event tcpDisconnectedEvent OnTcpDisconnected { add { FOnTcpDisconnected = Delegate.Combine(FOnTcpDisconnected, value) as tcpDisconnectedEvent; } remove { FOnTcpDisconnected = Delegate.Remove(FOnTcpDisconnected, value) as tcpDisconnectedEvent; } }
-    public event cimd2MessageReceivedEvent OnCimd2MessageReceived { add { FOnCimd2MessageReceived = Delegate.Combine(FOnCimd2MessageReceived, value) as cimd2MessageReceivedEvent; } remove { FOnCimd2MessageReceived = Delegate.Remove(FOnCimd2MessageReceived, value) as cimd2MessageReceivedEvent; } }
-    public event cimd2StatusReportReceivedEvent OnCimd2StatusReportReceived { add { FOnCimd2StatusReportReceived = Delegate.Combine(FOnCimd2StatusReportReceived, value) as cimd2StatusReportReceivedEvent; } remove { FOnCimd2StatusReportReceived = Delegate.Remove(FOnCimd2StatusReportReceived, value) as cimd2StatusReportReceivedEvent; } }
+    public event tcpDisconnectedEvent OnTcpDisconnected { add { lock (this) FOnTcpDisconnected = Delegate.Combine(FOnTcpDisconnected, value) as tcpDisconnectedEvent; } remove { lock (this) FOnTcpDisconnected = Delegate.Remove(FOnTcpDisconnected, value) as tcpDisconnectedEvent; } }
+    public event cimd2MessageReceivedEvent OnCimd2MessageReceived { add { lock (this) FOnCimd2MessageReceived = Delegate.Combine(FOnCimd2MessageReceived, value) as cimd2MessageReceivedEvent; } remove { lock (this) FOnCimd2MessageReceived = Delegate.Remove(FOnCimd2MessageReceived, value) as cimd2MessageReceivedEvent; } }
+    public event cimd2StatusReportReceivedEvent OnCimd2StatusReportReceived { add { lock (this) FOnCimd2StatusReportReceived = Delegate.Combine(FOnCimd2StatusReportReceived, value) as cimd2StatusReportReceivedEvent; } remove { lock (this) FOnCimd2StatusReportReceived = Delegate.Remove(FOnCimd2StatusReportReceived, value) as cimd2StatusReportReceivedEvent; } }
 
     public bool Connected { get { return GetConnected(); } }
     public int KeepAliveInterval { get { return GetKeepAliveInterval(); } set { SetKeepAliveInterval(value); } }

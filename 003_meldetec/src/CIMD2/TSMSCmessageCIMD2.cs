@@ -58,6 +58,24 @@ namespace meldetec.CIMD2
             return result;
         }
 
+        /// <summary>
+        /// A relative time is an integer from 0 to 255 coded as the GSM 03.40 relative validity
+        /// period; it is returned as that period after 2000-01-01, the form SMPP's relative times
+        /// take.
+        /// </summary>
+        protected internal DateTime RelativeTimeToDateTimeCIMD2(string ATimeStr)
+        {
+            int period = Utils.StrToIntDef(ATimeStr, 0);
+            DateTime origin = new DateTime(2000, 1, 1);
+            if (period <= 143)
+                return origin.AddMinutes((period + 1) * 5);
+            if (period <= 167)
+                return origin.AddMinutes(12 * 60 + (period - 143) * 30);
+            if (period <= 196)
+                return origin.AddDays(period - 166);
+            return origin.AddDays((period - 192) * 7);
+        }
+
         protected internal string DateTimeToTimeStrCIMD2(DateTime DateTime)
         {
             string result;
@@ -245,10 +263,10 @@ namespace meldetec.CIMD2
                 numBytes = aTCPClient.ReceiveBuf(ref buffer, 1, System.Net.Sockets.SocketFlags.None);
                 Contents[i] = buffer[0];
                 if (Client.LastError != 0)
-                    break;
+                    return result;
 
                 if (numBytes <= 0)
-                    break;
+                    return result;
 
                 i++;
             }
@@ -507,7 +525,8 @@ namespace meldetec.CIMD2
                     {
                         AddStringParam(33, EncodeForCIMD2(Content));
                     }
-                    else if (Encoding == TEncodingEnum.etWAPPushOrMMS)
+                    else if (Encoding == TEncodingEnum.etWAPPushOrMMS || Encoding == TEncodingEnum.etReserved ||
+                        Encoding == TEncodingEnum.etSmartMessaging || Encoding == TEncodingEnum.etReservedSM)
                     {
                         AddStringParam(34, Content);
                     }
@@ -579,7 +598,7 @@ namespace meldetec.CIMD2
                         hexStr = param;
                         break;
                     case 50:
-                        ValidityPeriod = TimeStrToDateTimeCIMD2(param);
+                        ValidityPeriod = RelativeTimeToDateTimeCIMD2(param);
                         SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodRelative);
                         break;
                     case 51:
@@ -587,7 +606,7 @@ namespace meldetec.CIMD2
                         SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodAbsolute);
                         break;
                     case 53:
-                        DeliveryTime = TimeStrToDateTimeCIMD2(param);
+                        DeliveryTime = RelativeTimeToDateTimeCIMD2(param);
                         SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeRelative);
                         break;
                     case 54:
@@ -631,13 +650,15 @@ namespace meldetec.CIMD2
 
             if ((data7Bits & 16) == 16)
                 SetOption(ref Options, TSubmitOptionEnum.soDirectDisplay);
-            if ((data7Bits & 240) == 240)
+            // The class is the low two bits of a value in the 0xF0 group; an unparseable value (-1)
+            // has none.
+            if (data7Bits > 0 && (data7Bits & 243) == 240)
                 SetOption(ref Options, TSubmitOptionEnum.soMessageClass0);
-            if ((data7Bits & 241) == 241)
+            if (data7Bits > 0 && (data7Bits & 243) == 241)
                 SetOption(ref Options, TSubmitOptionEnum.soMessageClass1);
-            if ((data7Bits & 242) == 242)
+            if (data7Bits > 0 && (data7Bits & 243) == 242)
                 SetOption(ref Options, TSubmitOptionEnum.soMessageClass2);
-            if ((data7Bits & 243) == 243)
+            if (data7Bits > 0 && (data7Bits & 243) == 243)
                 SetOption(ref Options, TSubmitOptionEnum.soMessageClass3);
         } // TSMSCmessageCIMD2.DecodeSubmitMsg
 
@@ -684,6 +705,7 @@ namespace meldetec.CIMD2
                         break;
                     case 900:
                         SMSCresult = Utils.StrToIntDef(param, 0);
+                        ErrorCode = (uint)SMSCresult;
                         break;
                     case 901:
                         ErrorMessage = param;
@@ -766,7 +788,8 @@ namespace meldetec.CIMD2
                     {
                         AddStringParam(33, EncodeForCIMD2(Content));
                     }
-                    else if (Encoding == TEncodingEnum.etWAPPushOrMMS)
+                    else if (Encoding == TEncodingEnum.etWAPPushOrMMS || Encoding == TEncodingEnum.etReserved ||
+                        Encoding == TEncodingEnum.etSmartMessaging || Encoding == TEncodingEnum.etReservedSM)
                     {
                         AddStringParam(34, Content);
                     }
@@ -848,6 +871,7 @@ namespace meldetec.CIMD2
                         Destination = param;
                         break;
                     case 23:
+                    case 27:
                         Originator = param;
                         break;
                     case 26:

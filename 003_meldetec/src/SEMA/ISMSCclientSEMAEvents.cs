@@ -11,7 +11,7 @@ namespace meldetec.SEMA
     public interface ISMSCclientSEMAEvents
     {
         [DispId(4000)]
-        void OnSemaTcpDisconnected(Object sender, tcpDisconnectedEventArgs e);
+        void OnTcpDisconnected(Object sender, tcpDisconnectedEventArgs e);
         [DispId(4001)]
         void OnSemaMessageReceived(Object sender, semaMessageReceivedEventArgs e);
         [DispId(4002)]
@@ -27,7 +27,7 @@ namespace meldetec.SEMA
     public interface ISMSCclientSEMAEventsDisp
     {
         [DispId(4000)]
-        void OnSemaTcpDisconnected(Object sender, tcpDisconnectedEventArgs e);
+        void OnTcpDisconnected(Object sender, tcpDisconnectedEventArgs e);
         [DispId(4001)]
         void OnSemaMessageReceived(Object sender, semaMessageReceivedEventArgs e);
         [DispId(4002)]

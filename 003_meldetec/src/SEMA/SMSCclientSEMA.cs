@@ -40,8 +40,10 @@ namespace meldetec.SEMA
 		/// </summary>
 		private void tcpDisconnectedEvent(Object Sender, int Reason)
 		{
-			if (FOnTcpDisconnected != null) {
-				foreach (System.Delegate a in FOnTcpDisconnected.GetInvocationList())
+			// Read once, so a handler removed on another thread meanwhile cannot leave it null.
+			System.Delegate handlers = FOnTcpDisconnected;
+			if (handlers != null) {
+				foreach (System.Delegate a in handlers.GetInvocationList())
 				{
 					// BeginInvoke does not wait, so the handler may run after this method has
 					// returned. A fresh event args object is built for every subscriber.
@@ -62,8 +64,9 @@ namespace meldetec.SEMA
 		/// </summary>
 		private void MessageReceivedEvent(Object Sender, string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, string Content, TEncodingEnum Encoding, string UserDataHeader, DateTime TimeStamp)
 		{
-			if (FOnSemaMessageReceived != null) {
-				foreach (System.Delegate a in FOnSemaMessageReceived.GetInvocationList())
+			System.Delegate handlers = FOnSemaMessageReceived;
+			if (handlers != null) {
+				foreach (System.Delegate a in handlers.GetInvocationList())
 				{
 					try {
 						((System.ComponentModel.ISynchronizeInvoke)a.Target).BeginInvoke(a, new Object[] { this, new semaMessageReceivedEventArgs(Destination, DTON, DNPI, Originator, OTON, ONPI, Content, (EncodingEnum)Encoding, UserDataHeader, TimeStamp)});
@@ -80,8 +83,9 @@ namespace meldetec.SEMA
 		/// </summary>
 		private void SubmitResponseAsyncReceivedEvent(Object Sender, uint OperationReference, int Status, string MessageID, DateTime TimeStamp)
 		{
-			if (FOnSemaSubmitResponseAsyncReceived != null) {
-				foreach (System.Delegate a in FOnSemaSubmitResponseAsyncReceived.GetInvocationList())
+			System.Delegate handlers = FOnSemaSubmitResponseAsyncReceived;
+			if (handlers != null) {
+				foreach (System.Delegate a in handlers.GetInvocationList())
 				{
 					try {
 						((System.ComponentModel.ISynchronizeInvoke)a.Target).BeginInvoke(a, new Object[] { this, new semaSubmitResponseAsyncReceivedEventArgs(OperationReference, Status, MessageID, TimeStamp)});
@@ -98,8 +102,9 @@ namespace meldetec.SEMA
 		/// </summary>
 		private void StatusReportReceivedEvent(Object Sender, string MessageID, DateTime MessageTimeStamp, string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, int MessageStatus, int DeliveryFailureReason, DateTime TimeStamp)
 		{
-			if (FOnSemaStatusReportReceived != null) {
-				foreach (System.Delegate a in FOnSemaStatusReportReceived.GetInvocationList())
+			System.Delegate handlers = FOnSemaStatusReportReceived;
+			if (handlers != null) {
+				foreach (System.Delegate a in handlers.GetInvocationList())
 				{
 					try {
 						((System.ComponentModel.ISynchronizeInvoke)a.Target).BeginInvoke(a, new Object[] { this, new semaStatusReportReceivedEventArgs(MessageID, MessageTimeStamp, Destination, DTON, DNPI, Originator, OTON, ONPI, MessageStatus, DeliveryFailureReason, TimeStamp)});
@@ -195,28 +200,28 @@ namespace meldetec.SEMA
 		}
 
 		/// <summary>
-		/// The add and remove accessors are written out by hand and hold no lock, so subscribing
-		/// from several threads at once can lose a handler.
+		/// The add and remove accessors are written out by hand and hold the component's lock, so
+		/// subscribing from several threads at once loses no handler.
 		/// </summary>
 		public event tcpDisconnectedEvent OnTcpDisconnected
 		{
-			add { FOnTcpDisconnected = Delegate.Combine(FOnTcpDisconnected, value) as tcpDisconnectedEvent; }
-			remove { FOnTcpDisconnected = Delegate.Remove(FOnTcpDisconnected, value) as tcpDisconnectedEvent; }
+			add { lock (this) FOnTcpDisconnected = Delegate.Combine(FOnTcpDisconnected, value) as tcpDisconnectedEvent; }
+			remove { lock (this) FOnTcpDisconnected = Delegate.Remove(FOnTcpDisconnected, value) as tcpDisconnectedEvent; }
 		}
 		public event semaMessageReceivedEvent OnSemaMessageReceived
 		{
-			add { FOnSemaMessageReceived = Delegate.Combine(FOnSemaMessageReceived, value) as semaMessageReceivedEvent; }
-			remove { FOnSemaMessageReceived = Delegate.Remove(FOnSemaMessageReceived, value) as semaMessageReceivedEvent; }
+			add { lock (this) FOnSemaMessageReceived = Delegate.Combine(FOnSemaMessageReceived, value) as semaMessageReceivedEvent; }
+			remove { lock (this) FOnSemaMessageReceived = Delegate.Remove(FOnSemaMessageReceived, value) as semaMessageReceivedEvent; }
 		}
 		public event semaSubmitResponseAsyncReceivedEvent OnSemaSubmitResponseAsyncReceived
 		{
-			add { FOnSemaSubmitResponseAsyncReceived = Delegate.Combine(FOnSemaSubmitResponseAsyncReceived, value) as semaSubmitResponseAsyncReceivedEvent; }
-			remove { FOnSemaSubmitResponseAsyncReceived = Delegate.Remove(FOnSemaSubmitResponseAsyncReceived, value) as semaSubmitResponseAsyncReceivedEvent; }
+			add { lock (this) FOnSemaSubmitResponseAsyncReceived = Delegate.Combine(FOnSemaSubmitResponseAsyncReceived, value) as semaSubmitResponseAsyncReceivedEvent; }
+			remove { lock (this) FOnSemaSubmitResponseAsyncReceived = Delegate.Remove(FOnSemaSubmitResponseAsyncReceived, value) as semaSubmitResponseAsyncReceivedEvent; }
 		}
 		public event semaStatusReportReceivedEvent OnSemaStatusReportReceived
 		{
-			add { FOnSemaStatusReportReceived = Delegate.Combine(FOnSemaStatusReportReceived, value) as semaStatusReportReceivedEvent; }
-			remove { FOnSemaStatusReportReceived = Delegate.Remove(FOnSemaStatusReportReceived, value) as semaStatusReportReceivedEvent; }
+			add { lock (this) FOnSemaStatusReportReceived = Delegate.Combine(FOnSemaStatusReportReceived, value) as semaStatusReportReceivedEvent; }
+			remove { lock (this) FOnSemaStatusReportReceived = Delegate.Remove(FOnSemaStatusReportReceived, value) as semaStatusReportReceivedEvent; }
 		}
 
 		/// <summary>

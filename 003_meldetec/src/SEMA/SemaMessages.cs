@@ -209,6 +209,9 @@ namespace meldetec.SEMA
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 				case TEncodingEnum.etWAPPushOrMMS:
+				case TEncodingEnum.etVCard:
+				case TEncodingEnum.etVCalendar:
+				case TEncodingEnum.etVBookmark:
 					CompoundSM=ExtractSM.HexStrToBin(Content);
 					CompoundSM=ExtractSM.BinCompose(UserHeader,CompoundSM,false,ref DataSize);
 					UDHeaderSize=DataSize;
@@ -248,7 +251,7 @@ namespace meldetec.SEMA
 			OpRef=((TSMSCmessageSEMA)SMSCMsg).GetHeader().OpRef;
 			Operation=((TSMSCmessageSEMA)SMSCMsg).GetHeader().Operation;
 			Utils.SetLength(ref base.Contents,0);
-			thiss.AddHeader(OpRef,0,(byte)Operation,1);
+			thiss.AddHeader(OpRef,1,(byte)Operation,1);
 			thiss.AddByte(0);
 		}
 		protected internal void DecodeReceiveMsg(ref string Destination,ref int DTON,ref int DNPI,ref string Originator,ref int OTON,ref int ONPI,ref string Content,ref TEncodingEnum Encoding,ref string UserDataHeader,ref DateTime TimeStamp)

@@ -187,11 +187,13 @@ namespace meldetec.SMPP
 		/// </summary>
 		private void tcpDisconnectedEvent(System.Object Sender, System.Int32 Reason)
 		{
-			if (OnTcpDisconnected != null)
+			// Read once, so a handler removed on another thread meanwhile cannot leave it null.
+			System.Delegate handlers = OnTcpDisconnected;
+			if (handlers != null)
 				{
 				// Each delegate is handled separately, so one subscriber's target type does not
 				// decide how the others are called.
-				var _iinvoker = OnTcpDisconnected.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
@@ -216,9 +218,10 @@ namespace meldetec.SMPP
 		
 		private void RAWReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 CommandID, System.Int32 CommandStatus, System.String Payload)
 		{
-			if (OnSmppRAWReceived != null)
+			System.Delegate handlers = OnSmppRAWReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppRAWReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
@@ -245,25 +248,30 @@ namespace meldetec.SMPP
 			// The args object is built even when nobody subscribes. The incoming CommandStatus is
 			// then written back unchanged.
 			var e = new smppMessageReceivedEventArgs(Destination, DTON, DNPI, Originator, OTON, ONPI, Content, (EncodingEnum) Encoding, UserDataHeader, ServiceType, ExtendedParameters, CommandStatus);
-			if (OnSmppMessageReceived != null)
+			System.Delegate handlers = OnSmppMessageReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppMessageReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
 						var sd = _iinvoker[_i];
+						bool invoked = false;
 						try
 							{
 							var invoker = (ISynchronizeInvoke) sd.Target;
 							// A single args instance is shared by all handlers, so a later handler
 							// sees the CommandStatus an earlier one set.
 							var asyncResult = invoker.BeginInvoke(sd, new object[]{this, e});
+							invoked = true;
 							// EndInvoke blocks until the handler has finished on the target's
-							// thread, which makes its CommandStatus readable below.
+							// thread, which makes its CommandStatus readable below. It rethrows
+							// what the handler threw, and the handler is not run a second time.
 							invoker.EndInvoke(asyncResult);
 							}
 						catch
 							{
+							if (invoked) throw;
 							sd.DynamicInvoke(new object[]{this, e});
 							}
 						}
@@ -275,9 +283,10 @@ namespace meldetec.SMPP
 		
 		private void SubmitResponseAsyncReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 Status, System.String MessageID)
 		{
-			if (OnSmppSubmitResponseAsyncReceived != null)
+			System.Delegate handlers = OnSmppSubmitResponseAsyncReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppSubmitResponseAsyncReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
@@ -302,23 +311,27 @@ namespace meldetec.SMPP
 		private void StatusReportReceivedEvent(System.Object Sender, System.String MessageID, System.String Destination, System.Int32 DTON, System.Int32 DNPI, System.String Originator, System.Int32 OTON, System.Int32 ONPI, System.Int32 MessageState, System.Int32 NetworkErrorCode, System.String Content, System.String ExtendedParameters, ref System.Int32 CommandStatus)
 		{
 			var e = new smppStatusReportReceivedEventArgs(MessageID, Destination, DTON, DNPI, Originator, OTON, ONPI, MessageState, NetworkErrorCode, Content, ExtendedParameters, CommandStatus);
-			if (OnSmppStatusReportReceived != null)
+			System.Delegate handlers = OnSmppStatusReportReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppStatusReportReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
 						var sd = _iinvoker[_i];
+						bool invoked = false;
 						try
 							{
 							var invoker = (ISynchronizeInvoke) sd.Target;
 							var asyncResult = invoker.BeginInvoke(sd, new object[]{this, e});
+							invoked = true;
 							// Waits for the handler to complete so its CommandStatus is in place
-							// before it is copied back.
+							// before it is copied back; what the handler threw is rethrown.
 							invoker.EndInvoke(asyncResult);
 							}
 						catch
 							{
+							if (invoked) throw;
 							sd.DynamicInvoke(new object[]{this, e});
 							}
 						}
@@ -329,9 +342,10 @@ namespace meldetec.SMPP
 		
 		private void QueryResponseReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.String MessageID, System.DateTime FinalDate, System.Int32 MessageState, System.Int32 NetworkErrorCode)
 		{
-			if (OnSmppQueryResponseReceived != null)
+			System.Delegate handlers = OnSmppQueryResponseReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppQueryResponseReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
@@ -351,9 +365,10 @@ namespace meldetec.SMPP
 		
 		private void CancelResponseReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 MessageState)
 		{
-			if (OnSmppCancelResponseReceived != null)
+			System.Delegate handlers = OnSmppCancelResponseReceived;
+			if (handlers != null)
 				{
-				var _iinvoker = OnSmppCancelResponseReceived.GetInvocationList();
+				var _iinvoker = handlers.GetInvocationList();
 				if (_iinvoker != null)
 					for (var _i = 0; _i < _iinvoker.Length; _i++) 
 						{
@@ -377,12 +392,13 @@ namespace meldetec.SMPP
 		/// </summary>
 		private void TraceProtocolCallback(System.Object Sender, System.String aFromAddress, System.String aToAddress, ref System.UInt32 CommandID, ref System.UInt32 SequenceNumber, ref System.String PDU)
 		{
-			if (OnSmppTraceProtocol != null)
+			smppTraceProtocolCallback handlers = OnSmppTraceProtocol;
+			if (handlers != null)
 				{
 				// The args object exists only when there is a subscriber. Otherwise the ref values
 				// stay untouched.
 				var e = new meldetec.SMPP.smppTraceProtocolCallbackArgs(aFromAddress, aToAddress, CommandID, SequenceNumber, PDU);
-				OnSmppTraceProtocol(this, e);
+				handlers(this, e);
 				// Values changed by a handler are copied back into the ref parameters, so a
 				// handler can rewrite what the caller receives.
 				CommandID = e.CommandID;

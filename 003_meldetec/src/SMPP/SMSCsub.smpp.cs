@@ -801,11 +801,11 @@ namespace meldetec.SMPP
             {
                 _self.AddByte(0);
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals((object)0))
+            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrAbs(DeliveryTime));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals((object)0))
+            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrRel(DeliveryTime));
             }
@@ -813,11 +813,11 @@ namespace meldetec.SMPP
             {
                 _self.AddCString("");
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals((object)0))
+            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrAbs(ValidityPeriod));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals((object)0))
+            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrRel(ValidityPeriod));
             }
@@ -1153,11 +1153,11 @@ namespace meldetec.SMPP
             _self.AddByte((byte)esmclass);
             _self.AddByte((byte)ProtocolID);
             _self.AddByte(0);//priority flag
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals((object)0))
+            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrAbs(DeliveryTime));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals((object)0))
+            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrRel(DeliveryTime));
             }
@@ -1165,11 +1165,11 @@ namespace meldetec.SMPP
             {
                 _self.AddCString("");
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals((object)0))
+            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrAbs(ValidityPeriod));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals((object)0))
+            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
                 _self.AddCString(_self.DateTimeToUTCTimeStrRel(ValidityPeriod));
             }
@@ -1439,10 +1439,22 @@ namespace meldetec.SMPP
             }
             i = _self.GetByte(ref pos);
             bool dcs_not_standard = false;
-            // The first matching test wins, so the order of these tests decides the encoding when
-            // several bits are set. Any value not equal to the tested mask is also kept raw in
-            // smpp.dcs so that it can be sent back unchanged.
-            if ((i & 0x02) == 0x02)
+            // The ISO-8859 values are matched exactly and first, since their bits overlap the
+            // 8-bit and hex masks; the rest go by first match. Any value not equal to the tested
+            // mask is also kept raw in smpp.dcs so that it can be sent back unchanged.
+            if (i == 0x03)
+            {
+                Encoding = TEncodingEnum.etISO88591;
+            }
+            else if (i == 0x06)
+            {
+                Encoding = TEncodingEnum.etISO88595;
+            }
+            else if (i == 0x07)
+            {
+                Encoding = TEncodingEnum.etISO88598;
+            }
+            else if ((i & 0x02) == 0x02)
             {
                 Encoding = TEncodingEnum.et8BitHexadecimal;
                 if ((i & 0x02) != i) { dcs_not_standard = true; }
@@ -1681,6 +1693,9 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.etISO88598:
                     dcs = 0x07;
                     break;
+                case (int)TEncodingEnum.et8BitHexadecimal:
+                    dcs = 0xF5;
+                    break;
             }
             if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
             {
@@ -1743,6 +1758,9 @@ namespace meldetec.SMPP
                     Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
+                case (int)TEncodingEnum.et8BitHexadecimal:
+                    ud = ExtractSM.HexStrToBin(Content);
+                    break;
             }
             if (((EncodingOptions & CPACK_ALL) != 0) && (Encoding == TEncodingEnum.et7BitText))
             {
@@ -1798,10 +1816,16 @@ namespace meldetec.SMPP
             OTON = _self.GetByte(ref pos);
             ONPI = _self.GetByte(ref pos);
             Originator = _self.GetCString(ref pos);
-            // For submit_multi the destination fields are not read, and Destination and its TON
-            // and NPI are left as passed in.
+            // For submit_multi the destination list is skipped, and Destination and its TON and NPI
+            // are left as passed in.
             if (submit_multi)
             {
+                for (l = _self.GetByte(ref pos); l > 0; l--)
+                {
+                    // An SME address (1) has TON and NPI before it; a distribution list name has not.
+                    if (_self.GetByte(ref pos) == 0x01) pos += 2;
+                    _self.GetCString(ref pos);
+                }
             }
             else
             {
@@ -1810,9 +1834,8 @@ namespace meldetec.SMPP
                 Destination = _self.GetCString(ref pos);
             }
             l = _self.GetByte(ref pos);
-            // The esm_class is stored in decimal here. EncodeSubmitMsg reads smpp.esm-class as
-            // hex, so the same key does not round-trip the same value.
-            if (l != 0) ep.Set("smpp.esm-class", Utils.IntToStr(l));
+            // The esm_class is stored in hex, as EncodeSubmitMsg reads smpp.esm-class.
+            if (l != 0) ep.Set("smpp.esm-class", Utils.IntToHex(l, 2));
             if ((l & 0x04) != 0 || (l & 0x20) != 0)
             {
                 MessageType = TReceiveMessageTypeEnum.mtStatusReport;
@@ -2201,11 +2224,11 @@ namespace meldetec.SMPP
             st = st + "id:" + MessageID + " ";
             st = st + "sub:" + string.Format("{0:000}", SubmittedCount) + " ";
             st = st + "dlvrd:" + string.Format("{0:000}", DeliveredCount) + " ";
-            st = st + "submit date:" + SubmitDate.ToString("yyMMddhhmm") + " ";
-            st = st + "done date:" + DoneDate.ToString("yyMMddhhmm") + " ";
+            st = st + "submit date:" + SubmitDate.ToString("yyMMddHHmm") + " ";
+            st = st + "done date:" + DoneDate.ToString("yyMMddHHmm") + " ";
             st = st + "stat:" + ST[(int)MessageState - 1] + " ";
             st = st + "err:" + string.Format("{0:000}", NetworkErrorCode) + " ";
-            st = st + "text:" + Utils.Copy(SRText, 1, 20);
+            st = st + "text:" + Utils.Copy(SRText, 0, 20);
             ud = ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(st, CHEADERSIZE, TGSMAlphabet.gsmaExtended));
             udh = new byte[0];
             ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
@@ -2214,11 +2237,11 @@ namespace meldetec.SMPP
             //TLV message_id, std_err, text :
             _self.AddTLV(0x01E, ExtractSM.StrToBin(MessageID + (char)0));
             Utils.SetLength(ref val, 3);
-            // The first byte is fixed at 1. The two code bytes are taken from BitConverter, so
-            // their order follows the host's byte order.
+            // The first byte is fixed at 1. The two code bytes follow most significant first, as
+            // the decoder reads them.
             val[0] = 1;
-            val[1] = BitConverter.GetBytes(NetworkErrorCode)[0];
-            val[2] = BitConverter.GetBytes(NetworkErrorCode)[1];
+            val[1] = (byte)(NetworkErrorCode >> 8);
+            val[2] = (byte)NetworkErrorCode;
             _self.AddTLV(0x423, val);
             _self.AddTLV(0x424, ExtractSM.StrToBin(st + (char)0));
             Utils.SetLength(ref val, 1);

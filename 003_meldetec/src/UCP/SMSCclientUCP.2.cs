@@ -30,9 +30,11 @@ namespace meldetec.UCP
         private ucpTraceProtocolCallback FOnUcpTraceProtocol;
         private void tcpDisconnectedEvent(System.Object Sender, System.Int32 Reason)
         {
-            if (FOnTcpDisconnected != null)
+            // Read once, so a handler removed on another thread meanwhile cannot leave it null.
+            System.Delegate handlers = FOnTcpDisconnected;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnTcpDisconnected.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -50,9 +52,10 @@ namespace meldetec.UCP
         }
         private void MessageReceivedEvent(System.Object Sender, System.String Destination, System.String Originator, System.String Content, TEncodingEnum Encoding, System.String UserDataHeader, System.DateTime TimeStamp)
         {
-            if (FOnUcpMessageReceived != null)
+            System.Delegate handlers = FOnUcpMessageReceived;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnUcpMessageReceived.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -70,9 +73,10 @@ namespace meldetec.UCP
         }
         private void StatusReportReceivedEvent(System.Object Sender, System.DateTime DeliveryTimeStamp, System.String Destination, System.String Originator, System.Int32 DeliveryStatus, System.Int32 ReasonCode, System.String Content, System.DateTime TimeStamp)
         {
-            if (FOnUcpStatusReportReceived != null)
+            System.Delegate handlers = FOnUcpStatusReportReceived;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnUcpStatusReportReceived.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -90,9 +94,10 @@ namespace meldetec.UCP
         }
         private void SubmitResponseAsyncReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 Status, System.String SystemMessage, System.DateTime TimeStamp)
         {
-            if (FOnUcpSubmitResponseAsyncReceived != null)
+            System.Delegate handlers = FOnUcpSubmitResponseAsyncReceived;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnUcpSubmitResponseAsyncReceived.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -110,9 +115,10 @@ namespace meldetec.UCP
         }
         private void QueryResponseReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 ErrorCode, System.String SystemMessage)
         {
-            if (FOnUcpQueryResponseReceived != null)
+            System.Delegate handlers = FOnUcpQueryResponseReceived;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnUcpQueryResponseReceived.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -130,9 +136,10 @@ namespace meldetec.UCP
         }
         private void DeleteResponseReceivedEvent(System.Object Sender, System.UInt32 TransactionNumber, System.Int32 ErrorCode, System.String SystemMessage)
         {
-            if (FOnUcpDeleteResponseReceived != null)
+            System.Delegate handlers = FOnUcpDeleteResponseReceived;
+            if (handlers != null)
             {
-                System.Delegate[] receiverList = FOnUcpDeleteResponseReceived.GetInvocationList();
+                System.Delegate[] receiverList = handlers.GetInvocationList();
                 if (receiverList != null)
                     foreach (System.Delegate receiver in receiverList)
                     {
@@ -150,10 +157,11 @@ namespace meldetec.UCP
         }
         private void TraceProtocolCallback(System.Object Sender, System.String aFromAddress, System.String aToAddress, ref System.Int32 TransactionNumber, ref System.Int32 Operation, ref System.Int32 OperationType, ref System.String PDU)
         {
-            if (FOnUcpTraceProtocol != null)
+            ucpTraceProtocolCallback handlers = FOnUcpTraceProtocol;
+            if (handlers != null)
             {
                 ucpTraceProtocolCallbackArgs a = new ucpTraceProtocolCallbackArgs(aFromAddress, aToAddress, TransactionNumber, Operation, OperationType, PDU);
-                FOnUcpTraceProtocol((Object)this, a);
+                handlers((Object)this, a);
                 TransactionNumber = a.TransactionNumber;
                 Operation = a.Operation;
                 OperationType = a.OperationType;
@@ -242,56 +250,56 @@ namespace meldetec.UCP
         /// </summary>
         public event tcpDisconnectedEvent OnTcpDisconnected
         {
-            add { FOnTcpDisconnected += value; }
-            remove { FOnTcpDisconnected -= value; }
+            add { lock (this) FOnTcpDisconnected += value; }
+            remove { lock (this) FOnTcpDisconnected -= value; }
         }
         /// <summary>
         /// UCP MessageReceived event handler
         /// </summary>
         public event ucpMessageReceivedEvent OnUcpMessageReceived
         {
-            add { FOnUcpMessageReceived += value; }
-            remove { FOnUcpMessageReceived -= value; }
+            add { lock (this) FOnUcpMessageReceived += value; }
+            remove { lock (this) FOnUcpMessageReceived -= value; }
         }
         /// <summary>
         /// UCP SubmitResponseAsyncReceived event handler
         /// </summary>
         public event ucpSubmitResponseAsyncReceivedEvent OnUcpSubmitResponseAsyncReceived
         {
-            add { FOnUcpSubmitResponseAsyncReceived += value; }
-            remove { FOnUcpSubmitResponseAsyncReceived -= value; }
+            add { lock (this) FOnUcpSubmitResponseAsyncReceived += value; }
+            remove { lock (this) FOnUcpSubmitResponseAsyncReceived -= value; }
         }
         /// <summary>
         /// UCP StatusReportReceived event handler
         /// </summary>
         public event ucpStatusReportReceivedEvent OnUcpStatusReportReceived
         {
-            add { FOnUcpStatusReportReceived += value; }
-            remove { FOnUcpStatusReportReceived -= value; }
+            add { lock (this) FOnUcpStatusReportReceived += value; }
+            remove { lock (this) FOnUcpStatusReportReceived -= value; }
         }
         /// <summary>
         /// UCP QueryResponseReceived event handler
         /// </summary>
         public event ucpQueryResponseReceivedEvent OnUcpQueryResponseReceived
         {
-            add { FOnUcpQueryResponseReceived += value; }
-            remove { FOnUcpQueryResponseReceived -= value; }
+            add { lock (this) FOnUcpQueryResponseReceived += value; }
+            remove { lock (this) FOnUcpQueryResponseReceived -= value; }
         }
         /// <summary>
         /// UCP DeleteResponseReceived event handler
         /// </summary>
         public event ucpDeleteResponseReceivedEvent OnUcpDeleteResponseReceived
         {
-            add { FOnUcpDeleteResponseReceived += value; }
-            remove { FOnUcpDeleteResponseReceived -= value; }
+            add { lock (this) FOnUcpDeleteResponseReceived += value; }
+            remove { lock (this) FOnUcpDeleteResponseReceived -= value; }
         }
         /// <summary>
         /// Trace PDU sent to the SMSC or received from the SMSC
         /// </summary>
         public event ucpTraceProtocolCallback OnUcpTraceProtocol
         {
-            add { FOnUcpTraceProtocol += value; }
-            remove { FOnUcpTraceProtocol -= value; }
+            add { lock (this) FOnUcpTraceProtocol += value; }
+            remove { lock (this) FOnUcpTraceProtocol -= value; }
         }
         /// <summary>
         /// SMSCclientUCP constructor

@@ -557,7 +557,7 @@ namespace meldetec.UCP
 			__this.AddStringParam("");
 			__this.AddStringParam(parameters.Get("ucp.lpid", ""));
 			
-            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) ) ? !DeliveryTime.Equals(0) : false ) )
+            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) ) ? !DeliveryTime.Equals(DateTime.MinValue) : false ) )
 			{
 				__this.AddStringParam("1");
 				__this.AddStringParam(__this.DateTimeToTimeStrUCP(DeliveryTime, false));
@@ -568,7 +568,7 @@ namespace meldetec.UCP
 				__this.AddStringParam("");
 			}
 			
-            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) ) ? !ValidityPeriod.Equals(0) : false ) )
+            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) ) ? !ValidityPeriod.Equals(DateTime.MinValue) : false ) )
 			{
 				__this.AddStringParam(__this.DateTimeToTimeStrUCP(ValidityPeriod, false));
 			}

@@ -88,17 +88,17 @@ namespace smsce.WAP
 				catch
 				{WBXML.Append(thisService.HexDump(System.Text.Encoding.ASCII.GetBytes(Href)));}
 				WBXML.Append("00");//'\0'	STR
-				WBXML.Append("08");//action="signal-high"
-				WBXML.Append("01");//END of attributes
-				WBXML.Append("03");//STR
-				byte[] Title;
-				try
-				{Title=System.Text.Encoding.UTF8.GetBytes(thisService.Title);}
-				catch
-				{Title=System.Text.Encoding.Default.GetBytes(thisService.Title);}
-				WBXML.Append(thisService.HexDump(Title));
-				WBXML.Append("00");//'\0'
 			}
+			WBXML.Append("08");//action="signal-high"
+			WBXML.Append("01");//END of attributes
+			WBXML.Append("03");//STR
+			byte[] Title;
+			try
+			{Title=System.Text.Encoding.UTF8.GetBytes(thisService.Title ?? "");}
+			catch
+			{Title=System.Text.Encoding.Default.GetBytes(thisService.Title ?? "");}
+			WBXML.Append(thisService.HexDump(Title));
+			WBXML.Append("00");//'\0'
 			WBXML.Append("01"); //</indication>
 			return WBXML.ToString();
 		}
