@@ -81,7 +81,6 @@ namespace meldetec
 		    return Accept(ltmp_socket);
       } finally
 		  {
-        ltmp_socket.Close();
 		  }
     }
 

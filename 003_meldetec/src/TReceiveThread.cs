@@ -51,7 +51,6 @@ namespace meldetec
 					{
 						if (ServerThread) 
 						{
-							Client.Disconnect();
 							Client = null;
 							Terminate();
 							Owner.FInboundThreads.Remove(this);

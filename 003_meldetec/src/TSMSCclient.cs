@@ -644,7 +644,7 @@ namespace meldetec
 				return result;
 			}
 			FTcpServer = new TTCPServer() ;
-            FTcpServer.LocalHost = LocalHost;
+            FTcpServer.LocalHost = "";
 			FTcpServer.LocalPort = Utils.IntToStr(LocalPort);
 
 			try 
