@@ -203,7 +203,7 @@ namespace IdentityGuardCommonFailoverAPI
                             m_logger.debug("Creating revertToPrimary thread", null);
                         // A background thread, so while it sleeps or loops it does not keep the
                         // process alive.
-                        m_revertToPrimary = new Thread(new ThreadStart(this.RevertToPrimaryThread)); ;
+                        m_revertToPrimary = new Thread(new ThreadStart(this.RevertToPrimaryThread));
                         m_revertToPrimary.IsBackground = true;
                         // spawn thread to check if Primary is alive after m_restoreToPrimaryTime
                         m_revertToPrimary.Start();
@@ -273,7 +273,7 @@ namespace IdentityGuardCommonFailoverAPI
             {
                 // The Uri constructor is used only to validate; it throws for null or malformed
                 // input.
-                Uri checkUri = new Uri(uri);
+                new Uri(uri);
             }
             catch (UriFormatException urie)
             {
