@@ -1,402 +1,473 @@
 using System;
-using System.ComponentModel.Design;
+using System.ComponentModel;
+using System.Drawing;
 using System.Runtime.InteropServices;
 
 namespace meldetec.SMPP
-{
-	/// <summary>
-	/// Event data for a raw PDU from the second protocol. The payload is given as a string.
-	/// </summary>
-	[StructLayoutAttribute(LayoutKind.Auto, CharSet=CharSet.Auto),
-	 ClassInterface(ClassInterfaceType.None),
-	 Guid("874c09cb-1edf-4285-8b77-1a51b0ef3d8f"),
-       ComVisible(true)]
-	public class smppRAWReceivedEventArgs : System.EventArgs, ISmppRAWReceivedEventArgs
 	{
+	/// <summary>
+	/// COM clients receive the events through these two source interfaces, so event names and
+	/// signatures must stay in line with them.
+	/// </summary>
+	[ComSourceInterfaces(typeof (ISMSCclientSMPPEventsDisp), typeof (ISMSCclientSMPPEvents))]
+	[Description("SMPP protocol component of SMSC client .NET library.")]
+	[DesignTimeVisible(true), ToolboxItem(true),
+		ToolboxBitmap(typeof (SMSCclientSMPP), "SMSCclientSMPP")]
+	[ClassInterface(ClassInterfaceType.None)]
+	[ComVisible(true)]
+	[Guid("42F3AEFF-6D9A-43db-A78E-0AB590E3E34C")]
+	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
+	public class SMSCclientSMPP : Component, ISMSCclientSMPP
+	{		
 		/// <summary>
-		/// The unsigned sequence number is stored as Int32 and cast back in the getter. An
-		/// unchecked cast keeps all 32 bits, so 4294967295 is stored as -1 and read back as
-		/// 4294967295.
+		/// Every call and setting is delegated to this inner instance, and this wrapper owns it for
+		/// its whole lifetime.
 		/// </summary>
-		private Int32 FSequenceNumber;
-		private Int32 FCommandID;
-		private Int32 FCommandStatus;
-		private String FPayload;
-
-		public smppRAWReceivedEventArgs(UInt32 aSequenceNumber, Int32 aCommandID, Int32 aCommandStatus, String aPayload)
+		private TSMSCclientSMPP FControl = new TSMSCclientSMPP();
+		
+		/// <summary>
+		/// Handlers are attached once, here, so inner events are forwarded from construction on,
+		/// before any connect or bind.
+		/// </summary>
+		public SMSCclientSMPP()
 		{
-			FSequenceNumber = (Int32) aSequenceNumber;
-			FCommandID = aCommandID;
-			FCommandStatus = aCommandStatus;
-			FPayload = aPayload;
+			FControl.OnTcpDisconnected += new TTcpDisconnectedEvent(this.tcpDisconnectedEvent);
+			FControl.OnSmppRAWReceived += new TRAWReceivedEvent(this.RAWReceivedEvent);
+			FControl.OnSubmitResponseAsyncReceived += new TSubmitResponseAsyncReceivedEvent(this.SubmitResponseAsyncReceivedEvent);
+			FControl.OnMessageReceived += new TMessageReceivedEvent(this.MessageReceivedEvent);
+			FControl.OnStatusReportReceived += new TStatusReportReceivedEvent(this.StatusReportReceivedEvent);
+			FControl.OnQueryResponseReceived += new TQueryResponseReceivedEvent(this.QueryResponseReceivedEvent);
+			FControl.OnCancelResponseReceived += new TCancelResponseReceivedEvent(this.CancelResponseReceivedEvent);
+			FControl.OnTraceProtocol += new TTraceProtocolCallback(this.TraceProtocolCallback);
 		}
 		
-		public UInt32 SequenceNumber
+		protected bool GetConnected()
 		{
-			get { return (UInt32) FSequenceNumber; }
+			return FControl.Connected;
 		}
-		public Int32 CommandID
+		
+		protected int GetKeepAliveInterval()
 		{
-			get { return FCommandID; }
+			return FControl.KeepAliveInterval;
 		}
-		public Int32 CommandStatus
+		
+		protected void SetKeepAliveInterval(int Value)
 		{
-			get { return FCommandStatus; }
+			FControl.KeepAliveInterval = Value;
 		}
-		public String Payload
+		
+		protected int GetResponseTimeOut()
 		{
-			get { return FPayload; }
+			return FControl.ResponseTimeOut;
 		}
-	}
-
-	/// <summary>
-	/// Event data for an incoming message. All fields are set in the constructor, and only
-	/// CommandStatus can be changed afterwards.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-	 ClassInterface(ClassInterfaceType.None),
-	 ComVisible(true),
-	 Guid("22011F72-C9BA-4811-94A8-BBF9C21AFD87")]
-	public class smppMessageReceivedEventArgs : System.EventArgs, ISmppMessageReceivedEventArgs
-	{
-		private String FDestination;
-		private Int32 FDTON;
-		private Int32 FDNPI;
-		private String FOriginator;
-		private Int32 FOTON;
-		private Int32 FONPI;
-		private String FContent;
-		private EncodingEnum FEncoding;
-		private String FUserDataHeader;
-		private String FServiceType;
-		private String FExtendedParameters;
-		private Int32 FCommandStatus;
-
-		public smppMessageReceivedEventArgs(String aDestination, Int32 aDTON, Int32 aDNPI, String aOriginator, Int32 aOTON, Int32 aONPI, String aContent, EncodingEnum aEncoding, String aUserDataHeader, String aServiceType, String aExtendedParameters, Int32 aCommandStatus)
+		
+		protected void SetResponseTimeOut(int Value)
 		{
-			FDestination = aDestination;
-			FDTON = aDTON;
-			FDNPI = aDNPI;
-			FOriginator = aOriginator;
-			FOTON = aOTON;
-			FONPI = aONPI;
-			FContent = aContent;
-			FEncoding = aEncoding;
-			FUserDataHeader = aUserDataHeader;
-			FServiceType = aServiceType;
-			FExtendedParameters = aExtendedParameters;
-			FCommandStatus = aCommandStatus;
+			FControl.ResponseTimeOut = Value;
 		}
-
-		public String Destination
+		
+		protected bool GetImmediateResponse()
 		{
-			get { return FDestination; }
+			return FControl.ImmediateResponse;
 		}
-		public Int32 DTON
+		
+		protected void SetImmediateResponse(bool Value)
 		{
-			get { return FDTON; }
+			FControl.ImmediateResponse = Value;
 		}
-		public Int32 DNPI
+		
+		protected int GetThrottleRate()
 		{
-			get { return FDNPI; }
+			return FControl.ThrottleRate;
 		}
-		public String Originator
+		
+		protected void SetThrottleRate(int Value)
 		{
-			get { return FOriginator; }
+			FControl.ThrottleRate = Value;
 		}
-		public Int32 OTON
+		
+		public int tcpConnect(string RemoteHost, int RemotePort, string ExtendedParameters)
 		{
-			get { return FOTON; }
+			return FControl.tcpConnect(Utils.CheckForNull(RemoteHost), RemotePort, Utils.CheckForNull(ExtendedParameters));
 		}
-		public Int32 ONPI
+		
+		public void tcpDisconnect()
 		{
-			get { return FONPI; }
+			FControl.tcpDisconnect();
 		}
-		public String Content
+		
+		public int smppSendRAW(int CommandID, int CommandStatus, string Payload, ref uint SequenceNumber)
 		{
-			get { return FContent; }
+			return FControl.SendRAW(CommandID, CommandStatus, Utils.CheckForNull(Payload), ref SequenceNumber);
 		}
-		public EncodingEnum Encoding
+		
+		public int smppInitializeSession(string SystemID, string Password, int TON, int NPI, string SystemType)
 		{
-			get { return FEncoding; }
+			return FControl.InitializeSession(Utils.CheckForNull(SystemID), Utils.CheckForNull(Password), TON, NPI, Utils.CheckForNull(SystemType));
 		}
-		public String UserDataHeader
+		
+		public int smppInitializeSessionEx(string SystemID, string Password, int TON, int NPI, string SystemType, smppBindModeEnum BindMode, int ProtocolVersion, string ExtendedParameters)
 		{
-			get { return FUserDataHeader; }
+			// The enum cast keeps the numeric value, so the two enums must keep identical member
+			// values.
+			return FControl.InitializeSessionEx(Utils.CheckForNull(SystemID), Utils.CheckForNull(Password), TON, NPI, Utils.CheckForNull(SystemType), (TBindModeSMPPEnum)BindMode, ProtocolVersion, Utils.CheckForNull(ExtendedParameters));
 		}
-		public String ServiceType
+		
+		public int smppFinalizeSession()
 		{
-			get { return FServiceType; }
+			return FControl.FinalizeSession();
 		}
-		public String ExtendedParameters
+		
+		public int smppSubmitMessage(string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, out string MessageID)
 		{
-			get { return FExtendedParameters; }
+			// An out parameter must be assigned before it can be passed by ref, so it starts as
+			// null and the inner call fills it in.
+			MessageID = null;
+			// The public EncodingEnum is cast straight to TEncodingEnum, which depends on both
+			// enums sharing numeric values.
+			return FControl.SubmitMessage(Utils.CheckForNull(Destination), DTON, DNPI, Utils.CheckForNull(Originator), OTON, ONPI, Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), Options, ref MessageID);
 		}
+		
+		public int smppSubmitMessageEx(string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, DateTime DeliveryTime, DateTime ValidityPeriod, string ServiceType, int ProtocolID, string ExtendedParameters, out string MessageID)
+		{
+			MessageID = null;
+			return FControl.SubmitMessageEx(Utils.CheckForNull(Destination), DTON, DNPI, Utils.CheckForNull(Originator), OTON, ONPI, Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), Options, DeliveryTime, ValidityPeriod, Utils.CheckForNull(ServiceType), ProtocolID, Utils.CheckForNull(ExtendedParameters), ref MessageID);
+		}
+		
+		public int smppSubmitMessageAsync(string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, string Content, EncodingEnum Encoding, string UserDataHeader, int Options, DateTime DeliveryTime, DateTime ValidityPeriod, string ServiceType, int ProtocolID, string ExtendedParameters, out uint SequenceNumber)
+		{
+			// Starts at zero because it is passed on by ref, and the inner call supplies the
+			// number later matched in OnSmppSubmitResponseAsyncReceived.
+			SequenceNumber = 0;
+			return FControl.SubmitMessageAsync(Utils.CheckForNull(Destination), DTON, DNPI, Utils.CheckForNull(Originator), OTON, ONPI, Utils.CheckForNull(Content), (TEncodingEnum)Encoding, Utils.CheckForNull(UserDataHeader), Options, DeliveryTime, ValidityPeriod, Utils.CheckForNull(ServiceType), ProtocolID, Utils.CheckForNull(ExtendedParameters), ref SequenceNumber);
+		}
+		
+		public int smppSubmitData(string Destination, int DTON, int DNPI, string Originator, int OTON, int ONPI, string Data, int Options, string ServiceType, string ExtendedParameters, out string MessageID)
+		{
+			MessageID = null;
+			return FControl.SubmitData(Utils.CheckForNull(Destination), DTON, DNPI, Utils.CheckForNull(Originator), OTON, ONPI, Utils.CheckForNull(Data), Options, Utils.CheckForNull(ServiceType), Utils.CheckForNull(ExtendedParameters), ref MessageID);
+		}
+		
+		public int smppQueryMessage(string MessageID, out uint SequenceNumber)
+		{
+			// Starts at zero because it is passed on by ref, and the inner call supplies the
+			// number later matched in the query response event.
+			SequenceNumber = 0;
+			return FControl.QueryMessage(Utils.CheckForNull(MessageID), ref SequenceNumber);
+		}
+		
+		public int smppCancelMessage(string MessageID, out uint SequenceNumber)
+		{
+			// Starts at zero because it is passed on by ref, and the inner call supplies the
+			// number later matched in the cancel response event.
+			SequenceNumber = 0;
+			return FControl.CancelMessage(Utils.CheckForNull(MessageID), ref SequenceNumber);
+		}
+		
+		public event tcpDisconnectedEvent OnTcpDisconnected;
+		
+		public event smppRAWReceivedEvent OnSmppRAWReceived;
+		
+		public event smppMessageReceivedEvent OnSmppMessageReceived;
+		
+		public event smppSubmitResponseAsyncReceivedEvent OnSmppSubmitResponseAsyncReceived;
+		
+		public event smppStatusReportReceivedEvent OnSmppStatusReportReceived;
+		
+		public event smppQueryResponseReceivedEvent OnSmppQueryResponseReceived;
+		
+		public event smppCancelResponseReceivedEvent OnSmppCancelResponseReceived;
+		
+		public event smppTraceProtocolCallback OnSmppTraceProtocol;
+		
 		/// <summary>
-		/// Settable so that a handler can write a status back into the same args object. The
-		/// raising code may read it after the handler returns, but only if the handler runs
-		/// synchronously.
+		/// Forwards each subscriber on its own. A target that implements ISynchronizeInvoke, such
+		/// as a form, runs the handler on its own thread without waiting. Any other target is
+		/// called directly on the raising thread.
 		/// </summary>
-		public Int32 CommandStatus
+		private void tcpDisconnectedEvent(System.Object Sender, System.Int32 Reason)
 		{
-			get { return FCommandStatus; }
-			set { FCommandStatus = value; }
+			// Read once, so a handler removed on another thread meanwhile cannot leave it null.
+			System.Delegate handlers = OnTcpDisconnected;
+			if (handlers != null)
+				{
+				// Each delegate is handled separately, so one subscriber's target type does not
+				// decide how the others are called.
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						try
+							{
+							// A static handler has a null Target and a plain object is not
+							// ISynchronizeInvoke. Either case makes this throw, and the catch
+							// below then calls the handler directly.
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.tcpDisconnectedEventArgs(Reason)});
+							}
+						catch
+							{
+							// Fallback: the handler runs synchronously on the thread that raised
+							// the inner event.
+							sd.DynamicInvoke(new object[]{this, new meldetec.tcpDisconnectedEventArgs(Reason)});
+							}
+						}
+				}
 		}
-	}
-
-	/// <summary>
-	/// Reply to an asynchronous submit. SequenceNumber is what links it to the request that was
-	/// sent.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-	 ClassInterface(ClassInterfaceType.None),
-	 Guid("B4B16F53-2397-4bce-BC6D-C09F5A1FB7A3"),
-	 ComVisible(true)]
-	public class smppSubmitResponseAsyncReceivedEventArgs : System.EventArgs, ISmppSubmitResponseAsyncReceivedEventArgs
-	{
-		private UInt32 FSequenceNumber;
-		private Int32 FStatus;
-		private String FMessageID;
-
-		public smppSubmitResponseAsyncReceivedEventArgs(UInt32 aSequenceNumber, Int32 aStatus, String aMessageID)
+		
+		private void RAWReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 CommandID, System.Int32 CommandStatus, System.String Payload)
 		{
-			FSequenceNumber = aSequenceNumber;
-			FStatus = aStatus;
-			FMessageID = aMessageID;
+			System.Delegate handlers = OnSmppRAWReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.SMPP.smppRAWReceivedEventArgs(SequenceNumber, CommandID, CommandStatus, Payload)});
+							}
+						catch
+							{
+							sd.DynamicInvoke(new object[]{this, new meldetec.SMPP.smppRAWReceivedEventArgs(SequenceNumber, CommandID, CommandStatus, Payload)});
+							}
+						}
+				}
 		}
-
-		public UInt32 SequenceNumber
-		{
-			get { return FSequenceNumber; }
-		}
-		public Int32 Status
-		{
-			get { return FStatus; }
-		}
-		public String MessageID
-		{
-			get { return FMessageID; }
-		}
-	}
-
-	/// <summary>
-	/// Delivery report event data. MessageState and NetworkErrorCode are passed through as raw
-	/// integers.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-	 ClassInterface(ClassInterfaceType.None),
-	 ComVisible(true),
-	 Guid("F9DF992B-AC01-4b16-AA5C-DE6202EF8D2F")]
-	public class smppStatusReportReceivedEventArgs : System.EventArgs, ISmppStatusReportReceivedEventArgs
-	{
-		private String FMessageID;
-		private String FDestination;
-		private Int32 FDTON;
-		private Int32 FDNPI;
-		private String FOriginator;
-		private Int32 FOTON;
-		private Int32 FONPI;
-		private Int32 FMessageState;
-		private Int32 FNetworkErrorCode;
-		private String FContent;
-		private String FExtendedParameters;
-		private Int32 FCommandStatus;
-
-		public smppStatusReportReceivedEventArgs(String aMessageID, String aDestination, Int32 aDTON, Int32 aDNPI, String aOriginator, Int32 aOTON, Int32 aONPI, Int32 aMessageState, Int32 aNetworkErrorCode, String aContent, String aExtendedParameters, Int32 aCommandStatus)
-		{
-			FMessageID = aMessageID;
-			FDestination = aDestination;
-			FDTON = aDTON;
-			FDNPI = aDNPI;
-			FOriginator = aOriginator;
-			FOTON = aOTON;
-			FONPI = aONPI;
-			FMessageState = aMessageState;
-			FNetworkErrorCode = aNetworkErrorCode;
-			FContent = aContent;
-			FExtendedParameters = aExtendedParameters;
-			FCommandStatus = aCommandStatus;
-		}
-
-		public String MessageID
-		{
-			get { return FMessageID; }
-		}
-		public String Destination
-		{
-			get { return FDestination; }
-		}
-		public Int32 DTON
-		{
-			get { return FDTON; }
-		}
-		public Int32 DNPI
-		{
-			get { return FDNPI; }
-		}
-		public String Originator
-		{
-			get { return FOriginator; }
-		}
-		public Int32 OTON
-		{
-			get { return FOTON; }
-		}
-		public Int32 ONPI
-		{
-			get { return FONPI; }
-		}
-		public Int32 MessageState
-		{
-			get { return FMessageState; }
-		}
-		public Int32 NetworkErrorCode
-		{
-			get { return FNetworkErrorCode; }
-		}
-		public String Content
-		{
-			get { return FContent; }
-		}
-		public String ExtendedParameters
-		{
-			get { return FExtendedParameters; }
-		}
+		
 		/// <summary>
-		/// Writable for the same reason as CommandStatus in smppMessageReceivedEventArgs.
+		/// Unlike the fire-and-forget events, the handler's reply travels back through
+		/// CommandStatus, so every handler must finish before this method returns.
 		/// </summary>
-		public Int32 CommandStatus
+		private void MessageReceivedEvent(System.Object Sender, System.String Destination, System.Int32 DTON, System.Int32 DNPI, System.String Originator, System.Int32 OTON, System.Int32 ONPI, System.String Content, TEncodingEnum Encoding, System.String UserDataHeader, System.String ServiceType, System.String ExtendedParameters, ref System.Int32 CommandStatus)
 		{
-			get { return FCommandStatus; }
-			set { FCommandStatus = value; }
+			// The args object is built even when nobody subscribes. The incoming CommandStatus is
+			// then written back unchanged.
+			var e = new smppMessageReceivedEventArgs(Destination, DTON, DNPI, Originator, OTON, ONPI, Content, (EncodingEnum) Encoding, UserDataHeader, ServiceType, ExtendedParameters, CommandStatus);
+			System.Delegate handlers = OnSmppMessageReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						bool invoked = false;
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							// A single args instance is shared by all handlers, so a later handler
+							// sees the CommandStatus an earlier one set.
+							var asyncResult = invoker.BeginInvoke(sd, new object[]{this, e});
+							invoked = true;
+							// EndInvoke blocks until the handler has finished on the target's
+							// thread, which makes its CommandStatus readable below. It rethrows
+							// what the handler threw, and the handler is not run a second time.
+							invoker.EndInvoke(asyncResult);
+							}
+						catch
+							{
+							if (invoked) throw;
+							sd.DynamicInvoke(new object[]{this, e});
+							}
+						}
+				}
+			// Written back after all handlers have run, so the last handler to set CommandStatus
+			// decides the value passed on.
+			CommandStatus = e.CommandStatus;
 		}
-	}
-
-	/// <summary>
-	/// Reply to a status query. FinalDate is passed through exactly as given.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-       ComVisible(true),
-	 ClassInterface(ClassInterfaceType.None),
-	 Guid("9A3DC572-5584-4813-97FB-AA04DC59D490")]
-	public class smppQueryResponseReceivedEventArgs : System.EventArgs, ISmppQueryResponseReceivedEventArgs
-	{
-		private UInt32 FSequenceNumber;
-		private String FMessageID;
-		private DateTime FFinalDate;
-		private Int32 FMessageState;
-		private Int32 FNetworkErrorCode;
-
-		public smppQueryResponseReceivedEventArgs(UInt32 aSequenceNumber, String aMessageID, DateTime aFinalDate, Int32 aMessageState, Int32 aNetworkErrorCode)
+		
+		private void SubmitResponseAsyncReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 Status, System.String MessageID)
 		{
-			FSequenceNumber = aSequenceNumber;
-			FMessageID = aMessageID;
-			FFinalDate = aFinalDate;
-			FMessageState = aMessageState;
-			FNetworkErrorCode = aNetworkErrorCode;
+			System.Delegate handlers = OnSmppSubmitResponseAsyncReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.SMPP.smppSubmitResponseAsyncReceivedEventArgs(SequenceNumber, Status, MessageID)});
+							}
+						catch
+							{
+							sd.DynamicInvoke(new object[]{this, new meldetec.SMPP.smppSubmitResponseAsyncReceivedEventArgs(SequenceNumber, Status, MessageID)});
+							}
+						}
+				}
 		}
-
-		public UInt32 SequenceNumber
-		{
-			get { return FSequenceNumber; }
-		}
-		public String MessageID
-		{
-			get { return FMessageID; }
-		}
-		public DateTime FinalDate
-		{
-			get { return FFinalDate; }
-		}
-		public Int32 MessageState
-		{
-			get { return FMessageState; }
-		}
-		public Int32 NetworkErrorCode
-		{
-			get { return FNetworkErrorCode; }
-		}
-	}
-
-	/// <summary>
-	/// Reply to a cancel request, matched to its request by SequenceNumber.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-       ComVisible(true),
-	 Guid("D4C44856-1C75-41b4-9818-946B2766705C"),
-	 ClassInterface(ClassInterfaceType.None)]
-	public class smppCancelResponseReceivedEventArgs : System.EventArgs, ISmppCancelResponseReceivedEventArgs
-	{
-		private UInt32 FSequenceNumber;
-		private Int32 FStatus;
-
-		public smppCancelResponseReceivedEventArgs(UInt32 aSequenceNumber, Int32 aStatus)
-		{
-			FSequenceNumber = aSequenceNumber;
-			FStatus = aStatus;
-		}
-
-		public UInt32 SequenceNumber
-		{
-			get { return FSequenceNumber; }
-		}
-		public Int32 Status
-		{
-			get { return FStatus; }
-		}
-	}
-
-	/// <summary>
-	/// Data for a protocol trace callback. CommandID, SequenceNumber and PDU have setters, so a
-	/// callback can change them in place.
-	/// </summary>
-	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto),
-	 ClassInterface(ClassInterfaceType.None),
-	 ComVisible(true),
-	 Guid("571129ED-7B3A-4d37-A32C-07AD13C5FD7E")]
-	public class smppTraceProtocolCallbackArgs : System.EventArgs, ISmppTraceProtocolCallbackArgs
-	{
-		private String FFromAddress;
-		private String FToAddress;
-		private UInt32 FCommandID;
-		private UInt32 FSequenceNumber;
-		private String FPDU;
-
-		public smppTraceProtocolCallbackArgs(String aFromAddress, String aToAddress, UInt32 aCommandID, UInt32 aSequenceNumber, String aPDU)
-		{
-			FFromAddress = aFromAddress;
-			FToAddress = aToAddress;
-			FCommandID = aCommandID;
-			FSequenceNumber = aSequenceNumber;
-			FPDU = aPDU;
-		}
-
-		public String FromAddress
-		{
-			get { return FFromAddress; }
-		}
-		public String ToAddress
-		{
-			get { return FToAddress; }
-		}
+		
 		/// <summary>
-		/// Unsigned here, while the raw event args store CommandID as Int32. Values above
-		/// Int32.MaxValue show up as negative there.
+		/// Same blocking pattern as MessageReceivedEvent: handlers may set CommandStatus, and that
+		/// value is returned through the ref parameter.
 		/// </summary>
-		public UInt32 CommandID
+		private void StatusReportReceivedEvent(System.Object Sender, System.String MessageID, System.String Destination, System.Int32 DTON, System.Int32 DNPI, System.String Originator, System.Int32 OTON, System.Int32 ONPI, System.Int32 MessageState, System.Int32 NetworkErrorCode, System.String Content, System.String ExtendedParameters, ref System.Int32 CommandStatus)
 		{
-			set { FCommandID = value; }
-			get { return FCommandID; }
+			var e = new smppStatusReportReceivedEventArgs(MessageID, Destination, DTON, DNPI, Originator, OTON, ONPI, MessageState, NetworkErrorCode, Content, ExtendedParameters, CommandStatus);
+			System.Delegate handlers = OnSmppStatusReportReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						bool invoked = false;
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							var asyncResult = invoker.BeginInvoke(sd, new object[]{this, e});
+							invoked = true;
+							// Waits for the handler to complete so its CommandStatus is in place
+							// before it is copied back; what the handler threw is rethrown.
+							invoker.EndInvoke(asyncResult);
+							}
+						catch
+							{
+							if (invoked) throw;
+							sd.DynamicInvoke(new object[]{this, e});
+							}
+						}
+				}
+			// Copied after every handler has run, so the last assignment wins.
+			CommandStatus = e.CommandStatus;
 		}
-		public UInt32 SequenceNumber
+		
+		private void QueryResponseReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.String MessageID, System.DateTime FinalDate, System.Int32 MessageState, System.Int32 NetworkErrorCode)
 		{
-			set { FSequenceNumber = value; }
-			get { return FSequenceNumber; }
+			System.Delegate handlers = OnSmppQueryResponseReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.SMPP.smppQueryResponseReceivedEventArgs(SequenceNumber, MessageID, FinalDate, MessageState, NetworkErrorCode)});
+							}
+						catch
+							{
+							sd.DynamicInvoke(new object[]{this, new meldetec.SMPP.smppQueryResponseReceivedEventArgs(SequenceNumber, MessageID, FinalDate, MessageState, NetworkErrorCode)});
+							}
+						}
+				}
 		}
-		public String PDU
+		
+		private void CancelResponseReceivedEvent(System.Object Sender, System.UInt32 SequenceNumber, System.Int32 MessageState)
 		{
-			set { FPDU = value; }
-			get { return FPDU; }
+			System.Delegate handlers = OnSmppCancelResponseReceived;
+			if (handlers != null)
+				{
+				var _iinvoker = handlers.GetInvocationList();
+				if (_iinvoker != null)
+					for (var _i = 0; _i < _iinvoker.Length; _i++) 
+						{
+						var sd = _iinvoker[_i];
+						try
+							{
+							var invoker = (ISynchronizeInvoke) sd.Target;
+							invoker.BeginInvoke(sd, new object[]{this, new meldetec.SMPP.smppCancelResponseReceivedEventArgs(SequenceNumber, MessageState)});
+							}
+						catch
+							{
+							sd.DynamicInvoke(new object[]{this, new meldetec.SMPP.smppCancelResponseReceivedEventArgs(SequenceNumber, MessageState)});
+							}
+						}
+				}
+		}
+		
+		/// <summary>
+		/// No thread marshalling here: handlers run on the calling thread, so the ref values can be
+		/// edited synchronously and handed back.
+		/// </summary>
+		private void TraceProtocolCallback(System.Object Sender, System.String aFromAddress, System.String aToAddress, ref System.UInt32 CommandID, ref System.UInt32 SequenceNumber, ref System.String PDU)
+		{
+			smppTraceProtocolCallback handlers = OnSmppTraceProtocol;
+			if (handlers != null)
+				{
+				// The args object exists only when there is a subscriber. Otherwise the ref values
+				// stay untouched.
+				var e = new meldetec.SMPP.smppTraceProtocolCallbackArgs(aFromAddress, aToAddress, CommandID, SequenceNumber, PDU);
+				handlers(this, e);
+				// Values changed by a handler are copied back into the ref parameters, so a
+				// handler can rewrite what the caller receives.
+				CommandID = e.CommandID;
+				SequenceNumber = e.SequenceNumber;
+				PDU = e.PDU;
+				}
+		}
+		
+		public bool Connected
+		{
+			get
+			{
+				return GetConnected();
+			}
+		}
+		
+		/// <summary>
+		/// Passes straight through to the inner instance, with no range check at this layer.
+		/// </summary>
+		public int KeepAliveInterval
+		{
+			get
+			{
+				return GetKeepAliveInterval();
+			}
+			set
+			{
+				SetKeepAliveInterval(value);
+			}
+		}
+		
+		public int ResponseTimeOut
+		{
+			get
+			{
+				return GetResponseTimeOut();
+			}
+			set
+			{
+				SetResponseTimeOut(value);
+			}
+		}
+		
+		public bool ImmediateResponse
+		{
+			get
+			{
+				return GetImmediateResponse();
+			}
+			set
+			{
+				SetImmediateResponse(value);
+			}
+		}
+		
+		/// <summary>
+		/// Passes straight through to the inner instance. Any limits on the value are not enforced
+		/// here.
+		/// </summary>
+		public int ThrottleRate
+		{
+			get
+			{
+				return GetThrottleRate();
+			}
+			set
+			{
+				SetThrottleRate(value);
+			}
 		}
 	}
 }
