@@ -74,8 +74,8 @@ namespace meldetec.SMPP
 	/// A malformed SMPP parameter (destinations list, message state): a ParamException, so the
 	/// submit paths answer it with -5.
 	/// </summary>
-	internal class ParamDisctionaryException : ParamException
+	internal class ParamDictionaryException : ParamException
 	{
-		public ParamDisctionaryException(string message) : base(message) { }
+		public ParamDictionaryException(string message) : base(message) { }
 	}
 }

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 namespace meldetec.SMPP
 {
-    [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
-    internal class DestinationsList : global::System.Collections.Generic.List<string>
+    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+    internal class DestinationsList : List<string>
     {
         public DestinationsList(string initialize)
         {
-            var _this = this;
-            _this.SetString(initialize);
+            SetString(initialize);
         }
         public void SetString(string s)
         {
@@ -31,15 +31,14 @@ namespace meldetec.SMPP
                 // The cap is checked after trimming and dropping empty entries, so "a;;b" counts
                 // as two; 256 non-empty numbers throw.
                 if ((Count > 255))
-                    throw new global::meldetec.SMPP.ParamDisctionaryException("Bad Destinations syntax");
+                    throw new ParamDictionaryException("Bad Destinations syntax");
             }
         }
         public string AsString()
         {
             string Result = "";
-            if (this != null)
-                foreach (string Item in this)
-                    Result = Result + Item + ";";
+            foreach (string Item in this)
+                Result = Result + Item + ";";
             // Every item is followed by ";" and only the trailing separators are cut, so an empty
             // list gives "".
             return Result.TrimEnd(';');
@@ -72,7 +71,7 @@ namespace meldetec.SMPP
                 }
             }
             if ((number == ""))
-                throw new global::meldetec.SMPP.ParamDisctionaryException("Bad Destinations syntax");
+                throw new ParamDictionaryException("Bad Destinations syntax");
 
         }
 

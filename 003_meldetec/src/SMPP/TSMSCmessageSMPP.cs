@@ -2166,7 +2166,7 @@ namespace meldetec.SMPP
             // before anything is written.
             if ((int)MessageState < 1 || (int)MessageState > 8)
             {
-                throw new ParamDisctionaryException("Bad MessageState syntax");
+                throw new ParamDictionaryException("Bad MessageState syntax");
             }
             command_length = 0;
             command_id = 0x00000005;
