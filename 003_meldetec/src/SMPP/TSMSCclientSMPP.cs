@@ -147,13 +147,12 @@ namespace meldetec.SMPP
         {
             int result = default(int);
 
-            TSMSCclientSMPP obj = this;
 
             TSMSCmessageSMPP m = new TSMSCmessageSMPP(FTCPClient);
             // Each keep-alive consumes a sequence number like any other PDU.
             m.EncodeAliveMsg(GetSequenceNumber());
 
-            result = obj.InternalKeepAlive(m);
+            result = InternalKeepAlive(m);
 
             return result;
         }
@@ -164,14 +163,13 @@ namespace meldetec.SMPP
         {
             int result = default(int);
 
-            TSMSCclientSMPP obj = this;
 
             TSMSCmessageSMPP m = new TSMSCmessageSMPP(FTCPClient);
             m.EncodeLoginMsg(GetSequenceNumber(), SystemID, Password, TON, NPI, SystemType, BindMode, ProtocolVersion, ExtendedParameters);
 
             TSMSCmessage tmpm = default;
 
-            result = obj.InternalLogin(m, ref tmpm);
+            result = InternalLogin(m, ref tmpm);
 
             return result;
         }
@@ -181,14 +179,13 @@ namespace meldetec.SMPP
         {
             int result = default(int);
 
-            TSMSCclientSMPP obj = this;
 
             TSMSCmessageSMPP m = new TSMSCmessageSMPP(FTCPClient);
             m.EncodeLogoutMsg(GetSequenceNumber());
 
             TSMSCmessage tmpm = default;
 
-            result = obj.InternalLogout(m, ref tmpm);
+            result = InternalLogout(m, ref tmpm);
 
             return result;
         }
@@ -372,13 +369,12 @@ namespace meldetec.SMPP
 
             int rseq = default;
 
-            TSMSCclientSMPP obj = this;
 
             TSMSCmessageSMPP m = new TSMSCmessageSMPP(FTCPClient);
 
             m.EncodeRAWMsg((uint)CommandID, (uint)CommandStatus, SequenceNumber, Payload);
 
-            result = obj.InternalSubmitMessageAsync(m);
+            result = InternalSubmitMessageAsync(m);
 
             // force data refresh from encodeheader ...
             SequenceNumber = m.GetHeader(ref rseq).sequence_number;
@@ -392,9 +388,8 @@ namespace meldetec.SMPP
         {
             int result;
 
-            TSMSCclientSMPP obj = this;
 
-            result = obj.InternalInitializeSession();
+            result = InternalInitializeSession();
 
             // Login is attempted only if the transport reached rsInitialized. Otherwise the result
             // of InternalInitializeSession is returned as is.
@@ -402,7 +397,7 @@ namespace meldetec.SMPP
             {
                 // Fixed transceiver bind and protocol version 3, the same values as CBINDMODE and
                 // CPROTOCOLVERSION, with no extended parameters.
-                result = obj.Login(SystemID, Password, TON, NPI, SystemType, TBindModeSMPPEnum.bmTransceiver, 3, "");
+                result = Login(SystemID, Password, TON, NPI, SystemType, TBindModeSMPPEnum.bmTransceiver, 3, "");
                 if (result == 0)
                     FConnectionState = TConnectionStateEnum.rsLoggedIn;
             }
@@ -417,7 +412,6 @@ namespace meldetec.SMPP
         {
             int result;
 
-            TSMSCclientSMPP obj = this;
             ParamDictionary xparams;
 
             try
@@ -459,11 +453,11 @@ namespace meldetec.SMPP
             else // Default SMSC assumes all packets IA5 encoded ...
                 FEncodingOptions = FEncodingOptions | 16;
 
-            result = obj.InternalInitializeSession();
+            result = InternalInitializeSession();
 
             if (FConnectionState == TConnectionStateEnum.rsInitialized)
             {
-                result = obj.Login(SystemID, Password, TON, NPI, SystemType, BindMode, ProtocolVersion, ExtendedParameters);
+                result = Login(SystemID, Password, TON, NPI, SystemType, BindMode, ProtocolVersion, ExtendedParameters);
                 if (result == 0)
                     FConnectionState = TConnectionStateEnum.rsLoggedIn;
             }
@@ -478,15 +472,14 @@ namespace meldetec.SMPP
         {
             int result = 0;
 
-            TSMSCclientSMPP obj = this;
 
             // Nothing is done, and 0 is returned, unless the session is logged in. If logout
             // fails, the transport is not finalised and the logout error is returned.
             if (FConnectionState == TConnectionStateEnum.rsLoggedIn)
             {
-                result = obj.Logout();
+                result = Logout();
                 if (result == 0)
-                    result = obj.InternalFinalizeSession();
+                    result = InternalFinalizeSession();
             }
 
             return result;
@@ -500,7 +493,6 @@ namespace meldetec.SMPP
             TSMSCmessage tmpm = default;
             TSMSCmessageSMPP tosend;
 
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
@@ -530,15 +522,15 @@ namespace meldetec.SMPP
                     // No delivery or validity time, no service type, protocol id 0 and no extended
                     // parameters are passed. These defaults are what separate this call from
                     // SubmitMessageEx.
-                    tosend.EncodeSubmitMultiMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMultiMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                  Content, Encoding, UserDataHeader, Options, DateTime.MinValue, DateTime.MinValue, "", FEncodingOptions, 0, "");
                 }
                 else
                 {
-                    tosend.EncodeSubmitMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                  Content, Encoding, UserDataHeader, Options, DateTime.MinValue, DateTime.MinValue, "", FEncodingOptions, 0, "");
                 }
-                result = obj.InternalSubmitMessage(tosend, ref tmpm);
+                result = InternalSubmitMessage(tosend, ref tmpm);
                 // MessageID comes from the response only on success. On any failure it is set to
                 // empty, except for the ParamException path, which leaves it untouched.
                 if (result == 0)
@@ -564,7 +556,6 @@ namespace meldetec.SMPP
             TSMSCmessage tmpm = default;
             TSMSCmessageSMPP tosend;
 
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
@@ -588,15 +579,15 @@ namespace meldetec.SMPP
             {
                 if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 0))
                 {
-                    tosend.EncodeSubmitMultiMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMultiMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                 Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
                 }
                 else
                 {
-                    tosend.EncodeSubmitMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                 Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
                 }
-                result = obj.InternalSubmitMessage(tosend, ref tmpm);
+                result = InternalSubmitMessage(tosend, ref tmpm);
                 if (result == 0)
                     MessageID = ((TSMSCmessageSMPP)tmpm).FMessageID;
                 else
@@ -619,7 +610,6 @@ namespace meldetec.SMPP
             int result;
             TSMSCmessageSMPP tosend;
             int rseq = default;
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
@@ -643,18 +633,18 @@ namespace meldetec.SMPP
             {
                 if ((Utils.Position(";", Destination) > 0) || (Utils.Position("@", Destination) == 0))
                 {
-                    tosend.EncodeSubmitMultiMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMultiMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                  Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
                 }
                 else
                 {
-                    tosend.EncodeSubmitMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
+                    tosend.EncodeSubmitMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI,
                                  Content, Encoding, UserDataHeader, Options, DeliveryTime, ValidityPeriod, ServiceType, FEncodingOptions, ProtocolID, ExtendedParameters);
                 }
 
                 // No response is waited for here. The caller matches the later
                 // OnSubmitResponseAsyncReceived by this sequence number.
-                result = obj.InternalSubmitMessageAsync(tosend);
+                result = InternalSubmitMessageAsync(tosend);
 
                 // The sequence number is read back from the encoded header, so the caller gets the
                 // value actually sent.
@@ -676,7 +666,6 @@ namespace meldetec.SMPP
             TSMSCmessage tmpm = default;
             TSMSCmessageSMPP tosend;
 
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
@@ -696,8 +685,8 @@ namespace meldetec.SMPP
 
             try
             {
-                tosend.EncodeDataMsg(obj.GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI, Data, Options, ServiceType, FEncodingOptions, ExtendedParameters);
-                result = obj.InternalSubmitMessage(tosend, ref tmpm);
+                tosend.EncodeDataMsg(GetSequenceNumber(), Destination, DTON, DNPI, Originator, OTON, ONPI, Data, Options, ServiceType, FEncodingOptions, ExtendedParameters);
+                result = InternalSubmitMessage(tosend, ref tmpm);
                 if (result == 0)
                     MessageID = ((TSMSCmessageSMPP)tmpm).FMessageID;
                 else
@@ -718,15 +707,14 @@ namespace meldetec.SMPP
             TSMSCmessageSMPP tosend;
             int rseq = default;
 
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
-            tosend.EncodeQueryMsg(obj.GetSequenceNumber(), MessageID);
+            tosend.EncodeQueryMsg(GetSequenceNumber(), MessageID);
 
             // Query results arrive later through OnQueryResponseReceived, keyed by the sequence
             // number returned here.
-            result = obj.InternalSubmitMessageAsync(tosend);
+            result = InternalSubmitMessageAsync(tosend);
 
             SequenceNumber = tosend.GetHeader(ref rseq).sequence_number;
 
@@ -740,15 +728,14 @@ namespace meldetec.SMPP
             TSMSCmessageSMPP tosend;
             int rseq = default;
 
-            TSMSCclientSMPP obj = this;
 
             tosend = new TSMSCmessageSMPP(FTCPClient);
 
-            tosend.EncodeCancelMsg(obj.GetSequenceNumber(), MessageID);
+            tosend.EncodeCancelMsg(GetSequenceNumber(), MessageID);
 
             // Cancel results arrive later through OnCancelResponseReceived, keyed by the sequence
             // number returned here.
-            result = obj.InternalSubmitMessageAsync(tosend);
+            result = InternalSubmitMessageAsync(tosend);
 
             SequenceNumber = tosend.GetHeader(ref rseq).sequence_number;
 

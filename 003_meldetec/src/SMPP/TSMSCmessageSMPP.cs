@@ -138,14 +138,13 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal int DecodeTLVs(byte[] TLVs, ParamDictionary ep, string include, string exclude)
         {
-            TSMSCmessageSMPP _self = this;
 
             int idata = 0;
             byte[] bdata = null;
             int result = 0;
             int pos = 0;
 
-            while (_self.GetTLV(TLVs, ref pos, ref idata, ref bdata))
+            while (GetTLV(TLVs, ref pos, ref idata, ref bdata))
             {
                 switch (idata)
                 {
@@ -212,7 +211,6 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal DateTime TimeStrToDateTime(string TimeStr, ref bool Relative)
         {
-            TSMSCmessageSMPP _self = this;
 
             DateTime result;
             try
@@ -220,13 +218,13 @@ namespace meldetec.SMPP
                 Relative = TimeStr.Substring(((TimeStr != null) ? TimeStr.Length : 0) - 1, 1).ToUpper() == "R";
                 if (Relative)
                 {
-                    result = new DateTime(2000 + _self.GetDatePart(TimeStr, 1), 1, 1 + Math.Min(_self.GetDatePart(TimeStr, 5), 30),
-                        _self.GetDatePart(TimeStr, 7), _self.GetDatePart(TimeStr, 9), _self.GetDatePart(TimeStr, 11), 00);
+                    result = new DateTime(2000 + GetDatePart(TimeStr, 1), 1, 1 + Math.Min(GetDatePart(TimeStr, 5), 30),
+                        GetDatePart(TimeStr, 7), GetDatePart(TimeStr, 9), GetDatePart(TimeStr, 11), 00);
                 }
                 else
                 {
-                    result = new DateTime(2000 + _self.GetDatePart(TimeStr, 1), _self.GetDatePart(TimeStr, 3), _self.GetDatePart(TimeStr, 5),
-                        _self.GetDatePart(TimeStr, 7), _self.GetDatePart(TimeStr, 9), _self.GetDatePart(TimeStr, 11), 0);
+                    result = new DateTime(2000 + GetDatePart(TimeStr, 1), GetDatePart(TimeStr, 3), GetDatePart(TimeStr, 5),
+                        GetDatePart(TimeStr, 7), GetDatePart(TimeStr, 9), GetDatePart(TimeStr, 11), 0);
                 }
             }
             catch
@@ -340,9 +338,8 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void AddCString(string s)
         {
-            TSMSCmessageSMPP _self = this;
-            _self.AddAnsiString(s);
-            _self.AddByte(0);
+            AddAnsiString(s);
+            AddByte(0);
         }
 
         /// <summary>
@@ -350,11 +347,10 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void AddTLV(int Tag, byte[] Value)
         {
-            TSMSCmessageSMPP _self = this;
 
             AddWord((ushort)Tag);
-            _self.AddWord((ushort)((Value != null) ? Value.Length : 0));
-            _self.AddByteDynArray(Value);
+            AddWord((ushort)((Value != null) ? Value.Length : 0));
+            AddByteDynArray(Value);
         }
 
         /// <summary>
@@ -409,12 +405,11 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void Update(uint CommandID, uint CommandStatus, uint SequenceNumber, string PDU)
         {
-            TSMSCmessageSMPP _self = this;
 
             Contents = ExtractSM.HexStrToBin(PDU);
-            _self.InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(CommandID)), 4, 4);
-            _self.InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(CommandStatus)), 4, 8);
-            _self.InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(SequenceNumber)), 4, 12);
+            InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(CommandID)), 4, 4);
+            InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(CommandStatus)), 4, 8);
+            InsertChunk(BitConverter.GetBytes(Utils.ChangeByteOrderLongWord(SequenceNumber)), 4, 12);
         }
 
         protected internal override int GetHeaderSize()
@@ -427,10 +422,9 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal override int GetMessageSize()
         {
-            TSMSCmessageSMPP _self = this;
 
             int pos = 0;
-            return (int)_self.GetHeader(ref pos).command_length;
+            return (int)GetHeader(ref pos).command_length;
         }
         /// <summary>
         /// Responses are the request id with the top bit set. submit_multi counts as a submit and
@@ -438,11 +432,10 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal override TReceiveMessageTypeEnum GetMessageType()
         {
-            TSMSCmessageSMPP _self = this;
 
             int pos = 0;
             TReceiveMessageTypeEnum ret;
-            switch (_self.GetHeader(ref pos).command_id)
+            switch (GetHeader(ref pos).command_id)
             {
                 case 0x00000001:
                 case 0x00000002:
@@ -507,23 +500,20 @@ namespace meldetec.SMPP
         }
         protected internal uint GetMessageSequenceNumber()
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            return _self.GetHeader(ref pos).sequence_number;
+            return GetHeader(ref pos).sequence_number;
         }
         protected internal int GetMessageCommandID()
         {
-            TSMSCmessageSMPP _self = this;
 
             int pos = 0;
-            return (int)_self.GetHeader(ref pos).command_id;
+            return (int)GetHeader(ref pos).command_id;
         }
         protected internal int GetMessageCommandStatus()
         {
-            TSMSCmessageSMPP _self = this;
 
             int pos = 0;
-            return (int)_self.GetHeader(ref pos).command_status;
+            return (int)GetHeader(ref pos).command_status;
         }
 
         /// <summary>
@@ -532,9 +522,8 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal override int GetMessageID()
         {
-            TSMSCmessageSMPP _self = this;
 
-            return (int)_self.GetMessageSequenceNumber();
+            return (int)GetMessageSequenceNumber();
         }
 
         /// <summary>
@@ -544,7 +533,6 @@ namespace meldetec.SMPP
         protected internal void EncodeLoginMsg(uint SequenceNumber, string SystemID, string Password, int TON, int NPI,
             string SystemType, TBindModeSMPPEnum BindMode, int ProtocolVersion, string ExtendedParameters)
         {
-            TSMSCmessageSMPP _self = this;
 
             uint command_length, command_id, command_status, sequence_number;
             ParamDictionary ep = new ParamDictionary(ExtendedParameters);
@@ -567,22 +555,22 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(SystemID);
-            _self.AddCString(Password);
-            _self.AddCString(SystemType);
-            _self.AddByte((byte)ProtocolVersion);
-            _self.AddByte((byte)TON);
-            _self.AddByte((byte)NPI);
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(SystemID);
+            AddCString(Password);
+            AddCString(SystemType);
+            AddByte((byte)ProtocolVersion);
+            AddByte((byte)TON);
+            AddByte((byte)NPI);
             // The address range always takes a slot. It is empty unless given in the extended
             // parameters.
             if (ep.IsDefined("smpp.address-range"))
             {
-                _self.AddCString(ep.Get("smpp.address-range", ""));
+                AddCString(ep.Get("smpp.address-range", ""));
             }
             else
             {
-                _self.AddCString("");
+                AddCString("");
             }
             // The header was written with a length of zero, so the finished frame's byte count is
             // written back here into bytes 0 to 3, most significant byte first. This must stay the
@@ -602,9 +590,8 @@ namespace meldetec.SMPP
             ref string SystemType, ref TBindModeSMPPEnum BindMode, ref int ProtocolVersion, ref string ExtendedParameters)
         {
             int pos = 0;
-            TSMSCmessageSMPP _self = this;
             ParamDictionary ep = new ParamDictionary("");
-            switch (_self.GetHeader(ref pos).command_id)
+            switch (GetHeader(ref pos).command_id)
             {
                 case 0x00000001:
                     BindMode = TBindModeSMPPEnum.bmReceiver;
@@ -619,14 +606,14 @@ namespace meldetec.SMPP
                     BindMode = TBindModeSMPPEnum.bmTransmitter;
                     break;
             }
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
-            SystemID = _self.GetCString(ref pos);
-            Password = _self.GetCString(ref pos);
-            SystemType = _self.GetCString(ref pos);
-            ProtocolVersion = _self.GetByte(ref pos);
-            TON = _self.GetByte(ref pos);
-            NPI = _self.GetByte(ref pos);
-            string range = _self.GetCString(ref pos);
+            SMSCresult = (int)GetHeader(ref pos).command_status;
+            SystemID = GetCString(ref pos);
+            Password = GetCString(ref pos);
+            SystemType = GetCString(ref pos);
+            ProtocolVersion = GetByte(ref pos);
+            TON = GetByte(ref pos);
+            NPI = GetByte(ref pos);
+            string range = GetCString(ref pos);
             if (range != "")
             {
                 ep.Set("smpp.address-range", range);
@@ -641,7 +628,6 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeLoginRespMsg(uint SequenceNumber, TBindModeSMPPEnum BindMode, int CommandStatus, string MCIdentifier)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
             switch ((int)BindMode)
@@ -662,10 +648,10 @@ namespace meldetec.SMPP
             command_status = (uint)CommandStatus;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
             if (MCIdentifier != "")
             {
-                _self.AddCString(MCIdentifier);
+                AddCString(MCIdentifier);
             }
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
@@ -675,9 +661,8 @@ namespace meldetec.SMPP
 
         protected internal override void DecodeLoginRspMsg()
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
+            SMSCresult = (int)GetHeader(ref pos).command_status;
         }
 
         /// <summary>
@@ -686,21 +671,19 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeLogoutMsg(uint SequenceNumber)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0x10;
             command_id = 0x6;
             command_status = 0x0;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
         }
         protected internal void DecodeLogoutMsg()
         {
 
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
+            SMSCresult = (int)GetHeader(ref pos).command_status;
         }
         /// <summary>
         /// An unbind response carries only the header, but the length is still written back from
@@ -708,7 +691,6 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeLogoutRespMsg(uint SequenceNumber, uint CommandStatus)
         {
-            TSMSCmessageSMPP _self = this;
 
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
@@ -716,7 +698,7 @@ namespace meldetec.SMPP
             command_status = CommandStatus;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
             Contents[2] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[2];
@@ -725,9 +707,8 @@ namespace meldetec.SMPP
 
         protected internal override void DecodeLogoutRspMsg()
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
+            SMSCresult = (int)GetHeader(ref pos).command_status;
         }
 
         /// <summary>
@@ -741,7 +722,6 @@ namespace meldetec.SMPP
             DateTime DeliveryTime, DateTime ValidityPeriod, string ServiceType, int EncodingOptions, int ProtocolID, string ExtendedParameters
         )
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             byte[] udh;
             byte[] ud = null;
@@ -755,28 +735,28 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
             // smpp.service-type overrides the ServiceType argument.
             if (ep.IsDefined("smpp.service-type"))
             {
                 ServiceType = ep.Get("smpp.service-type", "");
             }
-            _self.AddCString(ServiceType);
-            _self.AddByte((byte)OTON);
-            _self.AddByte((byte)ONPI);
+            AddCString(ServiceType);
+            AddByte((byte)OTON);
+            AddByte((byte)ONPI);
             // An alphanumeric originator is converted to the carrier character set. A numeric one
             // is sent as it is.
-            if (_self.IsAlphaNumeric(Originator))
+            if (IsAlphaNumeric(Originator))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Originator);
+                AddCString(Originator);
             }
-            _self.AddByte((byte)DTON);
-            _self.AddByte((byte)DNPI);
-            _self.AddCString(Destination);
+            AddByte((byte)DTON);
+            AddByte((byte)DNPI);
+            AddCString(Destination);
             // 0x40 tells the receiver that the data starts with a user data header.
             if (String.IsNullOrEmpty(UserDataHeader))
             {
@@ -791,55 +771,55 @@ namespace meldetec.SMPP
             {
                 esmclass = Utils.HexToIntDef(ep.Get("smpp.esm-class", ""), esmclass);
             }
-            _self.AddByte((byte)esmclass);
-            _self.AddByte((byte)ProtocolID);
+            AddByte((byte)esmclass);
+            AddByte((byte)ProtocolID);
             if (ep.IsDefined("smpp.priority_flag"))
             {
-                _self.AddByte((byte)Utils.HexToIntDef(ep.Get("smpp.priority_flag", ""), 0));
+                AddByte((byte)Utils.HexToIntDef(ep.Get("smpp.priority_flag", ""), 0));
             }
             else
             {
-                _self.AddByte(0);
+                AddByte(0);
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
             {
-                _self.AddCString(_self.DateTimeToUTCTimeStrAbs(DeliveryTime));
+                AddCString(DateTimeToUTCTimeStrAbs(DeliveryTime));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
+            else if (IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
             {
-                _self.AddCString(_self.DateTimeToUTCTimeStrRel(DeliveryTime));
-            }
-            else
-            {
-                _self.AddCString("");
-            }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
-            {
-                _self.AddCString(_self.DateTimeToUTCTimeStrAbs(ValidityPeriod));
-            }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
-            {
-                _self.AddCString(_self.DateTimeToUTCTimeStrRel(ValidityPeriod));
+                AddCString(DateTimeToUTCTimeStrRel(DeliveryTime));
             }
             else
             {
-                _self.AddCString("");
+                AddCString("");
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
-                _self.AddByte(0x01);
+                AddCString(DateTimeToUTCTimeStrAbs(ValidityPeriod));
+            }
+            else if (IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
+            {
+                AddCString(DateTimeToUTCTimeStrRel(ValidityPeriod));
             }
             else
             {
-                _self.AddByte(0x00);
+                AddCString("");
+            }
+            if (IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            {
+                AddByte(0x01);
+            }
+            else
+            {
+                AddByte(0x00);
             }
             if (ep.IsDefined("smpp.replace_if_present") && ep.Get("smpp.replace_if_present", "") == "1")
             {
-                _self.AddByte(0x01);
+                AddByte(0x01);
             }
             else
             {
-                _self.AddByte(0x00);
+                AddByte(0x00);
             }
             dcs = 0;
             switch ((int)Encoding)
@@ -867,29 +847,29 @@ namespace meldetec.SMPP
                     break;
             }
             // CHEADERSIZE contributes only its value 0x10 here, the direct-display bit.
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
             {
                 dcs = dcs | CHEADERSIZE;
             }
             // The class options write 0xF into the high nibble and the class number into the low
             // bits. Setting more than one ORs them together.
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
             {
                 dcs = dcs | 0xF0;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
             {
                 dcs = dcs | 0xF1;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
             {
                 dcs = dcs | 0xF2;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
             {
                 dcs = dcs | 0xF3;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soZeroSMS))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soZeroSMS))
             {
                 dcs = dcs | 0xC0;
             }
@@ -900,8 +880,8 @@ namespace meldetec.SMPP
                 dcs = Utils.HexToIntDef(ep.Get("smpp.dcs", ""), dcs);
             }
             // The sm_default_msg_id after this is always 0.
-            _self.AddByte((byte)dcs);
-            _self.AddByte(0x00);
+            AddByte((byte)dcs);
+            AddByte(0x00);
             udh = ExtractSM.HexStrToBin(UserDataHeader);
             switch ((int)Encoding)
             {
@@ -951,15 +931,15 @@ namespace meldetec.SMPP
                 ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
             }
             // sm_length is one byte, so a payload over 255 bytes does not fit in this field.
-            _self.AddByte((byte)((ud != null) ? ud.Length : 0));
-            _self.AddByteDynArray(ud);
+            AddByte((byte)((ud != null) ? ud.Length : 0));
+            AddByteDynArray(ud);
 
             // Raw optional fields from smpp.tlvs go first, then the ones generated from named
             // parameters. Both are appended unchecked.
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
-            if (_self.EncodeTLVs(ep, ref tlvs, "", "") > 0)
+            AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
+            if (EncodeTLVs(ep, ref tlvs, "", "") > 0)
             {
-                _self.AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
+                AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
             }
 
             //el length:
@@ -980,7 +960,6 @@ namespace meldetec.SMPP
             string Originator, int OTON, int ONPI, string Data, int Options, string ServiceType, int EncodingOptions, string ExtendedParameters
         )
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             int esmclass;
             ParamDictionary ep = new ParamDictionary(Utils.CheckForNull(ExtendedParameters));
@@ -989,64 +968,64 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(ServiceType);
-            _self.AddByte((byte)OTON);
-            _self.AddByte((byte)ONPI);
-            if (_self.IsAlphaNumeric(Originator))
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(ServiceType);
+            AddByte((byte)OTON);
+            AddByte((byte)ONPI);
+            if (IsAlphaNumeric(Originator))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Originator);
+                AddCString(Originator);
             }
-            _self.AddByte((byte)DTON);
-            _self.AddByte((byte)DNPI);
-            _self.AddCString(Destination);
+            AddByte((byte)DTON);
+            AddByte((byte)DNPI);
+            AddCString(Destination);
             // This byte is the esm_class slot of data_sm and is always 0.
-            _self.AddByte(0);
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            AddByte(0);
+            if (IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
             {
-                _self.AddByte(0x01);
+                AddByte(0x01);
             }
             else
             {
-                _self.AddByte(0x00);
+                AddByte(0x00);
             }
             // This last byte is the data coding, built from the same option bits as in
             // EncodeSubmitMsg.
             esmclass = 0;
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
             {
                 esmclass = esmclass | CHEADERSIZE;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
             {
                 esmclass = esmclass | 0xF0;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
             {
                 esmclass = esmclass | 0xF1;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
             {
                 esmclass = esmclass | 0xF2;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
             {
                 esmclass = esmclass | 0xF3;
             }
-            _self.AddByte((byte)esmclass);
+            AddByte((byte)esmclass);
             if (!string.IsNullOrEmpty(Data))
             {
-                _self.AddTLV(0x424, ExtractSM.HexStrToBin(Data));
+                AddTLV(0x424, ExtractSM.HexStrToBin(Data));
             }
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
+            AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
             string tlvs = null;
-            if (_self.EncodeTLVs(ep, ref tlvs, "", "") > 0)
+            if (EncodeTLVs(ep, ref tlvs, "", "") > 0)
             {
-                _self.AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
+                AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
             }
             //el length:
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
@@ -1066,7 +1045,6 @@ namespace meldetec.SMPP
             DateTime DeliveryTime, DateTime ValidityPeriod, string ServiceType, int EncodingOptions, int ProtocolID, string ExtendedParameters
         )
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             byte[] udh;
             byte[] ud = null;
@@ -1084,25 +1062,25 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
             if (ep.IsDefined("smpp.service-type"))
             {
                 ServiceType = ep.Get("smpp.service-type", "");
             }
-            _self.AddCString(ServiceType);
-            _self.AddByte((byte)OTON);
-            _self.AddByte((byte)ONPI);
-            if (_self.IsAlphaNumeric(Originator))
+            AddCString(ServiceType);
+            AddByte((byte)OTON);
+            AddByte((byte)ONPI);
+            if (IsAlphaNumeric(Originator))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Originator);
+                AddCString(Originator);
             }
             info = new DestinationsList(Destinations);
             // The destination count is one byte.
-            _self.AddByte((byte)info.Count);
+            AddByte((byte)info.Count);
             for (i = 0; i < info.Count; i++)
             {
                 info.SplitNumber(info[i], ref token, ref di, ref ni);
@@ -1110,32 +1088,32 @@ namespace meldetec.SMPP
                 // without the '@'. Other entries are addresses (flag 1).
                 if (token[0] != '@')
                 {
-                    _self.AddByte(0x01);
+                    AddByte(0x01);
                     // A TON or NPI of -1 from SplitNumber means none was given with the entry, so
                     // DTON or DNPI is used instead.
                     if (di != -1)
                     {
-                        _self.AddByte((byte)di);
+                        AddByte((byte)di);
                     }
                     else
                     {
-                        _self.AddByte((byte)DTON);
+                        AddByte((byte)DTON);
                     }
                     if (ni != -1)
                     {
-                        _self.AddByte((byte)ni);
+                        AddByte((byte)ni);
                     }
                     else
                     {
-                        _self.AddByte((byte)DNPI);
+                        AddByte((byte)DNPI);
                     }
-                    _self.AddCString(token);
+                    AddCString(token);
                 }
                 else
                 {
-                    _self.AddByte(0x02);
+                    AddByte(0x02);
                     token = Utils.Copy(token, 1, ((token != null) ? token.Length : 0) - 1);
-                    _self.AddCString(token);
+                    AddCString(token);
                 }
             }
             if (String.IsNullOrEmpty(UserDataHeader))
@@ -1150,48 +1128,48 @@ namespace meldetec.SMPP
             {
                 esmclass = Utils.HexToIntDef(ep.Get("smpp.esm-class", ""), esmclass);
             }
-            _self.AddByte((byte)esmclass);
-            _self.AddByte((byte)ProtocolID);
-            _self.AddByte(0);//priority flag
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
+            AddByte((byte)esmclass);
+            AddByte((byte)ProtocolID);
+            AddByte(0);//priority flag
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) && !DeliveryTime.Equals(DateTime.MinValue))
             {
-                _self.AddCString(_self.DateTimeToUTCTimeStrAbs(DeliveryTime));
+                AddCString(DateTimeToUTCTimeStrAbs(DeliveryTime));
             }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
+            else if (IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeRelative) && !DeliveryTime.Equals(DateTime.MinValue))
             {
-                _self.AddCString(_self.DateTimeToUTCTimeStrRel(DeliveryTime));
-            }
-            else
-            {
-                _self.AddCString("");
-            }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
-            {
-                _self.AddCString(_self.DateTimeToUTCTimeStrAbs(ValidityPeriod));
-            }
-            else if (_self.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
-            {
-                _self.AddCString(_self.DateTimeToUTCTimeStrRel(ValidityPeriod));
+                AddCString(DateTimeToUTCTimeStrRel(DeliveryTime));
             }
             else
             {
-                _self.AddCString("");
+                AddCString("");
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) && !ValidityPeriod.Equals(DateTime.MinValue))
             {
-                _self.AddByte(0x01);
+                AddCString(DateTimeToUTCTimeStrAbs(ValidityPeriod));
+            }
+            else if (IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodRelative) && !ValidityPeriod.Equals(DateTime.MinValue))
+            {
+                AddCString(DateTimeToUTCTimeStrRel(ValidityPeriod));
             }
             else
             {
-                _self.AddByte(0x00);
+                AddCString("");
+            }
+            if (IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            {
+                AddByte(0x01);
+            }
+            else
+            {
+                AddByte(0x00);
             }
             if (ep.IsDefined("smpp.replace_if_present") && ep.Get("smpp.replace_if_present", "") == "1")
             {
-                _self.AddByte(0x01);
+                AddByte(0x01);
             }
             else
             {
-                _self.AddByte(0x00);
+                AddByte(0x00);
             }
             dcs = 0;
             switch ((int)Encoding)
@@ -1218,27 +1196,27 @@ namespace meldetec.SMPP
                     dcs = 0xF5;
                     break;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
             {
                 dcs = dcs | CHEADERSIZE;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
             {
                 dcs = dcs | 0xF0;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
             {
                 dcs = dcs | 0xF1;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
             {
                 dcs = dcs | 0xF2;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
             {
                 dcs = dcs | 0xF3;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soZeroSMS))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soZeroSMS))
             {
                 dcs = dcs | 0xC0;
             }
@@ -1246,8 +1224,8 @@ namespace meldetec.SMPP
             {
                 dcs = Utils.HexToIntDef(ep.Get("smpp.dcs", ""), dcs);
             }
-            _self.AddByte((byte)dcs);
-            _self.AddByte(0x00);
+            AddByte((byte)dcs);
+            AddByte(0x00);
             udh = ExtractSM.HexStrToBin(UserDataHeader);
             switch ((int)Encoding)
             {
@@ -1297,13 +1275,13 @@ namespace meldetec.SMPP
                 //keep it separate
                 ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
             }
-            _self.AddByte((byte)((ud != null) ? ud.Length : 0));
-            _self.AddByteDynArray(ud);
+            AddByte((byte)((ud != null) ? ud.Length : 0));
+            AddByteDynArray(ud);
 
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
-            if (_self.EncodeTLVs(ep, ref tlvs, "", "") > 0)
+            AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
+            if (EncodeTLVs(ep, ref tlvs, "", "") > 0)
             {
-                _self.AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
+                AddByteDynArray(ExtractSM.HexStrToBin(tlvs));
             }
 
             //el length:
@@ -1322,7 +1300,6 @@ namespace meldetec.SMPP
             ref string ExtendedParameters
         )
         {
-            TSMSCmessageSMPP _self = this;
             Options = 0;
             bool handleMulti;
             int pos = 0, l, i;
@@ -1337,30 +1314,30 @@ namespace meldetec.SMPP
             // These defaults stay when the frame has no schedule or validity time.
             ValidityPeriod = DateTime.Now;
             DeliveryTime = DateTime.Now;
-            handleMulti = _self.GetHeader(ref pos).command_id == 0x00000021; // submit_multi only has distribut. list instead of destination
-            _self.GetCString(ref pos); //service-type ignored
-            OTON = _self.GetByte(ref pos);
-            ONPI = _self.GetByte(ref pos);
-            Originator = _self.GetCString(ref pos);
+            handleMulti = GetHeader(ref pos).command_id == 0x00000021; // submit_multi only has distribut. list instead of destination
+            GetCString(ref pos); //service-type ignored
+            OTON = GetByte(ref pos);
+            ONPI = GetByte(ref pos);
+            Originator = GetCString(ref pos);
             string addr;
             int ton, npi;
             if (handleMulti)
             {
                 Destination = "";
-                l = _self.GetByte(ref pos);
+                l = GetByte(ref pos);
                 while (l > 0)
                 {
-                    i = _self.GetByte(ref pos);
+                    i = GetByte(ref pos);
                     if (i == 0x01)
                     {
-                        ton = _self.GetByte(ref pos);
-                        npi = _self.GetByte(ref pos);
-                        addr = _self.GetCString(ref pos);
+                        ton = GetByte(ref pos);
+                        npi = GetByte(ref pos);
+                        addr = GetCString(ref pos);
                         Destination = Destination + addr + ":" + ton + ":" + npi + ";";
                     }
                     else
                     {
-                        addr = _self.GetCString(ref pos);
+                        addr = GetCString(ref pos);
                         Destination = Destination + "@" + addr + ";";
                     }
                     l--;
@@ -1368,11 +1345,11 @@ namespace meldetec.SMPP
             }
             else
             {
-                DTON = _self.GetByte(ref pos);
-                DNPI = _self.GetByte(ref pos);
-                Destination = _self.GetCString(ref pos);
+                DTON = GetByte(ref pos);
+                DNPI = GetByte(ref pos);
+                Destination = GetCString(ref pos);
             }
-            i = _self.GetByte(ref pos);
+            i = GetByte(ref pos);
             // Bits 0x04 and 0x20 mark a delivery receipt rather than an ordinary message.
             if ((i & 0x04) != 0 || (i & 0x20) != 0 )
             {
@@ -1391,53 +1368,53 @@ namespace meldetec.SMPP
             {
                 is16bitudh = false;
             }
-            i = _self.GetByte(ref pos);
+            i = GetByte(ref pos);
             // Zero protocol id and zero priority are not stored, so only non-default values appear
             // in the extended parameters.
             if (i != 0)
             {
                 ep.Set("smpp.protocol_id", Utils.IntToHex(i, 2));
             }
-            i = _self.GetByte(ref pos);
+            i = GetByte(ref pos);
             if (i != 0)
             {
                 ep.Set("smpp.priority_flag", Utils.IntToHex(i, 2));
             }
-            timestr = _self.GetCString(ref pos);
+            timestr = GetCString(ref pos);
             if (timestr != "")
             {
-                DeliveryTime = _self.TimeStrToDateTime(timestr, ref relative);
+                DeliveryTime = TimeStrToDateTime(timestr, ref relative);
                 if (relative)
                 {
-                    _self.SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeRelative);
+                    SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeRelative);
                 }
                 else
                 {
-                    _self.SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeAbsolute);
+                    SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeAbsolute);
                 }
             }
-            validitystr = _self.GetCString(ref pos);
+            validitystr = GetCString(ref pos);
             if (validitystr != "")
             {
-                ValidityPeriod = _self.TimeStrToDateTime(validitystr, ref relative);
+                ValidityPeriod = TimeStrToDateTime(validitystr, ref relative);
                 if (relative)
                 {
-                    _self.SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodRelative);
+                    SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodRelative);
                 }
                 else
                 {
-                    _self.SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodAbsolute);
+                    SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodAbsolute);
                 }
             }
-            if (_self.GetByte(ref pos) != 0)
+            if (GetByte(ref pos) != 0)
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soRequestStatusReport);
+                SetOption(ref Options, TSubmitOptionEnum.soRequestStatusReport);
             }
-            if (_self.GetByte(ref pos) != 0)
+            if (GetByte(ref pos) != 0)
             {
                 ep.Set("smpp.replace_if_present", "1");
             }
-            i = _self.GetByte(ref pos);
+            i = GetByte(ref pos);
             bool dcs_not_standard = false;
             // The ISO-8859 values are matched exactly and first, since their bits overlap the
             // 8-bit and hex masks; the rest go by first match. Any value not equal to the tested
@@ -1495,40 +1472,40 @@ namespace meldetec.SMPP
             // marks direct display here.
             if ((i & 240) == CHEADERSIZE)
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soDirectDisplay);
+                SetOption(ref Options, TSubmitOptionEnum.soDirectDisplay);
             }
             // CPACK_ALL is used only for its value 15 as the low-nibble mask. With a high nibble
             // of 0xF, the low nibble 0 to 3 selects message class 0 to 3.
             if (((i & 240) == 240) && ((i & CPACK_ALL) == 0))
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soMessageClass0);
+                SetOption(ref Options, TSubmitOptionEnum.soMessageClass0);
             }
             if (((i & 240) == 240) && ((i & CPACK_ALL) == 1))
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soMessageClass1);
+                SetOption(ref Options, TSubmitOptionEnum.soMessageClass1);
             }
             if (((i & 240) == 240) && ((i & CPACK_ALL) == 2))
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soMessageClass2);
+                SetOption(ref Options, TSubmitOptionEnum.soMessageClass2);
             }
             if (((i & 240) == 240) && ((i & CPACK_ALL) == 3))
             {
-                _self.SetOption(ref Options, TSubmitOptionEnum.soMessageClass3);
+                SetOption(ref Options, TSubmitOptionEnum.soMessageClass3);
             }
             // sm_default_msg_id is skipped.
-            _self.GetByte(ref pos);
-            l = _self.GetByte(ref pos);
+            GetByte(ref pos);
+            l = GetByte(ref pos);
             // An sm_length larger than the bytes left is cut to the remainder, never below 0.
             if (l > ((Contents != null) ? Contents.Length : 0) - pos)
             {
                 l = Math.Max(((Contents != null) ? Contents.Length : 0) - pos, 0);
             }
-            udh = _self.GetByteDynArray(ref pos, l);
+            udh = GetByteDynArray(ref pos, l);
             // Everything after the short message is optional fields. The block is stored as hex
             // and also decoded.
-            tlvsBin = _self.GetByteDynArray(ref pos, ((Contents != null) ? Contents.Length : 0) - pos);
+            tlvsBin = GetByteDynArray(ref pos, ((Contents != null) ? Contents.Length : 0) - pos);
             if (((tlvsBin != null) ? tlvsBin.Length : 0) > 0) ep.Set("smpp.tlvs", ExtractSM.BinToHexStr(tlvsBin));
-            _self.DecodeTLVs(tlvsBin, ep, "", "");
+            DecodeTLVs(tlvsBin, ep, "", "");
 
             ExtractSM.BinSplit(udh, false, is16bitudh, l, ref header, ref ud);
 
@@ -1582,7 +1559,6 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeSubmitMessageRespMsg(uint SequenceNumber, uint CommandStatus, string MessageID, bool SubmitMulti)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
             if (SubmitMulti)
@@ -1596,8 +1572,8 @@ namespace meldetec.SMPP
             command_status = CommandStatus;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(MessageID);
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(MessageID);
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
             Contents[2] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[2];
@@ -1609,10 +1585,9 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal override void DecodeSubmitRspMsg()
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
-            FMessageID = _self.GetCString(ref pos);
+            SMSCresult = (int)GetHeader(ref pos).command_status;
+            FMessageID = GetCString(ref pos);
         }
 
         /// <summary>
@@ -1624,7 +1599,6 @@ namespace meldetec.SMPP
             string ServiceType, string ExtendedParameters, int EncodingOptions
         )
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             byte[] udh;
             byte[] ud = null;
@@ -1636,42 +1610,42 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(ServiceType);
-            _self.AddByte((byte)OTON);
-            _self.AddByte((byte)ONPI);
-            if (_self.IsAlphaNumeric(Originator))
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(ServiceType);
+            AddByte((byte)OTON);
+            AddByte((byte)ONPI);
+            if (IsAlphaNumeric(Originator))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Originator);
+                AddCString(Originator);
             }
-            _self.AddByte((byte)DTON);
-            _self.AddByte((byte)DNPI);
-            _self.AddCString(Destination);
+            AddByte((byte)DTON);
+            AddByte((byte)DNPI);
+            AddCString(Destination);
             if (UserDataHeader != "")
             {
-                _self.AddByte(0x40);
+                AddByte(0x40);
             }
             else
             {
-                _self.AddByte(0x00);
+                AddByte(0x00);
             }
-            _self.AddByte(0x00);
-            _self.AddByte(0x00);
-            _self.AddCString("");
-            _self.AddCString("");
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
+            AddByte(0x00);
+            AddByte(0x00);
+            AddCString("");
+            AddCString("");
+            if (IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport))
             {
-                _self.AddByte(0x1);
+                AddByte(0x1);
             }
             else
             {
-                _self.AddByte(0x0);
+                AddByte(0x0);
             }
-            _self.AddByte(0x0);
+            AddByte(0x0);
             dcs = 0;
             switch ((int)Encoding)
             {
@@ -1697,23 +1671,23 @@ namespace meldetec.SMPP
                     dcs = 0xF5;
                     break;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay))
             {
                 dcs = dcs | CHEADERSIZE;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0))
             {
                 dcs = dcs | 0xF0;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1))
             {
                 dcs = dcs | 0xF1;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2))
             {
                 dcs = dcs | 0xF2;
             }
-            if (_self.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
+            if (IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3))
             {
                 dcs = dcs | 0xF3;
             }
@@ -1721,8 +1695,8 @@ namespace meldetec.SMPP
             {
                 dcs = Utils.HexToIntDef(ep.Get("smpp.dcs", ""), dcs);
             }
-            _self.AddByte((byte)dcs);
-            _self.AddByte(0x00);
+            AddByte((byte)dcs);
+            AddByte(0x00);
             udh = ExtractSM.HexStrToBin(UserDataHeader);
             switch ((int)Encoding)
             {
@@ -1772,11 +1746,11 @@ namespace meldetec.SMPP
                 //keep it separated
                 ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
             }
-            _self.AddByte((byte)((ud != null) ? ud.Length : 0));
-            _self.AddByteDynArray(ud);
+            AddByte((byte)((ud != null) ? ud.Length : 0));
+            AddByteDynArray(ud);
             // Only raw optional fields are appended here. Named parameters are not encoded for
             // deliver.
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
+            AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
             ep = null;
             //el length:
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
@@ -1796,7 +1770,6 @@ namespace meldetec.SMPP
             ref DateTime DoneDate, int EncodingOptions
         )
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0, l, tag = 0, j;
             byte[] tlvs, val = null, udh = null, udts = null;
             bool is16bitudh;
@@ -1809,31 +1782,31 @@ namespace meldetec.SMPP
             DoneDate = DateTime.MinValue;
             // Each GetHeader call resets pos to 0, so reading the header twice still leaves pos at
             // the body.
-            bool data_sm = _self.GetHeader(ref pos).command_id == 0x00000103;
-            bool submit_multi = _self.GetHeader(ref pos).command_id == 0x00000021;
-            ServiceType = _self.GetCString(ref pos);
+            bool data_sm = GetHeader(ref pos).command_id == 0x00000103;
+            bool submit_multi = GetHeader(ref pos).command_id == 0x00000021;
+            ServiceType = GetCString(ref pos);
             if (ServiceType != "") ep.Set("smpp.service-type", ServiceType);
-            OTON = _self.GetByte(ref pos);
-            ONPI = _self.GetByte(ref pos);
-            Originator = _self.GetCString(ref pos);
+            OTON = GetByte(ref pos);
+            ONPI = GetByte(ref pos);
+            Originator = GetCString(ref pos);
             // For submit_multi the destination list is skipped, and Destination and its TON and NPI
             // are left as passed in.
             if (submit_multi)
             {
-                for (l = _self.GetByte(ref pos); l > 0; l--)
+                for (l = GetByte(ref pos); l > 0; l--)
                 {
                     // An SME address (1) has TON and NPI before it; a distribution list name has not.
-                    if (_self.GetByte(ref pos) == 0x01) pos += 2;
-                    _self.GetCString(ref pos);
+                    if (GetByte(ref pos) == 0x01) pos += 2;
+                    GetCString(ref pos);
                 }
             }
             else
             {
-                DTON = _self.GetByte(ref pos);
-                DNPI = _self.GetByte(ref pos);
-                Destination = _self.GetCString(ref pos);
+                DTON = GetByte(ref pos);
+                DNPI = GetByte(ref pos);
+                Destination = GetCString(ref pos);
             }
-            l = _self.GetByte(ref pos);
+            l = GetByte(ref pos);
             // The esm_class is stored in hex, as EncodeSubmitMsg reads smpp.esm-class.
             if (l != 0) ep.Set("smpp.esm-class", Utils.IntToHex(l, 2));
             if ((l & 0x04) != 0 || (l & 0x20) != 0)
@@ -1856,20 +1829,20 @@ namespace meldetec.SMPP
             // are only made for deliver and submit frames.
             if (!data_sm)
             {
-                _self.GetByte(ref pos);
-                _self.GetByte(ref pos);
-                _self.GetCString(ref pos);//time current
-                _self.GetCString(ref pos);//validity
+                GetByte(ref pos);
+                GetByte(ref pos);
+                GetCString(ref pos);//time current
+                GetCString(ref pos);//validity
             }
             // This byte is registered_delivery. It is present in every form, so it is read
             // unconditionally.
-            _self.GetByte(ref pos);
+            GetByte(ref pos);
             // replace_if_present exists only in the non-data_sm forms.
             if (!data_sm)
             {
-                _self.GetByte(ref pos);
+                GetByte(ref pos);
             }
-            l = _self.GetByte(ref pos);
+            l = GetByte(ref pos);
             bool dcs_not_standard = false;
             // The ISO-8859 values are matched exactly and first, since their bits overlap the
             // 8-bit and hex masks; the rest go by first match. Values that are not an exact mask
@@ -1910,8 +1883,8 @@ namespace meldetec.SMPP
             // only from the message_payload field.
             if (!data_sm)
             {
-                _self.GetByte(ref pos);
-                tsc = _self.GetByte(ref pos);
+                GetByte(ref pos);
+                tsc = GetByte(ref pos);
                 // An sm_length larger than the bytes left is recorded as malformed and cut to the
                 // remainder.
                 if (tsc > ((Contents != null) ? Contents.Length : 0) - pos)
@@ -1919,15 +1892,15 @@ namespace meldetec.SMPP
                     ep.Set("smpp.content-malformed", "1");
                     tsc = ((Contents != null) ? Contents.Length : 0) - pos;
                 }
-                udts = _self.GetByteDynArray(ref pos, tsc);
+                udts = GetByteDynArray(ref pos, tsc);
             }
-            tlvs = _self.GetByteDynArray(ref pos, ((Contents != null) ? Contents.Length : 0) - pos);
+            tlvs = GetByteDynArray(ref pos, ((Contents != null) ? Contents.Length : 0) - pos);
             if (((tlvs != null) ? tlvs.Length : 0) > 0) ep.Set("smpp.tlvs", ExtractSM.BinToHexStr(tlvs));
-            _self.DecodeTLVs(tlvs, ep, "", "");
+            DecodeTLVs(tlvs, ep, "", "");
             // The optional-field block is scanned a second time from its start, after DecodeTLVs,
             // to pick up the fields that map to out parameters.
             pos = 0;
-            while (_self.GetTLV(tlvs, ref pos, ref tag, ref val))
+            while (GetTLV(tlvs, ref pos, ref tag, ref val))
             {
                 switch (tag)
                 {
@@ -2018,7 +1991,7 @@ namespace meldetec.SMPP
             // even if esm_class did not mark it.
             j = 1;
             tsc = 3;
-            while (_self.GetFieldValue(Content, ref j, ref fieldName, ref val2))
+            while (GetFieldValue(Content, ref j, ref fieldName, ref val2))
             {
                 // Upper-case names are checked first, then any other case. Either way only the
                 // first ID found is kept.
@@ -2094,20 +2067,20 @@ namespace meldetec.SMPP
                         // other length leaves DoneDate unchanged.
                         if (((val2 != null) ? val2.Length : 0) == 10)
                         {
-                            DoneDate = new DateTime(2000 + _self.GetDatePart(val2, 1), _self.GetDatePart(val2, 3), _self.GetDatePart(val2, 5),
-                                _self.GetDatePart(val2, 7), _self.GetDatePart(val2, 9), 0, 0);
+                            DoneDate = new DateTime(2000 + GetDatePart(val2, 1), GetDatePart(val2, 3), GetDatePart(val2, 5),
+                                GetDatePart(val2, 7), GetDatePart(val2, 9), 0, 0);
                         }
                         else if (((val2 != null) ? val2.Length : 0) == 12)
                         {
                             try
                             {
-                                DoneDate = new DateTime(2000 + _self.GetDatePart(val2, 1), _self.GetDatePart(val2, 3), _self.GetDatePart(val2, 5),
-                                    _self.GetDatePart(val2, 7), _self.GetDatePart(val2, 9), _self.GetDatePart(val2, 11), 0);
+                                DoneDate = new DateTime(2000 + GetDatePart(val2, 1), GetDatePart(val2, 3), GetDatePart(val2, 5),
+                                    GetDatePart(val2, 7), GetDatePart(val2, 9), GetDatePart(val2, 11), 0);
                             }
                             catch
                             {
-                                DoneDate = new DateTime(2000 + _self.GetDatePart(val2, 3), _self.GetDatePart(val2, 5), _self.GetDatePart(val2, 7),
-                                    _self.GetDatePart(val2, 9), _self.GetDatePart(val2, 11), 0, 0);
+                                DoneDate = new DateTime(2000 + GetDatePart(val2, 3), GetDatePart(val2, 5), GetDatePart(val2, 7),
+                                    GetDatePart(val2, 9), GetDatePart(val2, 11), 0, 0);
                             }
                         }
                     }
@@ -2152,7 +2125,6 @@ namespace meldetec.SMPP
             int DeliveredCount, DateTime SubmitDate, DateTime DoneDate, TSMPPMessageState MessageState,
             int NetworkErrorCode, string SRText, int EncodingOptions, string ExtendedParameters)
         {
-            TSMSCmessageSMPP _self = this;
 
             uint command_length, command_id, command_status, sequence_number;
             byte[] udh, val = null;
@@ -2173,27 +2145,27 @@ namespace meldetec.SMPP
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(ServiceType);
-            _self.AddByte((byte)OTON);
-            _self.AddByte((byte)ONPI);
-            if (_self.IsAlphaNumeric(Originator))
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(ServiceType);
+            AddByte((byte)OTON);
+            AddByte((byte)ONPI);
+            if (IsAlphaNumeric(Originator))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Originator);
+                AddCString(Originator);
             }
-            _self.AddByte((byte)DTON);
-            _self.AddByte((byte)DNPI);
-            if (_self.IsAlphaNumeric(Destination))
+            AddByte((byte)DTON);
+            AddByte((byte)DNPI);
+            if (IsAlphaNumeric(Destination))
             {
-                _self.AddCString(EncodeGSM.UnicodeToSMSCEncoding(Destination, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Destination, 32, TGSMAlphabet.gsmaExtended));
             }
             else
             {
-                _self.AddCString(Destination);
+                AddCString(Destination);
             }
             // esm_class 0x04 marks a final receipt and 0x20 an intermediate one. Other report
             // types send 0.
@@ -2209,17 +2181,17 @@ namespace meldetec.SMPP
                     i = 0x00;
                     break;
             }
-            _self.AddByte((byte)i);
-            _self.AddByte(0x00);
-            _self.AddByte(0x00);
-            _self.AddCString("");//time current
-            _self.AddCString("");//validity
+            AddByte((byte)i);
+            AddByte(0x00);
+            AddByte(0x00);
+            AddCString("");//time current
+            AddCString("");//validity
             // Order after validity: registered delivery 1, replace 0, data coding 0, default
             // message id 0.
-            _self.AddByte(0x01);
-            _self.AddByte(0x00);
-            _self.AddByte(0x00);
-            _self.AddByte(0x00);
+            AddByte(0x01);
+            AddByte(0x00);
+            AddByte(0x00);
+            AddByte(0x00);
             st = "";
             st = st + "id:" + MessageID + " ";
             st = st + "sub:" + string.Format("{0:000}", SubmittedCount) + " ";
@@ -2232,22 +2204,22 @@ namespace meldetec.SMPP
             ud = ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(st, CHEADERSIZE, TGSMAlphabet.gsmaExtended));
             udh = new byte[0];
             ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
-            _self.AddByte((byte)((ud != null) ? ud.Length : 0));
-            _self.AddByteDynArray(ud);
+            AddByte((byte)((ud != null) ? ud.Length : 0));
+            AddByteDynArray(ud);
             //TLV message_id, std_err, text :
-            _self.AddTLV(0x01E, ExtractSM.StrToBin(MessageID + (char)0));
+            AddTLV(0x01E, ExtractSM.StrToBin(MessageID + (char)0));
             Utils.SetLength(ref val, 3);
             // The first byte is fixed at 1. The two code bytes follow most significant first, as
             // the decoder reads them.
             val[0] = 1;
             val[1] = (byte)(NetworkErrorCode >> 8);
             val[2] = (byte)NetworkErrorCode;
-            _self.AddTLV(0x423, val);
-            _self.AddTLV(0x424, ExtractSM.StrToBin(st + (char)0));
+            AddTLV(0x423, val);
+            AddTLV(0x424, ExtractSM.StrToBin(st + (char)0));
             Utils.SetLength(ref val, 1);
             val[0] = (byte)MessageState;
-            _self.AddTLV(0x427, val);
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
+            AddTLV(0x427, val);
+            AddByteDynArray(ExtractSM.HexStrToBin(ep.Get("smpp.tlvs", "")));
             //el length:
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
@@ -2261,18 +2233,17 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeQueryMsg(uint SequenceNumber, string MessageID)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
             command_id = 0x00000003;
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString(MessageID);
-            _self.AddByte(0);
-            _self.AddByte(0);
-            _self.AddCString("");
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString(MessageID);
+            AddByte(0);
+            AddByte(0);
+            AddCString("");
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
             Contents[2] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[2];
@@ -2287,28 +2258,27 @@ namespace meldetec.SMPP
             ref int MessageState, ref int NetworkErrorCode)
         {
             int pos = 0;
-            TSMSCmessageSMPP _self = this;
             MessageID = "";
             MessageState = 0;
             NetworkErrorCode = -1;
             DoneDate = DateTime.MinValue;
-            SMSCresult = (int)_self.GetHeader(ref pos).command_status;
+            SMSCresult = (int)GetHeader(ref pos).command_status;
             // An error response carries no body.
             if (pos >= Contents.Length)
                 return;
-            MessageID = _self.GetCString(ref pos);
-            string DoneDateStr = _self.GetCString(ref pos);
+            MessageID = GetCString(ref pos);
+            string DoneDateStr = GetCString(ref pos);
             bool relative = false;
             try
             {
-                DoneDate = _self.TimeStrToDateTime(DoneDateStr, ref relative);
+                DoneDate = TimeStrToDateTime(DoneDateStr, ref relative);
             }
             catch
             {
                 DoneDate = DateTime.MinValue;
             }
-            MessageState = _self.GetByte(ref pos);
-            NetworkErrorCode = _self.GetByte(ref pos);
+            MessageState = GetByte(ref pos);
+            NetworkErrorCode = GetByte(ref pos);
         }
         /// <summary>
         /// Builds cancel_sm. Service type, source address and destination address are sent empty,
@@ -2316,22 +2286,21 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeCancelMsg(uint SequenceNumber, string MessageID)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
             command_id = 0x00000008;
             command_status = 0x00000000;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddCString("");
-            _self.AddCString(MessageID);
-            _self.AddByte(0);
-            _self.AddByte(0);
-            _self.AddCString("");
-            _self.AddByte(0);
-            _self.AddByte(0);
-            _self.AddCString("");
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddCString("");
+            AddCString(MessageID);
+            AddByte(0);
+            AddByte(0);
+            AddCString("");
+            AddByte(0);
+            AddByte(0);
+            AddCString("");
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
             Contents[2] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[2];
@@ -2339,9 +2308,8 @@ namespace meldetec.SMPP
         }
         protected internal void DecodeCancelRspMsg(ref int CommandStatus)
         {
-            TSMSCmessageSMPP _self = this;
             int pos = 0;
-            CommandStatus = (int)_self.GetHeader(ref pos).command_status;
+            CommandStatus = (int)GetHeader(ref pos).command_status;
         }
 
         /// <summary>
@@ -2349,14 +2317,13 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeAliveMsg(uint SequenceNumber)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0x10;
             command_id = 0x15;
             command_status = 0x0;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
         }
         /// <summary>
         /// Any enquire_link response counts as success. Its status is not read.
@@ -2371,15 +2338,14 @@ namespace meldetec.SMPP
         /// </summary>
         protected internal void EncodeRAWMsg(uint CommandID, uint CommandStatus, uint SequenceNumber, string Payload)
         {
-            TSMSCmessageSMPP _self = this;
             uint command_length, command_id, command_status, sequence_number;
             command_length = 0;
             command_id = CommandID;
             command_status = CommandStatus;
             sequence_number = SequenceNumber;
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
-            _self.AddByteDynArray(ExtractSM.HexStrToBin(Payload));
+            AddHeader(command_length, command_id, command_status, sequence_number);
+            AddByteDynArray(ExtractSM.HexStrToBin(Payload));
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];
             Contents[2] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[2];
@@ -2387,8 +2353,7 @@ namespace meldetec.SMPP
         }
         protected internal override void EncodeResponseMsg(TSMSCmessage SMSCMsg)
         {
-            TSMSCmessageSMPP _self = this;
-            _self.EncodeResponseMsg(SMSCMsg, 0);
+            EncodeResponseMsg(SMSCMsg, 0);
         }
 
         /// <summary>
@@ -2399,7 +2364,6 @@ namespace meldetec.SMPP
         protected internal void EncodeResponseMsg(TSMSCmessage SMSCMsg, int CommandStatus)
         {
             int pos = 0;
-            TSMSCmessageSMPP _self = this;
 
             uint command_length = 0x00000000;
             uint command_id = 0x80000000 | ((TSMSCmessageSMPP)SMSCMsg).GetHeader(ref pos).command_id;
@@ -2417,10 +2381,10 @@ namespace meldetec.SMPP
                     break;
             }
             Utils.SetLength(ref Contents, 0);
-            _self.AddHeader(command_length, command_id, command_status, sequence_number);
+            AddHeader(command_length, command_id, command_status, sequence_number);
             if (cstring)
             {
-                _self.AddCString("");
+                AddCString("");
             }
             Contents[0] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[0];
             Contents[1] = BitConverter.GetBytes(Utils.ChangeByteOrderLongWord((uint)((Contents != null) ? Contents.Length : 0)))[1];

@@ -46,10 +46,9 @@ namespace meldetec.UCP
 		/// </summary>
 		protected internal DateTime TimeStrToDateTimeUCP(string ATimeStr)
 		{
-			TSMSCmessageUCP __this = this;
 			DateTime result;
 			if ( ATimeStr == "" ) result = DateTime.MinValue;
-			else result = new DateTime(2000 + __this.GetFromText(5, ATimeStr), __this.GetFromText(3, ATimeStr), __this.GetFromText(1, ATimeStr), __this.GetFromText(7, ATimeStr), __this.GetFromText(9, ATimeStr), __this.GetFromText(11, ATimeStr), 0);
+			else result = new DateTime(2000 + GetFromText(5, ATimeStr), GetFromText(3, ATimeStr), GetFromText(1, ATimeStr), GetFromText(7, ATimeStr), GetFromText(9, ATimeStr), GetFromText(11, ATimeStr), 0);
 
 			return result;
 		}
@@ -101,14 +100,13 @@ namespace meldetec.UCP
 
         protected internal string EncodeHostPort(string Host, int Port)
         {
-            TSMSCmessageUCP __this = this;
             string[] host;
             string result = "";
             host = Host.Split('.');
             if (Host != "")
             {
-                result = __this.PadNumber(int.Parse(host[0]), 3, '0') + __this.PadNumber(int.Parse(host[1]), 3, '0') + __this.PadNumber(int.Parse(host[2]), 3, '0') + __this.PadNumber(int.Parse(host[3]), 3, '0');
-                result += __this.PadNumber(Port, 4, '0');
+                result = PadNumber(int.Parse(host[0]), 3, '0') + PadNumber(int.Parse(host[1]), 3, '0') + PadNumber(int.Parse(host[2]), 3, '0') + PadNumber(int.Parse(host[3]), 3, '0');
+                result += PadNumber(Port, 4, '0');
             }
 
             return result;
@@ -116,9 +114,8 @@ namespace meldetec.UCP
 		
 		protected internal string SubstVars(string source)
 		{
-			TSMSCmessageUCP __this = this;
 			// {scts} becomes the current time as ddMMyyHHmmss.
-			return source.Replace("{scts}", __this.DateTimeToTimeStrUCP(DateTime.Now, true));
+			return source.Replace("{scts}", DateTimeToTimeStrUCP(DateTime.Now, true));
 		}
 
 		/// <summary>
@@ -147,19 +144,18 @@ namespace meldetec.UCP
 
 		protected internal void AddHeader(int trn, char o_r, int ot)
 		{
-			TSMSCmessageUCP __this = this;
 			// D2 keeps the header at its fixed width only for 0..99; a larger number adds digits
 			// and moves the length field away from the offsets UpdateLength and GetHeader use.
-			__this.AddAnsiString(trn.ToString("D2"));
-            __this.AddByte(sep);
+			AddAnsiString(trn.ToString("D2"));
+            AddByte(sep);
             // Placeholder for the length, overwritten by UpdateLength once the whole body is
             // built.
-            __this.AddAnsiString("00000");
-            __this.AddByte(sep);
-            __this.AddByte((byte)o_r);
-            __this.AddByte(sep);
-			__this.AddAnsiString(ot.ToString("D2"));
-            __this.AddByte(sep);
+            AddAnsiString("00000");
+            AddByte(sep);
+            AddByte((byte)o_r);
+            AddByte(sep);
+			AddAnsiString(ot.ToString("D2"));
+            AddByte(sep);
 		}
 
 		/// <summary>
@@ -181,21 +177,18 @@ namespace meldetec.UCP
 
 		protected internal void AddParam(string Param)
 		{
-			TSMSCmessageUCP __this = this;
-			__this.AddAnsiString(Param);
-            __this.AddByte(sep);
+			AddAnsiString(Param);
+            AddByte(sep);
 		}
 
         protected internal void AddStringParam(string Param)
         {
-            TSMSCmessageUCP __this = this;
-            __this.AddParam(Param);
+            AddParam(Param);
         }
 
         protected internal void AddIntegerParam(int Param)
         {
-            TSMSCmessageUCP __this = this;
-            __this.AddParam(Utils.IntToStr(Param));
+            AddParam(Utils.IntToStr(Param));
         }
 		
 		/// <summary>
@@ -204,22 +197,21 @@ namespace meldetec.UCP
 		/// </summary>
 		protected internal void GetHeader(ref int pos, ref int trn, ref int len, ref char o_r, ref int ot)
 		{
-			TSMSCmessageUCP __this = this;
             string str_ = default;
 
             pos = 0;
-            _ = __this.GetByte(ref pos);
-            str_ = __this.GetAnsiString(ref pos, 2);
+            _ = GetByte(ref pos);
+            str_ = GetAnsiString(ref pos, 2);
             trn = Convert.ToInt32(Utils.StrToIntDef(str_, -1));
-            _ = __this.GetByte(ref pos);
-            str_ = __this.GetAnsiString(ref pos, 5);
+            _ = GetByte(ref pos);
+            str_ = GetAnsiString(ref pos, 5);
             len = Convert.ToInt32(Utils.StrToIntDef(str_, -1));
-            _ = __this.GetByte(ref pos);
-            o_r = Convert.ToChar(__this.GetByte(ref pos));
-            _ = __this.GetByte(ref pos);
-            str_ = __this.GetAnsiString(ref pos, 2);
+            _ = GetByte(ref pos);
+            o_r = Convert.ToChar(GetByte(ref pos));
+            _ = GetByte(ref pos);
+            str_ = GetAnsiString(ref pos, 2);
             ot = Convert.ToInt32(Utils.StrToIntDef(str_, -1));
-            _ = __this.GetByte(ref pos);
+            _ = GetByte(ref pos);
 		}
 
 		/// <summary>
@@ -229,7 +221,6 @@ namespace meldetec.UCP
 		/// </summary>
 		protected internal void GetParam(ref int pos, ref string Param)
 		{
-			TSMSCmessageUCP __this = this;
 			var sep_ = pos;
 			while (true)
             {
@@ -237,7 +228,7 @@ namespace meldetec.UCP
                 if (this.Contents[sep_] == sep) break;
                 sep_++;
             }
-            Param = __this.GetAnsiString(ref pos, sep_ - pos);
+            Param = GetAnsiString(ref pos, sep_ - pos);
             pos = pos + 1;
 		}
 
@@ -263,20 +254,18 @@ namespace meldetec.UCP
         }
 
 		protected internal uint GetHeaderTransactionNumber() {
-			TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 
             return (uint)trn_;
 		}
 
 		protected internal override int GetMessageSize()
 		{
-			TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 
             // The length field excludes stx and etx, so 2 is added to get the full frame size.
             // Example: a field of 00041 means a 43-byte frame.
@@ -284,10 +273,9 @@ namespace meldetec.UCP
 		}
 
 		protected internal override TReceiveMessageClassEnum GetMessageClass() {
-			TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
             TReceiveMessageClassEnum result;
             if (o_r_ == 'R') result = TReceiveMessageClassEnum.mtResponse;
             else result = TReceiveMessageClassEnum.mtMessage;
@@ -300,8 +288,7 @@ namespace meldetec.UCP
 			int pos_ = default, trn_ = default, len_ = default, ot_ = default;
 			char o_r_ = default;
 
-			TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 
             TReceiveMessageTypeEnum result;
 			// Operation types are shared by both directions; the O/R flag decides whether the type
@@ -373,32 +360,28 @@ namespace meldetec.UCP
 
 		protected internal uint GetMessageTransactionNumber()
 		{
-			TSMSCmessageUCP __this = this;
-			return __this.GetHeaderTransactionNumber();
+			return GetHeaderTransactionNumber();
 		}
 
 		protected internal override int GetMessageID()
 		{
-			TSMSCmessageUCP __this = this;
-			return (int)__this.GetHeaderTransactionNumber();
+			return (int)GetHeaderTransactionNumber();
 		}
 
 		protected internal string GetMessageOperationClass()
 		{
-			TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 
             return new string(o_r_, 1);
 		}
 
 		protected internal int GetMessageOperationType()
         {
-            TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 
             return ot_;
 		}
@@ -415,18 +398,16 @@ namespace meldetec.UCP
         /// </summary>
         protected internal void Update(int TransactionNumber, int Operation, int OperationType, string PDU)
         {
-            var __this = this;
             this.Contents = ExtractSM.HexStrToBin(PDU);
-            __this.InsertChunk(System.Text.Encoding.ASCII.GetBytes(TransactionNumber.ToString("D2")), 2, 1);
-            __this.InsertChunk(BitConverter.GetBytes(Operation), 1, 10);
-            __this.InsertChunk(System.Text.Encoding.ASCII.GetBytes(OperationType.ToString("D2")), 2, 12);
+            InsertChunk(System.Text.Encoding.ASCII.GetBytes(TransactionNumber.ToString("D2")), 2, 1);
+            InsertChunk(BitConverter.GetBytes(Operation), 1, 10);
+            InsertChunk(System.Text.Encoding.ASCII.GetBytes(OperationType.ToString("D2")), 2, 12);
             // Only the trailing checksum and etx are removed here; the old length digits are
             // overwritten by the UpdateLength call that follows.
             Utils.SetLength(ref this.Contents, ((this.Contents != null)?this.Contents.Length:0) - 3);
-            var __this0 = this;
-            __this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-            __this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-            __this.AddByte(etx);
+            UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+            AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+            AddByte(etx);
         }
 
 		/// <summary>
@@ -436,61 +417,57 @@ namespace meldetec.UCP
 		/// </summary>
 		protected internal void EncodeLoginMsg(uint TransactionNumber, string Originator, int TON, int NPI, string Password, string ExtendedParameters)
 		{
-			TSMSCmessageUCP __this = this;
 			ParamDictionary parameters = new ParamDictionary(ExtendedParameters);
 
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 60);
-			__this.AddStringParam(Originator);
-			__this.AddIntegerParam(TON);
-			__this.AddIntegerParam(NPI);
-			__this.AddStringParam("1");
-			__this.AddStringParam(ExtractSM.StrToHexStr(Password));
-			__this.AddStringParam("");
-			__this.AddStringParam("0100");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam(parameters.Get("ucp.opid", ""));
-			__this.AddStringParam("");
-			var __this0 = this;
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 60);
+			AddStringParam(Originator);
+			AddIntegerParam(TON);
+			AddIntegerParam(NPI);
+			AddStringParam("1");
+			AddStringParam(ExtractSM.StrToHexStr(Password));
+			AddStringParam("");
+			AddStringParam("0100");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam(parameters.Get("ucp.opid", ""));
+			AddStringParam("");
 			// The length is Contents.Length + 1: Contents holds stx plus the body so far, and the
 			// field counts everything between stx and etx, so stx is taken off and the two
 			// checksum characters are added. Example: 40 bytes built gives 39 body bytes + 2 =
 			// "00041".
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-            __this.AddByte(etx);
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+            AddByte(etx);
 
             parameters = (ParamDictionary)null;
 		}
 
 		protected internal void EncodeLoginRespMsg(uint TransactionNumber, TUCPResponseType ResponseType, uint ErrorCode, string SystemMessage)
 		{
-			TSMSCmessageUCP __this = this;
 			Utils.SetLength(ref this.Contents, 0);
-            __this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'R', 60);
+            AddByte(stx);
+			AddHeader((int)TransactionNumber, 'R', 60);
 			// A positive response carries only the system message; a negative one puts a two-digit
 			// error code before it.
-			__this.AddParam(new string(__this.GetResponseId(ResponseType), 1));
+			AddParam(new string(GetResponseId(ResponseType), 1));
 
 			switch ( ResponseType )
 			{
 				case TUCPResponseType.rtPositive:
-					__this.AddStringParam(SystemMessage);
+					AddStringParam(SystemMessage);
 					break;
 				case TUCPResponseType.rtNegative:
-					__this.AddStringParam(ErrorCode.ToString("D2"));
-					__this.AddStringParam(SystemMessage);
+					AddStringParam(ErrorCode.ToString("D2"));
+					AddStringParam(SystemMessage);
 					break;
 			}
 
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-            __this.AddByte(etx);
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+            AddByte(etx);
 		}
 
         /// <summary>
@@ -499,26 +476,25 @@ namespace meldetec.UCP
         /// </summary>
         protected internal void DecodeLoginMsg(ref string Originator, ref int TON, ref int NPI, ref string Password, ref string ExtendedParameters)
         {
-            TSMSCmessageUCP __this = this;
             int pos_ = default, trn_ = default, len_ = default, ot_ = default;
             char o_r_ = default;
             string param_ = default;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-            __this.GetParam(ref pos_, ref Originator);
-            __this.GetParam(ref pos_, ref param_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetParam(ref pos_, ref Originator);
+            GetParam(ref pos_, ref param_);
             TON = Convert.ToInt32(Utils.StrToIntDef(param_, -1));
-            __this.GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
             NPI = Convert.ToInt32(Utils.StrToIntDef(param_, -1));
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
             Password = ExtractSM.HexStrToStr(param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
-            __this.GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
         }
 
 		protected internal void EncodeSubmitMsg(uint TransactionNumber, string Destination, string Originator, string Content, 
@@ -526,63 +502,62 @@ namespace meldetec.UCP
 			bool IsServer, string NAdC, string ExtendedParameters) {
 			int dcs = default;
 			string msg_ = default, bits_ = default, pidi_ = default, dcss_ = default;
-			TSMSCmessageUCP __this = this;
 			int service ;
 			ParamDictionary parameters = new ParamDictionary(ExtendedParameters);
 
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 51);
-			__this.AddStringParam(Destination);
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 51);
+			AddStringParam(Destination);
 			// Alphanumeric senders are sent packed with a length prefix; type-of-address 5039 is
 			// written further on to mark this form.
-			if ( __this.IsAlphaNumeric(Originator) ) __this.AddStringParam(__this.EncodeAlphaNumericOriginator(Originator));
-			else __this.AddStringParam(Originator);
-			__this.AddStringParam("");
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) __this.AddStringParam("1");
-			else __this.AddStringParam("");
+			if ( IsAlphaNumeric(Originator) ) AddStringParam(EncodeAlphaNumericOriginator(Originator));
+			else AddStringParam(Originator);
+			AddStringParam("");
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) AddStringParam("1");
+			else AddStringParam("");
 			
-            if ( IsServer ) __this.AddStringParam(NAdC);
-            else __this.AddStringParam("");
+            if ( IsServer ) AddStringParam(NAdC);
+            else AddStringParam("");
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) __this.AddStringParam("7");
-			else __this.AddStringParam("");
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) AddStringParam("7");
+			else AddStringParam("");
 			
             // A server always sends this field; a client sends it only when a status report is
             // requested.
-            if ( ( !IsServer) ? __this.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) : true ) __this.AddStringParam("0539");
-			else __this.AddStringParam("");
+            if ( ( !IsServer) ? IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) : true ) AddStringParam("0539");
+			else AddStringParam("");
 			
-            __this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam(parameters.Get("ucp.lpid", ""));
+            AddStringParam("");
+			AddStringParam("");
+			AddStringParam(parameters.Get("ucp.lpid", ""));
 			
-            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) ) ? !DeliveryTime.Equals(DateTime.MinValue) : false ) )
+            if ( ( ( IsOptionSet(Options, TSubmitOptionEnum.soDeliveryTimeAbsolute) ) ? !DeliveryTime.Equals(DateTime.MinValue) : false ) )
 			{
-				__this.AddStringParam("1");
-				__this.AddStringParam(__this.DateTimeToTimeStrUCP(DeliveryTime, false));
+				AddStringParam("1");
+				AddStringParam(DateTimeToTimeStrUCP(DeliveryTime, false));
 			}
 			else
 			{
-				__this.AddStringParam("");
-				__this.AddStringParam("");
+				AddStringParam("");
+				AddStringParam("");
 			}
 			
-            if ( ( ( __this.IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) ) ? !ValidityPeriod.Equals(DateTime.MinValue) : false ) )
+            if ( ( ( IsOptionSet(Options, TSubmitOptionEnum.soValidityPeriodAbsolute) ) ? !ValidityPeriod.Equals(DateTime.MinValue) : false ) )
 			{
-				__this.AddStringParam(__this.DateTimeToTimeStrUCP(ValidityPeriod, false));
+				AddStringParam(DateTimeToTimeStrUCP(ValidityPeriod, false));
 			}
 			else
 			{
                 // Writing only a separator leaves the validity field empty but keeps every later
                 // field at its position.
-                __this.AddByte(sep);
+                AddByte(sep);
 			}
-			__this.AddStringParam(parameters.Get("ucp.rpid", ""));
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddStringParam(parameters.Get("ucp.rpid", ""));
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			
             switch ( Encoding )
 			{
@@ -614,11 +589,11 @@ namespace meldetec.UCP
                     break;
 			}
 
-			__this.AddIntegerParam(dcs);
-			__this.AddStringParam(bits_);
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam(parameters.Get("ucp.pr", ""));
+			AddIntegerParam(dcs);
+			AddStringParam(bits_);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam(parameters.Get("ucp.pr", ""));
 			
             switch ( Encoding )
 			{
@@ -633,7 +608,7 @@ namespace meldetec.UCP
 					break;
 			}
 
-			__this.AddStringParam(pidi_);
+			AddStringParam(pidi_);
 
 			switch ( dcs )
 			{
@@ -645,32 +620,32 @@ namespace meldetec.UCP
 					break;
 			}
 
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
                 dcss_ = "0";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
                 dcss_ = "1";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
                 dcss_ = "2";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
                 dcss_ = "3";
-			__this.AddStringParam(dcss_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddStringParam(dcss_);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			
             // An explicit ucp.otoa wins. Otherwise alphanumeric senders get 5039, numeric ones
             // longer than 5 characters get 1139, and short codes leave the field empty.
-            if ( parameters.IsDefined("ucp.otoa") ) __this.AddStringParam(parameters.Get("ucp.otoa", ""));
-            else if ( __this.IsAlphaNumeric(Originator) ) __this.AddStringParam("5039");
+            if ( parameters.IsDefined("ucp.otoa") ) AddStringParam(parameters.Get("ucp.otoa", ""));
+            else if ( IsAlphaNumeric(Originator) ) AddStringParam("5039");
 			else
 			{
-				if ( (( Originator != null )?Originator.Length:0) > 5 ) __this.AddStringParam("1139");
-                else __this.AddStringParam("");
+				if ( (( Originator != null )?Originator.Length:0) > 5 ) AddStringParam("1139");
+                else AddStringParam("");
 			}
-			__this.AddStringParam("");
+			AddStringParam("");
 			
             // Item 01 carries the user data header; its length is the header's hex length / 2 in
             // bytes. Example: "050003A70201" (12 hex characters) becomes "0106050003A70201".
@@ -703,21 +678,21 @@ namespace meldetec.UCP
 					break;
 			}
 
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay) )
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay) )
 				service = service | 0x10;
 			
             // In a submit the class options are ORed in with the high nibble set, so the class
             // ends up in the low two bits with 0xF0 on top.
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
 				service = service | 0xF0;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
 				service = service | 0xF1;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
 				service = service | 0xF2;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
 				service = service | 0xF3;
 			// Item 02 with length 01 carries one coding byte. The decoders read its bits 2-3 as
 			// the alphabet (0 = 7-bit, 1 = 8-bit, 2 = UCS2) and bit 4 as direct display, so 0, 4
@@ -726,13 +701,12 @@ namespace meldetec.UCP
 			// Caller-supplied items are appended as raw hex after the 01 and 02 items without any
 			// checking.
 			msg_ += parameters.Get("ucp.xser", "");
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 
 			parameters = (ParamDictionary)null;
 		}
@@ -747,38 +721,37 @@ namespace meldetec.UCP
 			int service_ = default;
 
 			byte[] data_ = default;
-			TSMSCmessageUCP __this = this;
 			ParamDictionary parameters = new ParamDictionary(ExtendedParameters);
 
             // The whole raw frame is kept as hex under ucp.pdu so callers can reach fields this
             // method does not parse.
             parameters.Set("ucp.pdu", ExtractSM.BinToHexStr(this.Contents));
 			Options = 0;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref Destination);
-			__this.GetParam(ref pos_, ref Originator);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			if ( param_ != "" ) __this.SetOption(ref Options, TSubmitOptionEnum.soRequestStatusReport);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			if ( param_ != "" ) __this.SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeAbsolute);
-			__this.GetParam(ref pos_, ref param_);
-			DeliveryTime = __this.TimeStrToDateTimeUCP(param_);
-			__this.GetParam(ref pos_, ref param_);
-			if ( param_ != "" ) __this.SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodAbsolute);
-			ValidityPeriod = __this.TimeStrToDateTimeUCP(param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref Destination);
+			GetParam(ref pos_, ref Originator);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			if ( param_ != "" ) SetOption(ref Options, TSubmitOptionEnum.soRequestStatusReport);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			if ( param_ != "" ) SetOption(ref Options, TSubmitOptionEnum.soDeliveryTimeAbsolute);
+			GetParam(ref pos_, ref param_);
+			DeliveryTime = TimeStrToDateTimeUCP(param_);
+			GetParam(ref pos_, ref param_);
+			if ( param_ != "" ) SetOption(ref Options, TSubmitOptionEnum.soValidityPeriodAbsolute);
+			ValidityPeriod = TimeStrToDateTimeUCP(param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			xser = "";
 
 			// The first character of this field is the message type: '2' numeric text, '3'
@@ -787,54 +760,54 @@ namespace meldetec.UCP
 			switch ( param_[0] )
 			{
 				case '2':
-					__this.GetParam(ref pos_, ref param_);
-					__this.GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref param_);
 					Content = param_;
 					break;
 				case '3':
-					__this.GetParam(ref pos_, ref param_);
-					__this.GetParam(ref pos_, ref xser);
+					GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref xser);
 					break;
 				case '4':
-					__this.GetParam(ref pos_, ref param_);
-					__this.GetParam(ref pos_, ref xser);
+					GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref xser);
 					break;
 			}
 
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			
             if ( param_ == "0" )
-				__this.SetOption(ref Options, TSubmitOptionEnum.soMessageClass0);
+				SetOption(ref Options, TSubmitOptionEnum.soMessageClass0);
 			
             if ( param_ == "1" )
-				__this.SetOption(ref Options, TSubmitOptionEnum.soMessageClass1);
+				SetOption(ref Options, TSubmitOptionEnum.soMessageClass1);
 			
             if ( param_ == "2" )
-				__this.SetOption(ref Options, TSubmitOptionEnum.soMessageClass2);
+				SetOption(ref Options, TSubmitOptionEnum.soMessageClass2);
 			
             if ( param_ == "3" )
-				__this.SetOption(ref Options, TSubmitOptionEnum.soMessageClass3);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+				SetOption(ref Options, TSubmitOptionEnum.soMessageClass3);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			
             // The originator can only be unpacked after the type-of-address field has been read,
             // which comes much later than the originator itself.
             if ( param_ == "5039" )
-				Originator = __this.DecodeAlphaNumericOriginator(Originator);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref contents);
+				Originator = DecodeAlphaNumericOriginator(Originator);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref contents);
 			// The extra-services field is walked item by item; the user data header comes from
 			// item 01 and the alphabet and direct display from item 02. Without an item 02,
 			// Encoding keeps the value passed in.
 			pos_ = 1;
 			while (true)
 			{
-				if ( !__this.GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
+				if ( !GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
                     break;
 
 				switch ( service_ )
@@ -856,14 +829,14 @@ namespace meldetec.UCP
 								break;
 						}
 
-						if ( (data_[0] & 0x10) == 0x10 ) __this.SetOption(ref Options, TSubmitOptionEnum.soDirectDisplay);
+						if ( (data_[0] & 0x10) == 0x10 ) SetOption(ref Options, TSubmitOptionEnum.soDirectDisplay);
 			
                         break;
 				}
 			}
 
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			
             // Content is only set once the extra services are known, since the alphabet from item
             // 02 decides how the hex text is read.
@@ -886,30 +859,28 @@ namespace meldetec.UCP
 		protected internal void EncodeSubmitMessageRespMsg(uint TransactionNumber, TUCPResponseType ResponseType, uint ErrorCode, string Destination, 
 			DateTime TimeStamp)
 		{
-			TSMSCmessageUCP __this = this;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'R', 51);
-			__this.AddParam(new string(__this.GetResponseId(ResponseType), 1));
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'R', 51);
+			AddParam(new string(GetResponseId(ResponseType), 1));
 			
             switch ( ResponseType )
 			{
 				case TUCPResponseType.rtPositive:
-					__this.AddStringParam("");
+					AddStringParam("");
 					// A positive response gives "destination:timestamp" with seconds, which the
 					// submit-response decoders split at the colon.
-					__this.AddStringParam(Destination + ":" + __this.DateTimeToTimeStrUCP(TimeStamp, true));
+					AddStringParam(Destination + ":" + DateTimeToTimeStrUCP(TimeStamp, true));
 					break;
 				case TUCPResponseType.rtNegative:
-					__this.AddStringParam(ErrorCode.ToString("D2"));
-                    __this.AddStringParam("");
+					AddStringParam(ErrorCode.ToString("D2"));
+                    AddStringParam("");
 					break;
 			}
 
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-            __this.AddByte(etx);
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+            AddByte(etx);
 		}
 	
 		protected internal void DecodeSubmitRspMsg(ref TUCPResponseType ResponseType, ref uint ErrorCode, ref DateTime TimeStamp, 
@@ -921,24 +892,23 @@ namespace meldetec.UCP
 			string msg_ = default;
 			string time_ = default;
 
-		TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref param_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref param_);
 			
             if ( param_ == "A" ) {
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				// Only the part after the colon is parsed as a time; the whole field is kept as
 				// the system message.
-				__this.SplitSystemMessage(param_, out msg_, out time_);
-				if ( time_ != "" ) TimeStamp = __this.TimeStrToDateTimeUCP(time_);
+				SplitSystemMessage(param_, out msg_, out time_);
+				if ( time_ != "" ) TimeStamp = TimeStrToDateTimeUCP(time_);
 				SystemMessage = param_;
 				ErrorCode = 0;
 				ResponseType = TUCPResponseType.rtPositive;
 			} else {
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				ErrorCode = (uint)Utils.StrToIntDef(param_, 0);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				SystemMessage = param_;
 				ResponseType = TUCPResponseType.rtNegative;
 			}
@@ -947,37 +917,36 @@ namespace meldetec.UCP
 		protected internal void EncodeDeliverMessage(uint TransactionNumber, string Destination, string Originator, string Text, 
 			TEncodingEnum Encoding, string UserDataHeader, int Options)
 		{
-			TSMSCmessageUCP __this = this;
             int dcs_, service;
             string msg_, bits_, dcss_ = default, pidi_ = default, otoa_ = default, oadc_ = default;
             bool otoa_present_ = default;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 52);
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 52);
 			// "otoa:address" supplies an explicit type-of-address; without a colon the whole
 			// string is the address and the type is derived from it below.
-			__this.SplitOriginator(Originator, out otoa_present_, out otoa_, out oadc_);
-			__this.AddStringParam(Destination);
-			if ( __this.IsAlphaNumeric(oadc_) ) __this.AddStringParam(__this.EncodeAlphaNumericOriginator(oadc_));
-			else __this.AddStringParam(oadc_);
-			__this.AddStringParam("");
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) __this.AddStringParam("1");
-			else __this.AddStringParam("");
-			__this.AddStringParam("");
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) __this.AddStringParam("7");
-			else __this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			SplitOriginator(Originator, out otoa_present_, out otoa_, out oadc_);
+			AddStringParam(Destination);
+			if ( IsAlphaNumeric(oadc_) ) AddStringParam(EncodeAlphaNumericOriginator(oadc_));
+			else AddStringParam(oadc_);
+			AddStringParam("");
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) AddStringParam("1");
+			else AddStringParam("");
+			AddStringParam("");
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soRequestStatusReport) ) AddStringParam("7");
+			else AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 
 			switch ( Encoding )
 			{
@@ -997,11 +966,11 @@ namespace meldetec.UCP
 					msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, 16, TGSMAlphabet.gsmaExtended));
 					break;
 			}
-			__this.AddIntegerParam(dcs_);
-			__this.AddStringParam(bits_);
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddIntegerParam(dcs_);
+			AddStringParam(bits_);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
 			
             switch ( Encoding )
 			{
@@ -1016,7 +985,7 @@ namespace meldetec.UCP
 					break;
 			}
 
-			__this.AddStringParam(pidi_);
+			AddStringParam(pidi_);
 
 			switch ( dcs_ )
 			{
@@ -1028,34 +997,34 @@ namespace meldetec.UCP
 					break;
 			}
 
-			if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
+			if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
 				dcss_ = "0";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
 				dcss_ = "1";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
 				dcss_ = "2";
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
 				dcss_ = "3";
-			__this.AddStringParam(dcss_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddStringParam(dcss_);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			
             if ( otoa_present_ )
-				__this.AddStringParam(otoa_);
-			else if ( __this.IsAlphaNumeric(oadc_) )
-				__this.AddStringParam("5039");
+				AddStringParam(otoa_);
+			else if ( IsAlphaNumeric(oadc_) )
+				AddStringParam("5039");
 			else
 			{
 				if ( (oadc_ != null ? oadc_.Length : 0) > 5 )
-					__this.AddStringParam("1139");
-				else __this.AddStringParam("");
+					AddStringParam("1139");
+				else AddStringParam("");
 			}
 
-			__this.AddStringParam("");
+			AddStringParam("");
 
 			
             if ( UserDataHeader != "" ) msg_ = "01" + Utils.IntToHex((( UserDataHeader != null)?UserDataHeader.Length:0)/2, 2) + UserDataHeader;
@@ -1084,30 +1053,29 @@ namespace meldetec.UCP
 					break;
 			}
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soDirectDisplay) )
 				service = service | 0x10;
 			
             // Unlike a submit, a deliver puts the class into bits 4-5 (0x00 to 0x30), so class 1
             // sets the same bit as direct display.
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass0) )
 				service = service | 0x00;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass1) )
 				service = service | 0x10;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass2) )
 				service = service | 0x20;
 			
-            if ( __this.IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
+            if ( IsOptionSet(Options, TSubmitOptionEnum.soMessageClass3) )
 				service = service | 0x30;
 			msg_ = msg_ + "0201" + Utils.IntToHex(service, 2);
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 		}
 
 		protected internal void DecodeReceiveMsg(ref string Destination, ref string Originator, ref string Content, 
@@ -1118,30 +1086,29 @@ namespace meldetec.UCP
             string param_ = default;
 			string xser = default, contents = default;            
 			int service_ = default; byte[] data_ = default;
-			TSMSCmessageUCP __this = this;
 
 			Encoding = TEncodingEnum.et7BitText;
 			UserDataHeader = "";
 			
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 			
             if ( ot_ == 1 )
 			{
-				__this.GetParam(ref pos_, ref Destination);
-				__this.GetParam(ref pos_, ref Originator);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref Destination);
+				GetParam(ref pos_, ref Originator);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 
 				// Operation 01 has a short layout: after the two addresses come an empty field,
 				// the message type and the text. No timestamp is sent, so the local time is used.
 				switch ( param_[0] )
 				{
 					case '2':
-						__this.GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref param_);
 						Content = param_;
 						break;
 					case '3':
-						__this.GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref param_);
 						Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(param_), 16, TGSMAlphabet.gsmaExtended);
 						break;
 				}
@@ -1150,26 +1117,26 @@ namespace meldetec.UCP
 			}
 			else
 			{
-				__this.GetParam(ref pos_, ref Destination);
-				__this.GetParam(ref pos_, ref Originator);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				TimeStamp = __this.TimeStrToDateTimeUCP(param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref Destination);
+				GetParam(ref pos_, ref Originator);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				TimeStamp = TimeStrToDateTimeUCP(param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				xser = "";
 
 				// In the long layout a type '4' sets 8-bit first; an item 02 in the extra services
@@ -1177,38 +1144,38 @@ namespace meldetec.UCP
 				switch ( param_[0] )
 				{
 					case '2':
-						__this.GetParam(ref pos_, ref param_);
-						__this.GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref param_);
 						Content = param_;
 						break;
 					case '3':
-						__this.GetParam(ref pos_, ref param_);
-						__this.GetParam(ref pos_, ref xser);
+						GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref xser);
 						break;
 					case '4':
-						__this.GetParam(ref pos_, ref param_);
+						GetParam(ref pos_, ref param_);
 						Encoding = TEncodingEnum.et8BitHexadecimal;
-						__this.GetParam(ref pos_, ref xser);
+						GetParam(ref pos_, ref xser);
 						break;
 				}
 
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				// OTOA 5039 marks an alphanumeric originator, which arrives packed.
 				if ( param_ == "5039" )
-					Originator = __this.DecodeAlphaNumericOriginator(Originator);
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref contents);
+					Originator = DecodeAlphaNumericOriginator(Originator);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref contents);
 				pos_ = 1;
 				while (true)
 				{
-					if ( !__this.GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
+					if ( !GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
                         break;
 
 					switch ( service_ )
@@ -1233,8 +1200,8 @@ namespace meldetec.UCP
 					}
 				}
 
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				
                 switch ( Encoding )
 				{
@@ -1254,71 +1221,69 @@ namespace meldetec.UCP
 		protected internal void EncodeDeliverStatusReport(uint TransactionNumber, DateTime DeliveryTimeStamp, string Destination, 
 			string Originator, int DeliveryStatus, int ReasonCode, string Text, DateTime TimeStamp)
 		{
-			TSMSCmessageUCP __this = this;
 			int dcs_, service;
             string msg_, bits_, otoa_ = default, oadc_ = default;
             bool otoa_present_ = default;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 53);
-			__this.SplitReportOriginator(Originator, out otoa_present_, out otoa_, out oadc_);
-			__this.AddStringParam(Destination);
-			if ( __this.IsAlphaNumeric(oadc_) ) __this.AddStringParam(__this.EncodeAlphaNumericOriginator(oadc_));
-			else __this.AddStringParam(oadc_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 53);
+			SplitReportOriginator(Originator, out otoa_present_, out otoa_, out oadc_);
+			AddStringParam(Destination);
+			if ( IsAlphaNumeric(oadc_) ) AddStringParam(EncodeAlphaNumericOriginator(oadc_));
+			else AddStringParam(oadc_);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			// Service-centre timestamp, delivery status, reason code and delivery time, in that
 			// order, each with seconds.
-			__this.AddStringParam(__this.DateTimeToTimeStrUCP(TimeStamp, true));
-			__this.AddStringParam(Utils.IntToStr(DeliveryStatus));
-			__this.AddStringParam(Utils.IntToStr(ReasonCode));
-			__this.AddStringParam(__this.DateTimeToTimeStrUCP(DeliveryTimeStamp, true));
+			AddStringParam(DateTimeToTimeStrUCP(TimeStamp, true));
+			AddStringParam(Utils.IntToStr(DeliveryStatus));
+			AddStringParam(Utils.IntToStr(ReasonCode));
+			AddStringParam(DateTimeToTimeStrUCP(DeliveryTimeStamp, true));
 			dcs_ = 0x03;
 			bits_ = "";
 			msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, 16, TGSMAlphabet.gsmaExtended));
-			__this.AddIntegerParam(dcs_);
-			__this.AddStringParam(bits_);
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("0");
-			__this.AddStringParam("1");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddIntegerParam(dcs_);
+			AddStringParam(bits_);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("0");
+			AddStringParam("1");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			
             if ( otoa_present_ )
-				__this.AddStringParam(otoa_);
-			else if ( __this.IsAlphaNumeric(oadc_) ) 
-				__this.AddStringParam("5039");
+				AddStringParam(otoa_);
+			else if ( IsAlphaNumeric(oadc_) ) 
+				AddStringParam("5039");
 			else
 			{
 				if ( (oadc_ != null ? oadc_.Length : 0) > 5 )
-					__this.AddStringParam("1139");
-				else __this.AddStringParam("");
+					AddStringParam("1139");
+				else AddStringParam("");
 			}
-			__this.AddStringParam("");
+			AddStringParam("");
 			service = 0;
 			// The report always declares the 7-bit alphabet (coding byte 0), matching the
 			// alphanumeric text written above.
 			msg_ = "0201" + Utils.IntToHex(service, 2);
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 		}
 
 		protected internal void DecodeStatusReportMsg(ref DateTime DeliveryTimeStamp, ref string Destination, ref string Originator, 
@@ -1332,69 +1297,68 @@ namespace meldetec.UCP
             int service_ = default;
 			byte[] data_ = default;
 			TEncodingEnum Encoding = TEncodingEnum.et7BitText;
-			TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 			// In this report the first address field is read into Originator and the second into
 			// Destination.
-			__this.GetParam(ref pos_, ref Originator);
-			__this.GetParam(ref pos_, ref Destination);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			TimeStamp = __this.TimeStrToDateTimeUCP(param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref Originator);
+			GetParam(ref pos_, ref Destination);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			TimeStamp = TimeStrToDateTimeUCP(param_);
+			GetParam(ref pos_, ref param_);
 			DeliveryStatus = Convert.ToInt32(Utils.StrToIntDef(param_, -1));
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			ReasonCode = Convert.ToInt32(Utils.StrToIntDef(param_, -1));
-			__this.GetParam(ref pos_, ref param_);
-			DeliveryTimeStamp = __this.TimeStrToDateTimeUCP(param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			DeliveryTimeStamp = TimeStrToDateTimeUCP(param_);
+			GetParam(ref pos_, ref param_);
 			xser = "";
 
 			// Same message-type switch as in the submit decoder; an empty field throws here.
 			switch ( param_[0] )
 			{
 				case '2':
-					__this.GetParam(ref pos_, ref param_);
-					__this.GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref param_);
 					Content = param_;
 					break;
 				case '3':
-					__this.GetParam(ref pos_, ref param_);
-					__this.GetParam(ref pos_, ref xser);
+					GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref xser);
 					break;
 				case '4':
-					__this.GetParam(ref pos_, ref param_);
+					GetParam(ref pos_, ref param_);
 					Encoding = TEncodingEnum.et8BitHexadecimal;
-					__this.GetParam(ref pos_, ref xser);
+					GetParam(ref pos_, ref xser);
 					break;
 			}
 
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			
-            __this.GetParam(ref pos_, ref contents);
+            GetParam(ref pos_, ref contents);
 			pos_ = 1;
 			while (true)
 			{
-				if ( !__this.GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
+				if ( !GetTypeOfService(contents, ref pos_, ref service_, ref data_) )
                     break;
 
 				switch ( service_ )
@@ -1418,8 +1382,8 @@ namespace meldetec.UCP
 				}
 			}
 
-			__this.GetParam(ref pos_, ref param_);
-			__this.GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
+			GetParam(ref pos_, ref param_);
 			switch ( Encoding )
 			{
 				case TEncodingEnum.et7BitText:
@@ -1441,81 +1405,76 @@ namespace meldetec.UCP
 		protected internal void EncodeAliveMsg(uint TransactionNumber, string Originator, 
             TKeepAliveOperationUCPEnum KeepAliveOperation)
 		{
-            TSMSCmessageUCP __this = this;
 
             if ( KeepAliveOperation == TKeepAliveOperationUCPEnum.aoSMTAlert )
             {
     			Utils.SetLength(ref this.Contents, 0);
-	    		__this.AddByte(stx);
-		    	__this.AddHeader((int)TransactionNumber, 'O', 31);
-			    __this.AddParam(Originator);
-    			__this.AddParam("0539");
-	    		var __this0 = this;
-		    	__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-    			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-	    		__this.AddByte(etx);
+	    		AddByte(stx);
+		    	AddHeader((int)TransactionNumber, 'O', 31);
+			    AddParam(Originator);
+    			AddParam("0539");
+		    	UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+    			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+	    		AddByte(etx);
 		    }
             else
             {
                 Utils.SetLength(ref this.Contents, 0);
-		    	__this.AddByte(stx);
-		    	__this.AddHeader((int)TransactionNumber, 'O', 01);
-			    __this.AddStringParam("");
-			    __this.AddStringParam(Originator);
-			    __this.AddStringParam("");
-			    __this.AddStringParam("3");
-			    __this.AddStringParam(ExtractSM.StrToHexStr("keep-alive"));
-	    		var __this0 = this;
-		    	__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-    			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-	    		__this.AddByte(etx);
+		    	AddByte(stx);
+		    	AddHeader((int)TransactionNumber, 'O', 01);
+			    AddStringParam("");
+			    AddStringParam(Originator);
+			    AddStringParam("");
+			    AddStringParam("3");
+			    AddStringParam(ExtractSM.StrToHexStr("keep-alive"));
+		    	UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+    			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+	    		AddByte(etx);
             }
 		}
 
 		protected internal void EncodeQueryMsg(uint TransactionNumber, string Destination,
 			string Originator)
 		{
-			TSMSCmessageUCP __this = this;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 55);
-			__this.AddParam(Destination);
-			__this.AddParam(Originator);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 55);
+			AddParam(Destination);
+			AddParam(Originator);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 		}
 
         protected internal void EncodeDeleteMsg(uint TransactionNumber, string Destination,
@@ -1526,48 +1485,46 @@ namespace meldetec.UCP
             string content = DateTimeToTimeStrUCP(TimeStamp, false);
 			string msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(content, 16, 
 				TGSMAlphabet.gsmaExtended));
-			TSMSCmessageUCP __this = this;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, 'O', 56);
-			__this.AddParam(Destination);
-			__this.AddParam(Originator);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, 'O', 56);
+			AddParam(Destination);
+			AddParam(Originator);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
 			// Type 3 marks the next-but-one field as hex-coded alphanumeric text.
-			__this.AddStringParam("3");
-			__this.AddStringParam("");
-			__this.AddStringParam(msg_);
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			__this.AddStringParam("");
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+			AddStringParam("3");
+			AddStringParam("");
+			AddStringParam(msg_);
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			AddStringParam("");
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 		}
 
 		/// <summary>
@@ -1580,24 +1537,23 @@ namespace meldetec.UCP
             char o_r_ = default;
             string param_ = default;
 
-            TSMSCmessageUCP __this = this;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-            __this.GetParam(ref pos_, ref param_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetParam(ref pos_, ref param_);
 
             switch (param_)
             {
                 case "A":
-                    __this.GetParam(ref pos_, ref param_);
+                    GetParam(ref pos_, ref param_);
                     ErrorCode = 0;
                 break;
 
                 case "N":
-                    __this.GetParam(ref pos_, ref param_);
+                    GetParam(ref pos_, ref param_);
                     ErrorCode = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
                 break;
 			}
             
-            __this.GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
             SystemMessage = param_;
 		}
 
@@ -1607,24 +1563,23 @@ namespace meldetec.UCP
             char o_r_ = default;
             string param_ = default;
 
-            TSMSCmessageUCP __this = this;
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-            __this.GetParam(ref pos_, ref param_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+            GetParam(ref pos_, ref param_);
 
             switch (param_)
             {
                 case "A":
-                    __this.GetParam(ref pos_, ref param_);
+                    GetParam(ref pos_, ref param_);
                     ErrorCode = 0;
                 break;
 
                 case "N":
-                    __this.GetParam(ref pos_, ref param_);
+                    GetParam(ref pos_, ref param_);
                     ErrorCode = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
                 break;
 			}
             
-            __this.GetParam(ref pos_, ref param_);
+            GetParam(ref pos_, ref param_);
             SystemMessage = param_;
 		}
 
@@ -1638,14 +1593,13 @@ namespace meldetec.UCP
 			char o_r_ = default;
 			string param_ = default;
 			
-            TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref param_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref param_);
 			
             SMSCresult = 0;
 			if ( param_ == "N" )
 			{
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
                 SMSCresult = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
 			}
 		}
@@ -1655,15 +1609,14 @@ namespace meldetec.UCP
 			int pos_ = default, trn_ = default, len_ = default, ot_ = default;
 			char o_r_ = default;
 			string param_ = default;
-            TSMSCmessageUCP __this = this;
 			
-            __this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref param_);
+            GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref param_);
 			
             SMSCresult = 0;
 			if ( param_ == "N" )
 			{
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				SMSCresult = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
 			}
 		}
@@ -1679,21 +1632,20 @@ namespace meldetec.UCP
 			string param_ = default;
 			string msg_ = default, time_ = default;
 			
-            TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref param_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref param_);
 			
             if ( param_ == "A" ) {
-				__this.GetParam(ref pos_, ref param_);
-				__this.GetParam(ref pos_, ref param_);
-				__this.SplitSystemMessageAtColon(param_, out msg_, out time_);
-				if ( time_ != "" ) FTimeStamp = __this.TimeStrToDateTimeUCP(time_);
+				GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
+				SplitSystemMessageAtColon(param_, out msg_, out time_);
+				if ( time_ != "" ) FTimeStamp = TimeStrToDateTimeUCP(time_);
 				FSystemMessage = param_;
 				SMSCresult = 0;
 			} else {
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				SMSCresult = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				FSystemMessage = param_;
 			}
 		}
@@ -1704,14 +1656,13 @@ namespace meldetec.UCP
 			char o_r_ = default;
 			string param_ = default;
 			
-            TSMSCmessageUCP __this = this;
-			__this.GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
-			__this.GetParam(ref pos_, ref param_);
+			GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
+			GetParam(ref pos_, ref param_);
 			
             SMSCresult = 0;
 			if ( param_ == "N" )
 			{
-				__this.GetParam(ref pos_, ref param_);
+				GetParam(ref pos_, ref param_);
 				SMSCresult = Convert.ToInt32(Utils.StrToIntDef(param_, 0));
 			}
 		}
@@ -1738,18 +1689,16 @@ namespace meldetec.UCP
 		protected internal void EncodeRAWMsg(uint TransactionNumber, string OperationClass, int OperationType, 
 			string Payload)
 		{
-			TSMSCmessageUCP __this = this;
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader((int)TransactionNumber, OperationClass[0], OperationType);
-			__this.AddByteDynArray(ExtractSM.HexStrToBin(Payload));
-			__this.AddByte(etx);
+			AddByte(stx);
+			AddHeader((int)TransactionNumber, OperationClass[0], OperationType);
+			AddByteDynArray(ExtractSM.HexStrToBin(Payload));
+			AddByte(etx);
 		}
 
 		protected internal override void EncodeResponseMsg(TSMSCmessage SMSCMsg)
 		{
-            TSMSCmessageUCP __this = this;
-            __this.EncodeResponseMsg(SMSCMsg, "");
+            EncodeResponseMsg(SMSCMsg, "");
         }
 
 		/// <summary>
@@ -1758,23 +1707,21 @@ namespace meldetec.UCP
 		/// </summary>
 		protected internal void EncodeResponseMsg(TSMSCmessage SMSCMsg, string ResponseSM)
         {
-            TSMSCmessageUCP __this = this;
 			int pos_ = default, trn_ = default, len_ = default, ot_ = default;
 			char o_r_ = default;
 
 			((TSMSCmessageUCP)SMSCMsg).GetHeader(ref pos_, ref trn_, ref len_, ref o_r_, ref ot_);
 			Utils.SetLength(ref this.Contents, 0);
-			__this.AddByte(stx);
-			__this.AddHeader(trn_, 'R', ot_);
-			__this.AddParam("A");
+			AddByte(stx);
+			AddHeader(trn_, 'R', ot_);
+			AddParam("A");
 			
             if ( ot_ != 0x01 )
-				__this.AddParam("");
-			__this.AddParam(__this.SubstVars(ResponseSM));
-			var __this0 = this;
-			__this0.UpdateLength(((__this0.Contents != null)?__this0.Contents.Length:0)+1);
-			__this.AddAnsiString(Utils.IntToHex(__this.CheckSum(), 2));
-			__this.AddByte(etx);
+				AddParam("");
+			AddParam(SubstVars(ResponseSM));
+			UpdateLength(((this.Contents != null)?this.Contents.Length:0)+1);
+			AddAnsiString(Utils.IntToHex(CheckSum(), 2));
+			AddByte(etx);
 		}
 
 		/// <summary>

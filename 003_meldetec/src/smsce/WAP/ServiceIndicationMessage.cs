@@ -15,8 +15,7 @@ namespace smsce.WAP
 		{
 			get
 			{
-				ServiceIndicationMessage thisService = this;
-				return thisService.GetMessageParts();
+				return GetMessageParts();
 			}
 		}
 
@@ -28,19 +27,17 @@ namespace smsce.WAP
 		public string SIID{get{return FSIID;}}
 		private string ToWBXML()
 		{
-			ServiceIndicationMessage thisService=this;
 			StringBuilder WBXML=new StringBuilder();
 			WBXML.Append("02"+ //WBXML 1.x
 				"056a"+ //SI 1.0 public identifier, UTF-8 charset
 				"0045"); //empty string table, <si>
-			WBXML.Append(thisService.IndicationToWBXML());
+			WBXML.Append(IndicationToWBXML());
 			WBXML.Append("01");
 			return WBXML.ToString();
 		}
 
 		private string IndicationToWBXML()
 		{
-			ServiceIndicationMessage thisService=this;
 			StringBuilder WBXML=new StringBuilder();
 			WBXML.Append("c6"); //<indication
 			if(FSIID!=null&&FSIID.Length>0)
@@ -48,9 +45,9 @@ namespace smsce.WAP
 				WBXML.Append("11");//<indication si-id
 				WBXML.Append("03"); //STR
 				try
-				{WBXML.Append(thisService.HexDump(System.Text.Encoding.UTF8.GetBytes(FSIID)));}
+				{WBXML.Append(HexDump(System.Text.Encoding.UTF8.GetBytes(FSIID)));}
 				catch
-				{WBXML.Append(thisService.HexDump(System.Text.Encoding.ASCII.GetBytes(FSIID)));}
+				{WBXML.Append(HexDump(System.Text.Encoding.ASCII.GetBytes(FSIID)));}
 				WBXML.Append("00");//'\0'	STR
 			}
 			if(FHREF!=null&&FHREF.Length>0)
@@ -84,9 +81,9 @@ namespace smsce.WAP
 					WBXML.Append("0b");//href with no known prefix
 				WBXML.Append("03"); //STR
 				try
-				{WBXML.Append(thisService.HexDump(System.Text.Encoding.UTF8.GetBytes(Href)));}
+				{WBXML.Append(HexDump(System.Text.Encoding.UTF8.GetBytes(Href)));}
 				catch
-				{WBXML.Append(thisService.HexDump(System.Text.Encoding.ASCII.GetBytes(Href)));}
+				{WBXML.Append(HexDump(System.Text.Encoding.ASCII.GetBytes(Href)));}
 				WBXML.Append("00");//'\0'	STR
 			}
 			WBXML.Append("08");//action="signal-high"
@@ -94,10 +91,10 @@ namespace smsce.WAP
 			WBXML.Append("03");//STR
 			byte[] Title;
 			try
-			{Title=System.Text.Encoding.UTF8.GetBytes(thisService.Title ?? "");}
+			{Title=System.Text.Encoding.UTF8.GetBytes(this.Title ?? "");}
 			catch
-			{Title=System.Text.Encoding.Default.GetBytes(thisService.Title ?? "");}
-			WBXML.Append(thisService.HexDump(Title));
+			{Title=System.Text.Encoding.Default.GetBytes(this.Title ?? "");}
+			WBXML.Append(HexDump(Title));
 			WBXML.Append("00");//'\0'
 			WBXML.Append("01"); //</indication>
 			return WBXML.ToString();
@@ -113,14 +110,13 @@ namespace smsce.WAP
 
 		protected internal override void ToParts()
 		{
-			ServiceIndicationMessage thisService=this;
 			this.FParts.Clear();
 			// UDHI part
 			string UDH="05040b8423f0";
 			// Data part
 			StringBuilder Data=new StringBuilder();
 			Data.Append("900601ae");//WSP push PDU header
-			Data.Append(thisService.ToWBXML());
+			Data.Append(ToWBXML());
 			//Here partitioning must occur
 			ArrayList WBXMLParts=new ArrayList();
 			if(Data.Length>266)
