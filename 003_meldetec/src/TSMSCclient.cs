@@ -125,7 +125,7 @@ namespace meldetec
 				Monitor.Enter(lockObject, ref lockTaken) ;
 				DifuseKeepAlive();
 				DoTraceCallback(TTraceDirectionEnum.tdOutput, aMessage);
-				aMessage.Client.SendBuf(aMessage.Contents, aMessage.Contents == null ? 0 : ((Array)aMessage.Contents) .Length, SocketFlags.None);
+				aMessage.Client.SendBuf(aMessage.Contents, aMessage.Contents == null ? 0 : aMessage.Contents.Length, SocketFlags.None);
 			}
 			finally
 			{
@@ -146,7 +146,7 @@ namespace meldetec
 				DifuseKeepAlive();
 				DoTraceCallback(TTraceDirectionEnum.tdOutput, aMessage);
 				FResponseEvents.ResetEvent(aMessage.GetMessageID());
-				aMessage.Client.SendBuf(aMessage.Contents, aMessage.Contents == null ? 0 : ((Array)aMessage.Contents) .Length, SocketFlags.None);
+				aMessage.Client.SendBuf(aMessage.Contents, aMessage.Contents == null ? 0 : aMessage.Contents.Length, SocketFlags.None);
 			}
 			finally
 			{

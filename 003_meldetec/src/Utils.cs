@@ -105,8 +105,8 @@ namespace meldetec
         internal static byte[] Copy(byte[] source, int pos, int length)
         {
             byte[] result = default(byte[]);
-            SetLength(ref result, Math.Min(length, ((System.Array) source).Length - pos));
-            System.Array.Copy(source as System.Array, pos, result as System.Array, 0, Math.Min(length, ((System.Array) source).Length - pos));
+            SetLength(ref result, Math.Min(length, source.Length - pos));
+            System.Array.Copy(source, pos, result, 0, Math.Min(length, source.Length - pos));
             return result;
         }
         

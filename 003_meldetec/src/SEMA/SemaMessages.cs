@@ -21,7 +21,6 @@ namespace meldetec.SEMA
 		internal const int HEADERSIZE=10;
 		protected internal DateTime TimeStrToDateTime(string ATimeStr)
 		{
-			TSMSCmessageSEMA thiss=this;
 			try
 			{
 				if(ATimeStr=="")
@@ -42,10 +41,9 @@ namespace meldetec.SEMA
 		}
 		protected internal void AddHeader(int OpRef,byte MessageType,byte Operation,ushort DataSize)
 		{
-			TSMSCmessageSEMA thiss=this;
 			base.AddLongWord((uint)OpRef);
-			thiss.AddByte(MessageType);
-			thiss.AddByte(Operation);
+			AddByte(MessageType);
+			AddByte(Operation);
 			base.AddWord(0);
 			base.AddWord(DataSize);
 		}
@@ -55,14 +53,12 @@ namespace meldetec.SEMA
 		}
 		protected internal override int GetMessageSize()
 		{
-			TSMSCmessageSEMA thiss=this;
-			return thiss.GetHeaderSize()+thiss.GetHeader().DataSize;
+			return GetHeaderSize()+GetHeader().DataSize;
 		}
 		protected internal override TReceiveMessageClassEnum GetMessageClass()
 		{
-			TSMSCmessageSEMA thiss=this;
 			TReceiveMessageClassEnum Result;
-			if(thiss.GetHeader().MessageType==1)
+			if(GetHeader().MessageType==1)
 				Result=TReceiveMessageClassEnum.mtResponse;
 			else
 				Result=TReceiveMessageClassEnum.mtMessage;
@@ -70,11 +66,10 @@ namespace meldetec.SEMA
 		}
 		protected internal override TReceiveMessageTypeEnum GetMessageType()
 		{
-			TSMSCmessageSEMA thiss=this;
 			TReceiveMessageTypeEnum Result;
-			if(thiss.GetMessageClass()==TReceiveMessageClassEnum.mtResponse)
+			if(GetMessageClass()==TReceiveMessageClassEnum.mtResponse)
 			{
-				switch(thiss.GetHeader().Operation)
+				switch(GetHeader().Operation)
 				{
 					case 0:
 						Result=TReceiveMessageTypeEnum.mtSubmitRsp;
@@ -89,7 +84,7 @@ namespace meldetec.SEMA
 			}
 			else
 			{
-				switch(thiss.GetHeader().Operation)
+				switch(GetHeader().Operation)
 				{
 					case 4:
 						Result=TReceiveMessageTypeEnum.mtStatusReport;
@@ -106,34 +101,30 @@ namespace meldetec.SEMA
 		}
 		protected internal uint GetMessageOperationReference()
 		{
-			TSMSCmessageSEMA thiss=this;
-			return (uint)thiss.GetHeader().OpRef;
+			return (uint)GetHeader().OpRef;
 		}
 		protected internal override int GetMessageID()
 		{
-			TSMSCmessageSEMA thiss=this;
-			return (int)thiss.GetMessageOperationReference();
+			return (int)GetMessageOperationReference();
 		}
 		protected internal TMsgHeaderSEMA GetHeader()
 		{
-			TSMSCmessageSEMA thiss=this;
 			int pos=0;
 			TMsgHeaderSEMA Result=default(TMsgHeaderSEMA);
 			Result.OpRef=(int)base.GetLongWord(ref pos);
-			Result.MessageType=thiss.GetByte(ref pos);
-			Result.Operation=thiss.GetByte(ref pos);
+			Result.MessageType=GetByte(ref pos);
+			Result.Operation=GetByte(ref pos);
 			base.GetWord(ref pos);
 			Result.DataSize=GetWord(ref pos);
 			return Result;
 		}
 		protected internal void EncodeLoginMsg(string UserIdentity,string Password)
 		{
-			TSMSCmessageSEMA thiss=this;
 			Utils.SetLength(ref base.Contents,0);
-			thiss.AddHeader(1,0,13,0);
-			thiss.AddByte((byte)(UserIdentity != null? UserIdentity.Length:0));
-			thiss.AddAnsiString(UserIdentity);
-			thiss.AddAnsiString(Password);
+			AddHeader(1,0,13,0);
+			AddByte((byte)(UserIdentity != null? UserIdentity.Length:0));
+			AddAnsiString(UserIdentity);
+			AddAnsiString(Password);
 			base.Contents[8]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[0]);
 			base.Contents[9]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[1]);
 		}
@@ -142,19 +133,18 @@ namespace meldetec.SEMA
 			byte[] CompoundSM=null;
 			int DataSize=default(int),UDHeaderSize=default(int);
 			byte DataCodingScheme=0;
-			TSMSCmessageSEMA thiss=this;
 			Utils.SetLength(ref base.Contents,0);
-			thiss.AddHeader((int)OperationReference,0,0,0);//Code Submit opcode
-			thiss.AddByte((byte)(Destination != null? Destination.Length:0));
-			thiss.AddAnsiString(Destination);
-			thiss.AddByte(2);
-			thiss.AddLongWord(0);
-			thiss.AddByte(1);
-			thiss.AddByte((byte)((Originator != null?Originator.Length:0)+2));
-			thiss.AddAnsiString(Utils.IntToHex(OTON+8,1));
-			thiss.AddAnsiString(Utils.IntToHex(ONPI,1));
-			thiss.AddAnsiString(Originator);
-			thiss.AddByte(0);
+			AddHeader((int)OperationReference,0,0,0);//Code Submit opcode
+			AddByte((byte)(Destination != null? Destination.Length:0));
+			AddAnsiString(Destination);
+			AddByte(2);
+			AddLongWord(0);
+			AddByte(1);
+			AddByte((byte)((Originator != null?Originator.Length:0)+2));
+			AddAnsiString(Utils.IntToHex(OTON+8,1));
+			AddAnsiString(Utils.IntToHex(ONPI,1));
+			AddAnsiString(Originator);
+			AddByte(0);
 			switch(Encoding)
 			{
 				case TEncodingEnum.et7BitText:
@@ -179,33 +169,33 @@ namespace meldetec.SEMA
 					DataCodingScheme=245;
 					break;
 			}
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soDirectDisplay))
+			if(IsOptionSet(Options,TSubmitOptionEnum.soDirectDisplay))
 				DataCodingScheme=(byte)(DataCodingScheme | 0x10);
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soMessageClass0))
+			if(IsOptionSet(Options,TSubmitOptionEnum.soMessageClass0))
 				DataCodingScheme=(byte)(DataCodingScheme | 0xf0);
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soMessageClass1))
+			if(IsOptionSet(Options,TSubmitOptionEnum.soMessageClass1))
 				DataCodingScheme=(byte)(DataCodingScheme | 0xf1);
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soMessageClass2))
+			if(IsOptionSet(Options,TSubmitOptionEnum.soMessageClass2))
 				DataCodingScheme=(byte)(DataCodingScheme | 0xf2);
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soMessageClass3))
+			if(IsOptionSet(Options,TSubmitOptionEnum.soMessageClass3))
 				DataCodingScheme=(byte)(DataCodingScheme | 0xf3);
-			thiss.AddByte(DataCodingScheme);
-			if(thiss.IsOptionSet(Options,TSubmitOptionEnum.soRequestStatusReport))
-				thiss.AddByte(0x3f);
+			AddByte(DataCodingScheme);
+			if(IsOptionSet(Options,TSubmitOptionEnum.soRequestStatusReport))
+				AddByte(0x3f);
 			else
-				thiss.AddByte(0);
-			thiss.AddByte(0);//ValidityPeriod hard-coded to none
+				AddByte(0);
+			AddByte(0);//ValidityPeriod hard-coded to none
 			if(UserDataHeader!="")
-				thiss.AddByte(2);
+				AddByte(2);
 			else
-				thiss.AddByte(0);
+				AddByte(0);
 			byte[] UserHeader=ExtractSM.HexStrToBin(UserDataHeader);
 			switch(Encoding)
 			{
 				case TEncodingEnum.et7BitText:
 					CompoundSM=ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(Content,16,meldetec.TGSMAlphabet.gsmaExtended));
 					CompoundSM=ExtractSM.BinCompose(UserHeader,CompoundSM,true,ref DataSize);
-					UDHeaderSize=CompoundSM != null? ((Array)CompoundSM).Length:0;
+					UDHeaderSize=CompoundSM != null? CompoundSM.Length:0;
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 				case TEncodingEnum.etWAPPushOrMMS:
@@ -222,55 +212,52 @@ namespace meldetec.SEMA
 					UDHeaderSize=DataSize;
 					break;
 			}
-			thiss.AddByte((byte)DataSize);
-			thiss.AddByte((byte)UDHeaderSize);
-			thiss.AddByteDynArray(CompoundSM);
+			AddByte((byte)DataSize);
+			AddByte((byte)UDHeaderSize);
+			AddByteDynArray(CompoundSM);
 			base.AddWord(0);
 			base.Contents[8]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[0]);
 			base.Contents[9]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[1]);
 		}
 		protected internal void EncodeRequestDeliveryMsg(string Originator,int TON,int NPI)
 		{
-			TSMSCmessageSEMA thiss=this;
 			Utils.SetLength(ref base.Contents,0);
-			thiss.AddHeader(1,0,11,0);
-			thiss.AddByte((byte)((Originator != null? Originator.Length:0)+2));
-			thiss.AddAnsiString(Utils.IntToHex(TON+8,1));
-			thiss.AddAnsiString(Utils.IntToHex(NPI,1));
-			thiss.AddAnsiString(Originator);
-			thiss.AddByte(1);
-			thiss.AddByte(0);
+			AddHeader(1,0,11,0);
+			AddByte((byte)((Originator != null? Originator.Length:0)+2));
+			AddAnsiString(Utils.IntToHex(TON+8,1));
+			AddAnsiString(Utils.IntToHex(NPI,1));
+			AddAnsiString(Originator);
+			AddByte(1);
+			AddByte(0);
 			base.Contents[8]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[0]);
 			base.Contents[9]=(byte)(BitConverter.GetBytes((base.Contents != null? base.Contents.Length:0)-HEADERSIZE)[1]);
 		}
 		protected internal override void EncodeResponseMsg(TSMSCmessage SMSCMsg)
 		{
-			TSMSCmessageSEMA thiss=this;
 			int OpRef;
 			int Operation;
 			OpRef=((TSMSCmessageSEMA)SMSCMsg).GetHeader().OpRef;
 			Operation=((TSMSCmessageSEMA)SMSCMsg).GetHeader().Operation;
 			Utils.SetLength(ref base.Contents,0);
-			thiss.AddHeader(OpRef,1,(byte)Operation,1);
-			thiss.AddByte(0);
+			AddHeader(OpRef,1,(byte)Operation,1);
+			AddByte(0);
 		}
 		protected internal void DecodeReceiveMsg(ref string Destination,ref int DTON,ref int DNPI,ref string Originator,ref int OTON,ref int ONPI,ref string Content,ref TEncodingEnum Encoding,ref string UserDataHeader,ref DateTime TimeStamp)
 		{
-			TSMSCmessageSEMA thiss=this;
 			byte DestinationAddressSize,OriginatorAddressSize,DataCodingScheme,UDHeading,UDHeaderSize,UserDataLength;
 			int NextOffSet=default(int);
 			byte[] UserData,SMUDH=null;
 			NextOffSet=HEADERSIZE;
-			DestinationAddressSize=thiss.GetByte(ref NextOffSet);
-			DTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			DNPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
-			Destination=thiss.GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
+			DestinationAddressSize=GetByte(ref NextOffSet);
+			DTON=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0)-8;
+			DNPI=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0);
+			Destination=GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
 			NextOffSet=NextOffSet+4;//Protocol Id. and User data settings.
-			OriginatorAddressSize=thiss.GetByte(ref NextOffSet);
-			OTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			ONPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
-			Originator=thiss.GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
-			DataCodingScheme=thiss.GetByte(ref NextOffSet);
+			OriginatorAddressSize=GetByte(ref NextOffSet);
+			OTON=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0)-8;
+			ONPI=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0);
+			Originator=GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
+			DataCodingScheme=GetByte(ref NextOffSet);
 			switch((DataCodingScheme >> 2)&3)
 			{
 				case 0:
@@ -283,11 +270,11 @@ namespace meldetec.SEMA
 					Encoding=TEncodingEnum.et7BitText;break;
 			}
 			NextOffSet++;
-			UDHeading=thiss.GetByte(ref NextOffSet);
-			bool HeaderPresent=(bool)((byte)(UDHeading & 2)>0);
-			UDHeaderSize=thiss.GetByte(ref  NextOffSet);
-			UserDataLength=thiss.GetByte(ref  NextOffSet);
-			UserData=thiss.GetByteDynArray(ref  NextOffSet,
+			UDHeading=GetByte(ref NextOffSet);
+			bool HeaderPresent=(UDHeading & 2)>0;
+			UDHeaderSize=GetByte(ref  NextOffSet);
+			UserDataLength=GetByte(ref  NextOffSet);
+			UserData=GetByteDynArray(ref  NextOffSet,
 				(int)UserDataLength);
 			byte[] UserDataHdr=null;
 			ExtractSM.BinSplit(UserData,Encoding==TEncodingEnum.et7BitText,
@@ -309,46 +296,43 @@ namespace meldetec.SEMA
 		}
 		protected internal void DecodeStatusReportMsg(ref string MessageID,ref DateTime MessageTimeStamp,ref string Destination,ref int DTON,ref int DNPI,ref string Originator,ref int OTON,ref int ONPI,ref int MessageStatus,ref int DeliveryFailureReason, ref DateTime TimeStamp)
 		{
-			TSMSCmessageSEMA thiss=this;
 			byte DestinationAddressSize,OriginatorAddressSize;
 			int NextOffSet=default(int);
 			NextOffSet=HEADERSIZE;
-			DestinationAddressSize=thiss.GetByte(ref NextOffSet);
-			DTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			DNPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
-			Destination=thiss.GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
+			DestinationAddressSize=GetByte(ref NextOffSet);
+			DTON=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0)-8;
+			DNPI=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0);
+			Destination=GetAnsiString(ref NextOffSet,(int)DestinationAddressSize-2);
 			NextOffSet++;//Status
 			NextOffSet+=4;//Message Reference
 			MessageID=Utils.IntToStr((int)base.GetLongWord(ref NextOffSet));
-			MessageTimeStamp=thiss.TimeStrToDateTime(thiss.GetAnsiString(ref NextOffSet,14));
-			MessageStatus=thiss.GetByte(ref NextOffSet);
-			TimeStamp=thiss.TimeStrToDateTime(thiss.GetAnsiString(ref NextOffSet,14));
+			MessageTimeStamp=TimeStrToDateTime(GetAnsiString(ref NextOffSet,14));
+			MessageStatus=GetByte(ref NextOffSet);
+			TimeStamp=TimeStrToDateTime(GetAnsiString(ref NextOffSet,14));
 			if(MessageStatus==1||MessageStatus==6)
-				DeliveryFailureReason=thiss.GetByte(ref NextOffSet);
+				DeliveryFailureReason=GetByte(ref NextOffSet);
 			else
 				DeliveryFailureReason=-1;
-			OriginatorAddressSize=thiss.GetByte(ref NextOffSet);
-			OTON=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0)-8;
-			ONPI=(int)Utils.HexToIntDef(thiss.GetAnsiString(ref NextOffSet,1),0);
-			Originator=thiss.GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
+			OriginatorAddressSize=GetByte(ref NextOffSet);
+			OTON=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0)-8;
+			ONPI=(int)Utils.HexToIntDef(GetAnsiString(ref NextOffSet,1),0);
+			Originator=GetAnsiString(ref NextOffSet,(int)OriginatorAddressSize-2);
 		}
 		protected internal override void  DecodeRequestDeliveryRspMsg()
 		{
-			TSMSCmessageSEMA thiss=this;
 			int NextOffSet=default(int);
 			NextOffSet=HEADERSIZE;
-			SMSCresult=thiss.GetByte(ref NextOffSet);
+			SMSCresult=GetByte(ref NextOffSet);
 		}
 		protected internal override void DecodeSubmitRspMsg()
 		{
-			TSMSCmessageSEMA thiss=this;
 			int NextOffSet=default(int);
 			NextOffSet=HEADERSIZE;
-			SMSCresult=thiss.GetByte(ref NextOffSet);
+			SMSCresult=GetByte(ref NextOffSet);
 			if(SMSCresult==0)
 			{
 				this.FMessageID=Utils.IntToStr((int)base.GetLongWord(ref NextOffSet));
-				FTimeStamp=thiss.TimeStrToDateTime(thiss.GetAnsiString(ref NextOffSet,14));
+				FTimeStamp=TimeStrToDateTime(GetAnsiString(ref NextOffSet,14));
 			}
 			else
 			{

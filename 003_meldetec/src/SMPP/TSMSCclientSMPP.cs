@@ -132,7 +132,7 @@ namespace meldetec.SMPP
 
             // Only the body after the header is reported as hex. A null Contents is passed with
             // length 0.
-            rawdata = ExtractSM.BinToHexStr(Utils.Copy(bytes, m.GetHeaderSize(), (bytes != null ? ((Array)bytes).Length : 0)));
+            rawdata = ExtractSM.BinToHexStr(Utils.Copy(bytes, m.GetHeaderSize(), (bytes != null ? bytes.Length : 0)));
 
             if (FOnSmppRAWReceived != null)
                 FOnSmppRAWReceived(this, m.GetMessageSequenceNumber(), m.GetMessageCommandID(), m.GetMessageCommandStatus(), rawdata);

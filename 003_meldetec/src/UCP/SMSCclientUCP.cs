@@ -229,7 +229,7 @@ namespace meldetec.UCP
         /// </summary>
         protected void SetImmediateResponse(bool Value)
         {
-            FControl.ImmediateResponse = (bool)Value;
+            FControl.ImmediateResponse = Value;
         }
         /// <summary>
         /// keep alive PDU type: session management, error report, or routing
