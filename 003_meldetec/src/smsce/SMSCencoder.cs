@@ -300,8 +300,7 @@ namespace smsce
 			// check for message completeness
 			m_allparts = true;
 
-			int FORLIMIT = Enumerable.Count (m_queue.Parts) - 1;
-			for (int i = 0; i <= FORLIMIT; i++) {
+			for (int i = 0; i < Enumerable.Count (m_queue.Parts); i++) {
 				if (m_queue.Parts [i].Content == null) {
 					m_allparts = false;
 					break;

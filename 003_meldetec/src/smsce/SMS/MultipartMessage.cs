@@ -177,8 +177,7 @@ namespace smsce.SMS
 		{
 			FEncoding = aEncoding;
 			FParts.Clear();
-			int FORLIMIT = aPartsNO - 1;
-			for (int i = 0; i <= FORLIMIT; i++) {
+			for (int i = 0; i < aPartsNO; i++) {
 				// The empty parts are placeholders that ClassifyAndComplete overwrites by index.
 				FParts.Add(new MessagePart("", ""));
 			}
@@ -395,8 +394,7 @@ namespace smsce.SMS
 			// The content is concatenated in list order, and only the UDH of the first part is
 			// kept.
 			FContent = "";
-			int FORLIMIT = FParts.Count - 1;
-			for (int i = 0; i <= FORLIMIT; i++) {
+			for (int i = 0; i < FParts.Count; i++) {
 				FContent += FParts[i].Content;
 			}
 
