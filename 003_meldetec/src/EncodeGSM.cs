@@ -61,17 +61,17 @@ namespace meldetec
                 int i;
                 int c;
                 int length;
-                if (Encoding == 16)
+                if (Encoding == CENC_DEF_GSM)
                 {
                     // If Encoding matches none of the three values, table stays null and the
                     // lookups below cannot run.
                     SetUpTranslationTable(ref table, cttIA5default, cttIA5extended);
                 }
-                else if (Encoding == 32)
+                else if (Encoding == CENC_DEF_ISO88591)
                 {
                     SetUpTranslationTable(ref table, cttISO88591default, cttISO88591extended);
                 }
-                else if (Encoding == 64)
+                else if (Encoding == CENC_DEF_ROMAN8)
                 {
                     SetUpTranslationTable(ref table, cttRoman8default, cttRoman8extended);
                 }
@@ -155,17 +155,17 @@ namespace meldetec
                 char ch;
                 bool found = default(bool);
                 string sCharconv = "";
-                if (Encoding == 16)
+                if (Encoding == CENC_DEF_GSM)
                 {
                     // If Encoding matches none of the three values, table stays null and
                     // LookupChar cannot run.
                     SetUpTranslationTable(ref table, cttIA5default, cttIA5extended);
                 }
-                else if (Encoding == 32)
+                else if (Encoding == CENC_DEF_ISO88591)
                 {
                     SetUpTranslationTable(ref table, cttISO88591default, cttISO88591extended);
                 }
-                else if (Encoding == 64)
+                else if (Encoding == CENC_DEF_ROMAN8)
                 {
                     SetUpTranslationTable(ref table, cttRoman8default, cttRoman8extended);
                 }

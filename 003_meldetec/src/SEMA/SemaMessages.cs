@@ -193,7 +193,7 @@ namespace meldetec.SEMA
 			switch(Encoding)
 			{
 				case TEncodingEnum.et7BitText:
-					CompoundSM=ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(Content,16,meldetec.TGSMAlphabet.gsmaExtended));
+					CompoundSM=ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(Content,EncodeGSM.CENC_DEF_GSM,meldetec.TGSMAlphabet.gsmaExtended));
 					CompoundSM=ExtractSM.BinCompose(UserHeader,CompoundSM,true,ref DataSize);
 					UDHeaderSize=CompoundSM != null? CompoundSM.Length:0;
 					break;
@@ -284,7 +284,7 @@ namespace meldetec.SEMA
 			switch(Encoding)
 			{
 				case TEncodingEnum.et7BitText:
-					Content=EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(UserData),16,meldetec.TGSMAlphabet.gsmaExtended);
+					Content=EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(UserData),EncodeGSM.CENC_DEF_GSM,meldetec.TGSMAlphabet.gsmaExtended);
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 					Content=ExtractSM.BinToHexStr(UserData);

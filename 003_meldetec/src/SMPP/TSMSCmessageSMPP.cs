@@ -748,7 +748,7 @@ namespace meldetec.SMPP
             // is sent as it is.
             if (IsAlphaNumeric(Originator))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -888,17 +888,17 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.et7BitText:
                     if ((EncodingOptions & 0x20) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else if ((EncodingOptions & 0x40) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x40, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ROMAN8, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x10, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     break;
@@ -909,7 +909,7 @@ namespace meldetec.SMPP
                     ud = ExtractSM.WideStringToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88591:
-                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88595:
@@ -974,7 +974,7 @@ namespace meldetec.SMPP
             AddByte((byte)ONPI);
             if (IsAlphaNumeric(Originator))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -1072,7 +1072,7 @@ namespace meldetec.SMPP
             AddByte((byte)ONPI);
             if (IsAlphaNumeric(Originator))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -1232,17 +1232,17 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.et7BitText:
                     if ((EncodingOptions & 0x20) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else if ((EncodingOptions & 0x40) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x40, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ROMAN8, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x10, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     break;
@@ -1253,12 +1253,12 @@ namespace meldetec.SMPP
                     ud = ExtractSM.WideStringToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88591:
-                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88595:
                 case (int)TEncodingEnum.etISO88598:
-                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
                 case (int)TEncodingEnum.et8BitHexadecimal:
@@ -1515,15 +1515,15 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.et7BitText:
                     if ((EncodingOptions & 0x20) != 0)
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), 0x20, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     }
                     else if ((EncodingOptions & 0x40) != 0)
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), 0x40, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), EncodeGSM.CENC_DEF_ROMAN8, TGSMAlphabet.gsmaExtended);
                     }
                     else
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), 0x10, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
                     }
                     break;
                 case (int)TEncodingEnum.et8BitBinary:
@@ -1533,11 +1533,11 @@ namespace meldetec.SMPP
                     Content = ExtractSM.BinToWideString(ud);
                     break;
                 case (int)TEncodingEnum.etISO88591:
-                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     break;
                 case (int)TEncodingEnum.etISO88595:
                 case (int)TEncodingEnum.etISO88598:
-                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(ud), EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     break;
                 case (int)TEncodingEnum.et8BitHexadecimal:
                     Content = ExtractSM.BinToHexStr(ud);
@@ -1616,7 +1616,7 @@ namespace meldetec.SMPP
             AddByte((byte)ONPI);
             if (IsAlphaNumeric(Originator))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -1703,17 +1703,17 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.et7BitText:
                     if ((EncodingOptions & 0x20) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else if ((EncodingOptions & 0x40) != 0)
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x40, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ROMAN8, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     else
                     {
-                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x10, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
                         ud = ExtractSM.StrToBin(Content);
                     }
                     break;
@@ -1724,12 +1724,12 @@ namespace meldetec.SMPP
                     ud = ExtractSM.WideStringToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88591:
-                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
                 case (int)TEncodingEnum.etISO88595:
                 case (int)TEncodingEnum.etISO88598:
-                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     ud = ExtractSM.StrToBin(Content);
                     break;
                 case (int)TEncodingEnum.et8BitHexadecimal:
@@ -1956,15 +1956,15 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.et7BitText:
                     if ((EncodingOptions & 0x20) != 0)
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), 0x20, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     }
                     else if ((EncodingOptions & 0x40) != 0)
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), 0x40, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), EncodeGSM.CENC_DEF_ROMAN8, TGSMAlphabet.gsmaExtended);
                     }
                     else
                     {
-                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), 0x10, TGSMAlphabet.gsmaExtended);
+                        Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
                     }
                     break;
                 case (int)TEncodingEnum.et8BitBinary:
@@ -1976,7 +1976,7 @@ namespace meldetec.SMPP
                 case (int)TEncodingEnum.etISO88591:
                 case (int)TEncodingEnum.etISO88595:
                 case (int)TEncodingEnum.etISO88598:
-                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), 0x20, TGSMAlphabet.gsmaExtended);
+                    Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.BinToStr(udts), EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended);
                     break;
                 case (int)TEncodingEnum.et8BitHexadecimal:
                     Content = ExtractSM.BinToHexStr(udts);
@@ -2151,7 +2151,7 @@ namespace meldetec.SMPP
             AddByte((byte)ONPI);
             if (IsAlphaNumeric(Originator))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Originator, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -2161,7 +2161,7 @@ namespace meldetec.SMPP
             AddByte((byte)DNPI);
             if (IsAlphaNumeric(Destination))
             {
-                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Destination, 32, TGSMAlphabet.gsmaExtended));
+                AddCString(EncodeGSM.UnicodeToSMSCEncoding(Destination, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended));
             }
             else
             {
@@ -2201,7 +2201,7 @@ namespace meldetec.SMPP
             st = st + "stat:" + ST[(int)MessageState - 1] + " ";
             st = st + "err:" + string.Format("{0:000}", NetworkErrorCode) + " ";
             st = st + "text:" + Utils.Copy(SRText, 0, 20);
-            ud = ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(st, CHEADERSIZE, TGSMAlphabet.gsmaExtended));
+            ud = ExtractSM.StrToBin(EncodeGSM.UnicodeToSMSCEncoding(st, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended));
             udh = new byte[0];
             ud = ExtractSM.BinCompose(udh, ud, false, ref ud_len);
             AddByte((byte)((ud != null) ? ud.Length : 0));

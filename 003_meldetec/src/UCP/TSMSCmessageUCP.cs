@@ -564,7 +564,7 @@ namespace meldetec.UCP
 				case TEncodingEnum.et7BitText:
 					dcs = 0x03;
 					bits_ = "";
-					msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Content, 16, TGSMAlphabet.gsmaExtended));
+					msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended));
                     break;
 				case TEncodingEnum.et8BitHexadecimal:
 				case TEncodingEnum.etWAPPushOrMMS:
@@ -584,7 +584,7 @@ namespace meldetec.UCP
 				case TEncodingEnum.etISO88595:
 				case TEncodingEnum.etISO88598:
 				    dcs = 0x04;
-					msg_ = ExtractSM.StrToHexStr(Encoding == TEncodingEnum.etISO88591 ? EncodeGSM.UnicodeToSMSCEncoding(Content, 0x20, TGSMAlphabet.gsmaExtended) : Content);
+					msg_ = ExtractSM.StrToHexStr(Encoding == TEncodingEnum.etISO88591 ? EncodeGSM.UnicodeToSMSCEncoding(Content, EncodeGSM.CENC_DEF_ISO88591, TGSMAlphabet.gsmaExtended) : Content);
 					bits_ = Utils.IntToStr(((msg_ != null)?msg_.Length:0) / 2 * 8);
                     break;
 			}
@@ -843,7 +843,7 @@ namespace meldetec.UCP
             switch ( Encoding )
 			{
 				case TEncodingEnum.et7BitText:
-					if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), 16, TGSMAlphabet.gsmaExtended);
+					if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 					Content = xser;
@@ -963,7 +963,7 @@ namespace meldetec.UCP
 				default:
 					dcs_ = 0x03;
 					bits_ = "";
-					msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, 16, TGSMAlphabet.gsmaExtended));
+					msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended));
 					break;
 			}
 			AddIntegerParam(dcs_);
@@ -1109,7 +1109,7 @@ namespace meldetec.UCP
 						break;
 					case '3':
 						GetParam(ref pos_, ref param_);
-						Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(param_), 16, TGSMAlphabet.gsmaExtended);
+						Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(param_), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
 						break;
 				}
 
@@ -1206,7 +1206,7 @@ namespace meldetec.UCP
                 switch ( Encoding )
 				{
 					case TEncodingEnum.et7BitText:
-						if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), 16, TGSMAlphabet.gsmaExtended);
+						if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
 						break;
 					case TEncodingEnum.et8BitHexadecimal:
 						Content = xser;
@@ -1251,7 +1251,7 @@ namespace meldetec.UCP
 			AddStringParam(DateTimeToTimeStrUCP(DeliveryTimeStamp, true));
 			dcs_ = 0x03;
 			bits_ = "";
-			msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, 16, TGSMAlphabet.gsmaExtended));
+			msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(Text, EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended));
 			AddIntegerParam(dcs_);
 			AddStringParam(bits_);
 			AddStringParam(msg_);
@@ -1387,7 +1387,7 @@ namespace meldetec.UCP
 			switch ( Encoding )
 			{
 				case TEncodingEnum.et7BitText:
-					if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), 16, TGSMAlphabet.gsmaExtended);
+					if ( xser != "" ) Content = EncodeGSM.SMSCEncodingToUnicode(ExtractSM.HexStrToStr(xser), EncodeGSM.CENC_DEF_GSM, TGSMAlphabet.gsmaExtended);
 					break;
 				case TEncodingEnum.et8BitHexadecimal:
 					Content = xser;
@@ -1483,7 +1483,7 @@ namespace meldetec.UCP
             // The message to delete is identified by its timestamp, sent as the text of the
             // request, without seconds.
             string content = DateTimeToTimeStrUCP(TimeStamp, false);
-			string msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(content, 16, 
+			string msg_ = ExtractSM.StrToHexStr(EncodeGSM.UnicodeToSMSCEncoding(content, EncodeGSM.CENC_DEF_GSM, 
 				TGSMAlphabet.gsmaExtended));
 			Utils.SetLength(ref this.Contents, 0);
 			AddByte(stx);
