@@ -32,10 +32,8 @@ namespace meldetec.CIMD2
         {
             int result;
             int sum = 0;
-            int iIdx;
-            for (int iIdx0 = 0, iIdx1 = ((Contents != null) ? (Contents.Length) : (0)) - 1; iIdx0 <= iIdx1; iIdx0++)
+            for (int iIdx = 0; iIdx < ((Contents != null) ? (Contents.Length) : (0)); iIdx++)
             {
-                iIdx = iIdx0;
                 sum += Contents[iIdx];
             }
 
@@ -166,14 +164,10 @@ namespace meldetec.CIMD2
             string result;
             result = "";
 
-            int ic1;
             bool found;
-            string srcStr;
 
-            srcStr = Text;
-            for (int ic1_0 = 1, ic1_1 = (srcStr != null ? (srcStr.Length) : (0)); ic1_0 <= ic1_1; ic1_0++)
+            for (int ic1 = 1; ic1 <= (Text != null ? (Text.Length) : (0)); ic1++)
             {
-                ic1 = ic1_0;
                 found = false;
 
                 int ic2;

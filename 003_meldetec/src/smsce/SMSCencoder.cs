@@ -79,7 +79,7 @@ namespace smsce
 			if (Enumerable.Count(ce.Parts) != 1) {
 				// Multipart message
 				MultipartMessage mpm = new MultipartMessage(this, Enumerable.Count(ce.Parts), Encoding);
-				for (int i = 0, to_ = Enumerable.Count(ce.Parts) - 1; i <= to_; i++) {
+				for (int i = 0; i < Enumerable.Count(ce.Parts); i++) {
 					// The UDH and content are copied index for index, so the part numbers received
 					// decide the concatenation order.
 					mpm.FParts[i].FUDH = ce.Parts[i].UDH;
