@@ -15,23 +15,23 @@ namespace meldetec
         /// <summary>
         /// Member variables
         /// </summary>
-        private string _m_Destination;
-        private string _m_Originator;
-        private string _m_Content;
-        private EncodingEnum _m_Encoding;
-        private string _m_UserDataHeader;
-        private System.DateTime _m_TimeStamp;
+        private string m_Destination;
+        private string m_Originator;
+        private string m_Content;
+        private EncodingEnum m_Encoding;
+        private string m_UserDataHeader;
+        private System.DateTime m_TimeStamp;
         /// <summary>
         /// ucpMessageReceivedEventArgs constructor
         /// </summary>
         internal ucpMessageReceivedEventArgs(string Destination, string Originator, string Content, EncodingEnum Encoding, string UserDataHeader, System.DateTime TimeStamp)
 		{
-            _m_Destination = Destination;
-            _m_Originator = Originator;
-            _m_Content = Content;
-            _m_Encoding = Encoding;
-            _m_UserDataHeader = UserDataHeader;
-            _m_TimeStamp = TimeStamp;
+            m_Destination = Destination;
+            m_Originator = Originator;
+            m_Content = Content;
+            m_Encoding = Encoding;
+            m_UserDataHeader = UserDataHeader;
+            m_TimeStamp = TimeStamp;
             mInitialize();
 		}
         private void mInitialize()
@@ -40,32 +40,32 @@ namespace meldetec
         [ComVisible(true)]
         public string Destination
         {
-            get { return _m_Destination; }
+            get { return m_Destination; }
         }
         [ComVisible(true)]
         public string Originator
         {
-            get { return _m_Originator; }
+            get { return m_Originator; }
         }
         [ComVisible(true)]
         public string Content
         {
-            get { return _m_Content; }
+            get { return m_Content; }
         }
         [ComVisible(true)]
         public EncodingEnum Encoding
         {
-            get { return _m_Encoding; }
+            get { return m_Encoding; }
         }
         [ComVisible(true)]
         public string UserDataHeader
         {
-            get { return _m_UserDataHeader; }
+            get { return m_UserDataHeader; }
         }
         [ComVisible(true)]
         public System.DateTime TimeStamp
         {
-            get { return _m_TimeStamp; }
+            get { return m_TimeStamp; }
         }
     }
     // ----------------------------------------------------------
@@ -80,25 +80,25 @@ namespace meldetec
         /// <summary>
         /// Member variables
         /// </summary>
-        private System.DateTime _m_DeliveryTimeStamp;
-        private string _m_Destination;
-        private string _m_Originator;
-        private int _m_DeliveryStatus;
-        private int _m_ReasonCode;
-        private string _m_Content;
-        private System.DateTime _m_TimeStamp;
+        private System.DateTime m_DeliveryTimeStamp;
+        private string m_Destination;
+        private string m_Originator;
+        private int m_DeliveryStatus;
+        private int m_ReasonCode;
+        private string m_Content;
+        private System.DateTime m_TimeStamp;
         /// <summary>
         /// ucpStatusReportReceivedEventArgs constructor
         /// </summary>
         internal ucpStatusReportReceivedEventArgs(System.DateTime DeliveryTimeStamp, string Destination, string Originator, int DeliveryStatus, int ReasonCode, string Content, System.DateTime TimeStamp)
 		{
-            _m_DeliveryTimeStamp = DeliveryTimeStamp;
-            _m_Destination = Destination;
-            _m_Originator = Originator;
-            _m_DeliveryStatus = DeliveryStatus;
-            _m_ReasonCode = ReasonCode;
-            _m_Content = Content;
-            _m_TimeStamp = TimeStamp;
+            m_DeliveryTimeStamp = DeliveryTimeStamp;
+            m_Destination = Destination;
+            m_Originator = Originator;
+            m_DeliveryStatus = DeliveryStatus;
+            m_ReasonCode = ReasonCode;
+            m_Content = Content;
+            m_TimeStamp = TimeStamp;
             mInitialize();
 		}
         private void mInitialize()
@@ -107,37 +107,37 @@ namespace meldetec
         [ComVisible(true)]
         public System.DateTime DeliveryTimeStamp
         {
-            get { return _m_DeliveryTimeStamp; }
+            get { return m_DeliveryTimeStamp; }
         }
         [ComVisible(true)]
         public string Destination
         {
-            get { return _m_Destination; }
+            get { return m_Destination; }
         }
         [ComVisible(true)]
         public string Originator
         {
-            get { return _m_Originator; }
+            get { return m_Originator; }
         }
         [ComVisible(true)]
         public int DeliveryStatus
         {
-            get { return _m_DeliveryStatus; }
+            get { return m_DeliveryStatus; }
         }
         [ComVisible(true)]
         public int ReasonCode
         {
-            get { return _m_ReasonCode; }
+            get { return m_ReasonCode; }
         }
         [ComVisible(true)]
         public string Content
         {
-            get { return _m_Content; }
+            get { return m_Content; }
         }
         [ComVisible(true)]
         public System.DateTime TimeStamp
         {
-            get { return _m_TimeStamp; }
+            get { return m_TimeStamp; }
         }
     }
     // ----------------------------------------------------------
@@ -152,19 +152,19 @@ namespace meldetec
         /// <summary>
         /// Member variables
         /// </summary>
-        private uint _m_TransactionNumber;
-        private int _m_Status;
-        private string _m_SystemMessage;
-        private System.DateTime _m_TimeStamp;
+        private uint m_TransactionNumber;
+        private int m_Status;
+        private string m_SystemMessage;
+        private System.DateTime m_TimeStamp;
         /// <summary>
         /// ucpSubmitResponseAsyncReceivedEventArgs constructor
         /// </summary>
         internal ucpSubmitResponseAsyncReceivedEventArgs(uint TransactionNumber, int Status, string SystemMessage, System.DateTime TimeStamp)
 		{
-            _m_TransactionNumber = TransactionNumber;
-            _m_Status = Status;
-            _m_SystemMessage = SystemMessage;
-            _m_TimeStamp = TimeStamp;
+            m_TransactionNumber = TransactionNumber;
+            m_Status = Status;
+            m_SystemMessage = SystemMessage;
+            m_TimeStamp = TimeStamp;
             mInitialize();
 		}
         private void mInitialize()
@@ -173,22 +173,22 @@ namespace meldetec
         [ComVisible(true)]
         public uint TransactionNumber
         {
-            get { return _m_TransactionNumber; }
+            get { return m_TransactionNumber; }
         }
         [ComVisible(true)]
         public int Status
         {
-            get { return _m_Status; }
+            get { return m_Status; }
         }
         [ComVisible(true)]
         public string SystemMessage
         {
-            get { return _m_SystemMessage; }
+            get { return m_SystemMessage; }
         }
         [ComVisible(true)]
         public System.DateTime TimeStamp
         {
-            get { return _m_TimeStamp; }
+            get { return m_TimeStamp; }
         }
     }
     // ----------------------------------------------------------
@@ -203,17 +203,17 @@ namespace meldetec
         /// <summary>
         /// Member variables
         /// </summary>
-        private uint _m_TransactionNumber;
-        private int _m_ErrorCode;
-        private string _m_SystemMessage;
+        private uint m_TransactionNumber;
+        private int m_ErrorCode;
+        private string m_SystemMessage;
         /// <summary>
         /// ucpQueryResponseReceivedEventArgs constructor
         /// </summary>
         internal ucpQueryResponseReceivedEventArgs(uint TransactionNumber, int ErrorCode, string SystemMessage)
 		{
-            _m_TransactionNumber = TransactionNumber;
-            _m_ErrorCode = ErrorCode;
-            _m_SystemMessage = SystemMessage;
+            m_TransactionNumber = TransactionNumber;
+            m_ErrorCode = ErrorCode;
+            m_SystemMessage = SystemMessage;
             mInitialize();
 		}
         private void mInitialize()
@@ -222,17 +222,17 @@ namespace meldetec
         [ComVisible(true)]
         public uint TransactionNumber
         {
-            get { return _m_TransactionNumber; }
+            get { return m_TransactionNumber; }
         }
         [ComVisible(true)]
         public int ErrorCode
         {
-            get { return _m_ErrorCode; }
+            get { return m_ErrorCode; }
         }
         [ComVisible(true)]
         public string SystemMessage
         {
-            get { return _m_SystemMessage; }
+            get { return m_SystemMessage; }
         }
     }
     // ----------------------------------------------------------
@@ -247,17 +247,17 @@ namespace meldetec
         /// <summary>
         /// Member variables
         /// </summary>
-        private uint _m_TransactionNumber;
-        private int _m_ErrorCode;
-        private string _m_SystemMessage;
+        private uint m_TransactionNumber;
+        private int m_ErrorCode;
+        private string m_SystemMessage;
         /// <summary>
         /// ucpDeleteResponseReceivedEventArgs constructor
         /// </summary>
         internal ucpDeleteResponseReceivedEventArgs(uint TransactionNumber, int ErrorCode, string SystemMessage)
 		{
-            _m_TransactionNumber = TransactionNumber;
-            _m_ErrorCode = ErrorCode;
-            _m_SystemMessage = SystemMessage;
+            m_TransactionNumber = TransactionNumber;
+            m_ErrorCode = ErrorCode;
+            m_SystemMessage = SystemMessage;
             mInitialize();
 		}
         private void mInitialize()
@@ -266,17 +266,17 @@ namespace meldetec
         [ComVisible(true)]
         public uint TransactionNumber
         {
-            get { return _m_TransactionNumber; }
+            get { return m_TransactionNumber; }
         }
         [ComVisible(true)]
         public int ErrorCode
         {
-            get { return _m_ErrorCode; }
+            get { return m_ErrorCode; }
         }
         [ComVisible(true)]
         public string SystemMessage
         {
-            get { return _m_SystemMessage; }
+            get { return m_SystemMessage; }
         }
     }
     // ----------------------------------------------------------

@@ -62,11 +62,11 @@ namespace meldetec.UCP
                         try
                         {
                             System.ComponentModel.ISynchronizeInvoke syncInvoke = (System.ComponentModel.ISynchronizeInvoke)receiver.Target;
-                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)(int)Encoding, UserDataHeader, TimeStamp) });
+                            syncInvoke.BeginInvoke(receiver, new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)Encoding, UserDataHeader, TimeStamp) });
                         }
                         catch (Exception)
                         {
-                            receiver.DynamicInvoke(new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)(int)Encoding, UserDataHeader, TimeStamp) });
+                            receiver.DynamicInvoke(new Object[] { this, new ucpMessageReceivedEventArgs(Destination, Originator, Content, (EncodingEnum)Encoding, UserDataHeader, TimeStamp) });
                         }
                     }
             }
