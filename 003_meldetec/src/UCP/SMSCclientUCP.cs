@@ -161,7 +161,7 @@ namespace meldetec.UCP
             if (handlers != null)
             {
                 ucpTraceProtocolCallbackArgs a = new ucpTraceProtocolCallbackArgs(aFromAddress, aToAddress, TransactionNumber, Operation, OperationType, PDU);
-                handlers((Object)this, a);
+                handlers(this, a);
                 TransactionNumber = a.TransactionNumber;
                 Operation = a.Operation;
                 OperationType = a.OperationType;
