@@ -50,7 +50,7 @@ namespace meldetec.CIMD2
             }
             else
             {
-                result = new DateTime(2000 + u(1, ATimeStr), u(3, ATimeStr), u(5, ATimeStr), u(7, ATimeStr), u(9, ATimeStr), u(11, ATimeStr), 0);
+                result = new DateTime(2000 + GetFromText(1, ATimeStr), GetFromText(3, ATimeStr), GetFromText(5, ATimeStr), GetFromText(7, ATimeStr), GetFromText(9, ATimeStr), GetFromText(11, ATimeStr), 0);
             }
 
             return result;
@@ -1005,7 +1005,7 @@ namespace meldetec.CIMD2
             SMSCresult = 0;
         }
 
-        private ushort u(int pos, string ATimeStr)
+        private ushort GetFromText(int pos, string ATimeStr)
         {
             return (ushort)Utils.StrToIntDef(Utils.Copy(ATimeStr, pos - 1, 2), 0);
         }

@@ -27,12 +27,12 @@ namespace meldetec.SEMA
 					return DateTime.MinValue;
 				else
 					return new System.DateTime(
-						2000+z(1,ATimeStr),
-						(int)z(3,ATimeStr),
-						(int)z(5,ATimeStr),
-						(int)z(7,ATimeStr),
-						(int)z(9,ATimeStr),
-						(int)z(11,ATimeStr),0);
+						2000+GetFromText(1,ATimeStr),
+						GetFromText(3,ATimeStr),
+						GetFromText(5,ATimeStr),
+						GetFromText(7,ATimeStr),
+						GetFromText(9,ATimeStr),
+						GetFromText(11,ATimeStr),0);
 			}
 			catch
 			{
@@ -342,7 +342,7 @@ namespace meldetec.SEMA
 		}
 		protected internal TSMSCmessageSEMA(TTCPClient aTCPClient):base(aTCPClient)
 		{}
-		private ushort z(int pos,string ATimeStr)
+		private ushort GetFromText(int pos,string ATimeStr)
 		{
 			return (ushort)Utils.StrToIntDef(Utils.Copy(ATimeStr,pos-1,2),0);
 		}
