@@ -86,7 +86,7 @@ namespace meldetec.SMPP
                 cmdid = (UInt32)((TSMSCmessageSMPP)aMessage).GetMessageCommandID();
                 cmdstatus = (UInt32)((TSMSCmessageSMPP)aMessage).GetMessageCommandStatus();
                 sequencenumber = ((TSMSCmessageSMPP)aMessage).GetMessageSequenceNumber();
-                protocol = ExtractSM.BinToHexStr(((TSMSCmessageSMPP)aMessage).Contents);
+                protocol = ExtractSM.BinToHexStr(aMessage.Contents);
 
                 try
                 {
