@@ -211,7 +211,7 @@ try {
             FTLSEnabled = false;
             FTLSChecks = true;
             FTLSCNName = "";
-            FTLSProtocols = System.Security.Authentication.SslProtocols.Tls12 | System.Security.Authentication.SslProtocols.Tls13;
+            FTLSProtocols = DefaultTLSProtocols;
         }
         
         internal override void Open()

@@ -53,7 +53,7 @@ namespace meldetec
       FListening = false;
       FTLSCertFile = "";
       FTLSCertPassword = "";
-      FTLSProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
+      FTLSProtocols = DefaultTLSProtocols;
       return;
     }
 

@@ -27,6 +27,12 @@ namespace meldetec
 			internal static readonly MetaClass instance = new MetaClass();
 		}
 
+		/// <summary>
+		/// The TLS versions of a client or server that no protocol list names.
+		/// </summary>
+		internal const System.Security.Authentication.SslProtocols DefaultTLSProtocols =
+			System.Security.Authentication.SslProtocols.Tls12 | System.Security.Authentication.SslProtocols.Tls13;
+
 		internal const int EC_NETWORKERROR = ErrorCodes.ErrNetwork;
 		internal const int EC_TLSGENERALERROR = -6;
 		internal const int EC_AUTHENTICATIONERROR = -7;

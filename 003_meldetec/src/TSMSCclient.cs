@@ -758,7 +758,7 @@ namespace meldetec
 					}
 				}
 				else
-					FTCPClient.TLSProtocols = SslProtocols.Tls12 | SslProtocols.Tls13 ;
+					FTCPClient.TLSProtocols = TIPSocket.DefaultTLSProtocols;
 
 				if (FTCPClient.Connect()) 
 				{
